@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class AddUITextList : MonoBehaviour
+{
+	private UITextList m_UITextList;
+	private string m_Text = string.Empty;
+
+	/// <summary>
+	/// Awake calls OnEnable by hand because the cached label text must exist before the first Add.
+	/// </summary>
+	void Awake()
+	{
+		m_UITextList = GetComponent<UITextList>();
+		m_Text = m_UITextList.textLabel.text.ToString();
+		OnEnable();
+	}
+
+	void OnEnable()
+	{
+		// Each enable scrolls back to the top and appends the text once more, so the list grows on
+		// every re-enable.
+		m_UITextList.scrollBar.value = 0;
+		m_UITextList.Add (m_Text);
+	}
+}

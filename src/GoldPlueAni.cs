@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class GoldPlueAni : MonoBehaviour
+{
+    public GameResultPop m_gameresultpop;
+
+
+    /// <summary>
+    /// End of the truck gold animation. It adds the truck bonus, pulses the score, and then moves
+    /// on to the buttons.
+    /// </summary>
+    public void truckgoldplusaniend()
+    {
+
+        gameObject.SetActive(false);
+        m_gameresultpop.goldplussetting();
+        m_gameresultpop.scoregoldani();
+        m_gameresultpop.RewardFoodTruckPop();
+    }
+}

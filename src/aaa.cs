@@ -1,0 +1,6 @@
+/// <summary>
+/// Holds no fields or methods of its own.
+/// </summary>
+public class aaa
+{
+}
