@@ -125,7 +125,9 @@ public enum StepType
     BearSpawn,
     Mission,
     Clear,
-    Fail
+    Fail,
+    None,
+    ST_Ready
 }
 public enum TouchState
 {
@@ -133,6 +135,8 @@ public enum TouchState
     CashItemUse,
     JellyMonDrop,
     FeverBoom,
+    Default,
+    FeverUse_Toggle,
 }
 public enum EffectTiming
 {
@@ -342,6 +346,10 @@ public enum ProductKind
     character_1 = 302,
     character_2 = 303,
     character_3 = 304,
+    /// <summary>
+    /// First character product; the character purchase adds the character index to it.
+    /// </summary>
+    Character_Red = 301,
 }
 public static class Const_AppInfo
 {
@@ -415,4 +423,87 @@ public enum ABTestType
 {
     A,
     B
+}
+/// <summary>
+/// RED..ORANGE are 1..6: PVP sends colours as these numbers.
+/// </summary>
+public enum ColorType
+{
+    None,
+    RED,
+    YELLOW,
+    GREEN,
+    BLUE,
+    PURPLE,
+    ORANGE,
+    Rnd
+}
+/// <summary>
+/// Table/14_adbonus names items by these numbers.
+/// </summary>
+public enum ItemType
+{
+    None = 0,
+    Normal = 1,
+    Line_X = 2,
+    Line_Y = 3,
+    Line_C = 4,
+    Bomb = 5,
+    Rainbow = 6,
+    Butterfly = 7,
+    CondItem_Last = 8
+}
+public enum PanelType
+{
+    Default_Empty,
+    Default_Full,
+    Jam,
+    EnemyJam,
+    Stele,
+    ConveyerBelt,
+    Warp_In,
+    Warp_Out
+}
+public enum MissionKind
+{
+    Red,
+    Yellow,
+    Green,
+    Blue,
+    Purple,
+    Orange,
+    Donut,
+    Spiral,
+    Bread,
+    LollyCage,
+    IceCage,
+    Cracker,
+    Bottle,
+    Line,
+    Line_Line,
+    Cross_Line,
+    Bomb_Line,
+    Rainbow_Line,
+    Cross,
+    Cross_Cross,
+    Bomb_Cross,
+    Rainbow_Cross,
+    Bomb,
+    Bomb_Bomb,
+    Rainbow_Bomb,
+    Rainbow,
+    Rainbow_Rainbow,
+    TimeBomb,
+    Wafer,
+    StrawberryCake,
+    ChocolatePiece,
+    MintCake,
+    Parfait,
+    WhiteCake,
+    Hamburger,
+    Bear,
+    IceCream,
+    Jam,
+    S_Tree,
+    Stele
 }

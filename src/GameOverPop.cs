@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using TableInfo;
 
 /// <summary>
 /// Game-over popup: offers one way to continue (free, rewarded ad or gold), shows the failure

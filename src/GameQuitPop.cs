@@ -1,4 +1,3 @@
-using TableInfo;
 using UnityEngine;
 
 /// <summary>

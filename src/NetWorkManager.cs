@@ -1,14 +1,10 @@
 using UnityEngine;
 using Jewel.Net.Packet;
-using Jewel.Net.MJService;
 using Google.ProtocolBuffers;
-using Stores;
 
-using GooglePlayPurchase;
 
 using SimpleJSON;
 using System;
-using Jallazo;
 using JsonFx.Json;
 using System.Text;
 

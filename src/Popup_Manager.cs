@@ -27,6 +27,28 @@ public class Popup_Manager : MonoBehaviour
     }
     #endregion
 
+    /// <summary>
+    /// popup_list indices under the names the result and gateway popups use (see Popup_list).
+    /// </summary>
+    public enum Poup_List
+    {
+        Coin_mpty_Pop = 2,
+        FoodTruck_getPop = 23,
+        Character = 43,
+    }
+
+    /// <summary>
+    /// popup_list indices the iOS Game Center code checks before showing its loading icon. This
+    /// game has no stage-info or suggestion popup of its own: StageInfo is the stage gateway popup
+    /// and Suggest names no popup.
+    /// </summary>
+    public enum Popup_List
+    {
+        StageInfo = 11,
+        Quit = 13,
+        Suggest = 49,
+    }
+
     public GameObject popup_bg;
 
     public List<GameObject> popup_list = new List<GameObject>();
@@ -762,7 +784,7 @@ public class Popup_Manager : MonoBehaviour
 
                             break;
                         case GAMESTATE.ThreeMatch:
-                            if (MatchManager.Instance.m_StepType == ThreeMatchStepType.Play)
+                            if (MatchManager.Instance.m_StepType == StepType.Wait)
                             {
                                 popup_index = (int)Popup_list.pausepop;
                                 Popup_Push();

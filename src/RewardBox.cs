@@ -172,7 +172,7 @@ public class RewardBox : MonoBehaviour
         // match ends.
         if (m_StartDelayTiem < m_Time)
          {
-             if (MatchManager.Instance.m_StepType == MatchStepType.Moving && MatchManager.Instance.m_MatchState == MatchState.Playing)
+             if (MatchManager.Instance.m_StepType == StepType.Wait && MatchManager.Instance.m_MatchState == MatchState.Playing)
              {
                  PlayRewardBox(false);
              }

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using Z;
 
 // 여기는 TALVERIO_의 스크롤뷰를 대체하기위해 만든 스크립트로 리스트에 추가되는 오브젝트 인스턴스 형식(여기서는 UI로
 // 스테이지 선택 화면을 구성한 프리팹에 부착한 스크립트)

@@ -1,4 +1,3 @@
-using Assets.Scripts._InGame.InGameScripts.Interface;
 using System;
 using System.Collections;
 using System.Collections.Generic;

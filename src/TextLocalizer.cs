@@ -1,9 +1,7 @@
 using DG.Tweening;
 using System;
 using System.Collections.Generic;
-using TableData;
 using TMPro;
-using Z;
 using UnityEngine;
 using static TableDataManager;
 

@@ -1,4 +1,3 @@
-using TableData;
 using UnityEngine;
 using System.Collections;
 using static Jewel.Net.PVP_Manager;

@@ -10,6 +10,15 @@ using DG.Tweening;
 /// </summary>
 public class TutorialManager : MonoBehaviour
 {
+    /// <summary>
+    /// UIPanel sorting orders of the tutorial message (CustomTutorial.SetDepth, whose default is
+    /// 35); GameReward is the order of the tutorials the stage-result popup builds.
+    /// </summary>
+    public enum Message_Layer
+    {
+        GameReward = 40,
+    }
+
     [HideInInspector]
     public static TutorialManager Instance;
     [HideInInspector]

@@ -1,12 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
-using TableData;
 using UnityEngine;
 using UnityEngine.UI;
 using static TableDataManager;
 using TMPro;
 using Jewel.Net;
-using Z;
 using static GameManager;
 
 //월드맵씬의 UI메니져

@@ -21,7 +21,7 @@ namespace Packet {
     private static readonly uint[] _errorInfoFieldTags = new uint[] { 8, 24, 16 };
     
     static ErrorInfo() {
-      object.ReferenceEquals(global::MJewel.Descriptor, null);
+      object.ReferenceEquals(global::Jewel.Net.Packet.MJewel.Descriptor, null);
     }
     
     public static ErrorInfo DefaultInstance {

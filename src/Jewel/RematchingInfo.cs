@@ -26,7 +26,7 @@ namespace Packet {
     static RematchingInfo() {
       // Touching a static member of MJewel runs its static initialization before this type is
       // used. The comparison result itself is discarded.
-      object.ReferenceEquals(global::MJewel.Descriptor, null);
+      object.ReferenceEquals(global::Jewel.Net.Packet.MJewel.Descriptor, null);
     }
     
     public static RematchingInfo DefaultInstance {

@@ -982,7 +982,7 @@ namespace Jewel.Net
 
         private void HandleTurnOver(Request request)
         {
-            BoardInfo receivedBoardInfo = request.BoardInfo;
+            Packet.BoardInfo receivedBoardInfo = request.BoardInfo;
 
             LOG("Turn : oppo Jam : " + MissionManager.Instance.CheckJamBoard(true));
             LOG("Turn : My Jam : " + MissionManager.Instance.CheckJamBoard(false));
@@ -1546,7 +1546,7 @@ namespace Jewel.Net
                     TurnRoutine = null;
                 }
 
-                BoardInfo.Builder boardInfo_b = BoardInfo.CreateBuilder();
+                Packet.BoardInfo.Builder boardInfo_b = Packet.BoardInfo.CreateBuilder();
                 boardInfo_b.SetTotalJamCount(MyPVPData.JamCount);
                 boardInfo_b.SetTurnUseCount(1);
 
