@@ -189,7 +189,7 @@ public class GameManager : MonoBehaviour
     {
         try
         {
-            const string ntpServer = "time3.google.com";
+            string ntpServer = System.Environment.GetEnvironmentVariable("GAME_NTP_HOST") ?? "time3.google.com";
 
             // NTP message size - 16 bytes of the digest (RFC 2030)
             var ntpData = new byte[48];

@@ -31,7 +31,7 @@ public class GameinfoPop : BackClickPop
         {
             // Page texts come from consecutive localize ids starting at 24, so pages must stay in
             // display order.
-            infopage[i].GetComponentInChildren<UILabel>().text = Singleton<TableDataManager>.Instance.GetLocalizeText(24 + i);
+            infopage[i].GetComponentInChildren<UILabel>(true).text = Singleton<TableDataManager>.Instance.GetLocalizeText(24 + i);
         }
     }
 

@@ -20,7 +20,7 @@ public class ScrollStageItemContainer : MonoBehaviour
             // on the next read.
             if (m_Children.Count == 0)
             {
-                var items = transform.GetComponentsInChildren<ScrollStageItem>();
+                var items = transform.GetComponentsInChildren<ScrollStageItem>(true);
 
                 for (int i = 0; i < items.Length; ++i)
                 {
