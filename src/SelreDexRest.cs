@@ -18,8 +18,14 @@ public class SelreDexRest : MonoBehaviour
     /// <summary>
     /// Base address of the server; the API name is appended to it.
     /// </summary>
-    static readonly string ServerUrl = string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL"))
-        ? "http://127.0.0.1:8080/" : Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+    static string ServerUrl
+    {
+        get
+        {
+            string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+            return string.IsNullOrEmpty(url) ? "http://127.0.0.1:8080/" : url;
+        }
+    }
 
     /// <summary>
     /// Reply passed on when the request fails (no connection, or an error status). Each reply type
@@ -57,12 +63,13 @@ public class SelreDexRest : MonoBehaviour
         StartCoroutine(WaitReply(id, Send(ServerUrl + api, json)));
     }
 
+    /// <summary>
+    /// The reply is taken on the next frame, waiting for it there if it is still on its way, so it
+    /// always arrives one frame after the request whatever the network time.
+    /// </summary>
     IEnumerator WaitReply(int id, Task<string> reply)
     {
-        while (!reply.IsCompleted)
-        {
-            yield return null;
-        }
+        yield return null;
 
         string body = reply.Result;
         if (body == null)

@@ -3,45 +3,15 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The game played through the host, as a player would: from the start, typed commands only.</summary>
-public class HostTests : IDisposable
+/// <summary>J01 boot and J03 stage choice, from the start.</summary>
+public class HostTests : GameTest
 {
-    readonly string dataDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-    public HostTests()
-    {
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", dataDir);
-        Environment.SetEnvironmentVariable("GAME_ONLINE", "0");
-    }
-
-    public void Dispose()
-    {
-        Host.Quit();
-        Environment.SetEnvironmentVariable("GAME_DATA_DIR", null);
-        Environment.SetEnvironmentVariable("GAME_ONLINE", null);
-        Directory.Delete(dataDir, true);
-    }
-
-    /// <summary>The saved game of a player who has played before and cleared `cleared` stages.</summary>
-    static void SaveReturningPlayer(int cleared, int gold, int stars)
-    {
-        Engine.Reset();
-        SecurityPlayerPrefs.SetBool("GamePalyFirst", false);
-        SecurityPlayerPrefs.SetInt("CurrentStage", cleared);
-        SecurityPlayerPrefs.SetInt("MyGold", gold);
-        SecurityPlayerPrefs.SetInt("MyStar", stars);
-        SecurityPlayerPrefs.SetInt("CurrenLanguage", (int)TableDataManager.Language.EN);
-        PlayerPrefs.Save();
-    }
-
     [Fact]
     public void ReturningPlayerBootsToTheWorldMapShowingTheSavedGoldAndStars()
     {
         SaveReturningPlayer(2, 750, 5);
 
-        Host.Start("Splash");
-        Host.Execute("wait 3");
-        string screen = Host.Execute("screen");
+        string screen = Boot();
 
         Assert.Contains("state: WorldMap", screen);
         Assert.Contains("MyGold_Stage: 750", screen);
@@ -51,9 +21,8 @@ public class HostTests : IDisposable
     [Fact]
     public void TapOnALockedStageKeepsTheWorldMapAndTheFrontierStageStarts()
     {
-        SaveReturningPlayer(2, 0, 0);
-        Host.Start("Splash");
-        Host.Execute("wait 3");
+        SaveReturningPlayer(2);
+        Boot();
 
         // The stage buttons in screen order: #2 shows stage 3 (the frontier), #3 stage 4 (locked).
         Assert.Contains("Stage1/stageNumberLabel: 4", Host.Execute("screen"));

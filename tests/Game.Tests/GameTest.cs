@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+/// <summary>
+/// A game run through the host as a player runs it: its own data folder, the device offline unless a
+/// test says otherwise, typed commands only. Job tests derive from it.
+/// </summary>
+public abstract class GameTest : IDisposable
+{
+    protected readonly string DataDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+    protected GameTest()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+        Environment.SetEnvironmentVariable("GAME_ONLINE", "0");
+    }
+
+    RestServer server;
+    NtpServer timeServer;
+
+    /// <summary>The game's REST server stand-in on a free local port, with its shipped coupon file.</summary>
+    protected void StartServer()
+    {
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((System.Net.IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        server = new RestServer(port, Path.Combine(DataDir, "server"), Path.Combine(AppContext.BaseDirectory, "coupons.txt"));
+        server.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:" + port + "/");
+    }
+
+    /// <summary>The device online, with this machine's NTP server answering the given UTC time.</summary>
+    protected void StartTimeServer(DateTime utc)
+    {
+        timeServer = new NtpServer(123, utc);
+        timeServer.Start();
+        Environment.SetEnvironmentVariable("GAME_ONLINE", "1");
+        Environment.SetEnvironmentVariable("GAME_NTP_HOST", "127.0.0.1");
+    }
+
+    public virtual void Dispose()
+    {
+        Host.Quit();
+        server?.Stop();
+        timeServer?.Stop();
+        foreach (string name in new[] { "GAME_DATA_DIR", "GAME_ONLINE", "GAME_SERVER_URL", "GAME_NTP_HOST", "GAME_LANGUAGE" })
+            Environment.SetEnvironmentVariable(name, null);
+        UnityEngine.Purchasing.StandardPurchasingModule.TestPaid = false;
+        if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
+    }
+
+    /// <summary>The saved game of a player who has played before and cleared `cleared` stages.</summary>
+    protected static void SaveReturningPlayer(int cleared, int gold = 0, int stars = 0)
+    {
+        Engine.Reset();
+        SecurityPlayerPrefs.SetBool("GamePalyFirst", false);
+        SecurityPlayerPrefs.SetInt("CurrentStage", cleared);
+        SecurityPlayerPrefs.SetInt("MyGold", gold);
+        SecurityPlayerPrefs.SetInt("MyStar", stars);
+        SecurityPlayerPrefs.SetInt("CurrenLanguage", (int)TableDataManager.Language.EN);
+        PlayerPrefs.Save();
+    }
+
+    /// <summary>Starts the app from the splash screen and lets it boot.</summary>
+    protected static string Boot(float seconds = 3)
+    {
+        Host.Start("Splash");
+        Host.Execute("wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture));
+        return Host.Execute("screen");
+    }
+
+    /// <summary>Runs one typed command and returns what it printed.</summary>
+    protected static string Run(string command)
+    {
+        return Host.Execute(command);
+    }
+}
