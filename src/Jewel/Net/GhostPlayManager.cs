@@ -356,6 +356,8 @@ namespace Jewel.Net {
 			}
 			RecodeTime = 0f;
 			PVP_Manager.PVPType playingType = PVP_Manager.Instance.PlayingType;
+			// MatchMake starts the recorder a second before the match itself (Play's OnStart).
+			yield return new WaitUntil (() => PVP_Manager.Instance.isPlayingPVP);
 			while (PVP_Manager.Instance.isPlayingPVP && isPlaying) {
 				yield return null;
 				RecodeTime += Time.deltaTime;
