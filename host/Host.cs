@@ -70,7 +70,7 @@ public static class Host
         int nth = 0;
         if (target.Contains("#"))
         {
-            if (!int.TryParse(target.Substring(target.IndexOf('#') + 1), out nth))
+            if (!int.TryParse(target.Substring(target.IndexOf('#') + 1), out nth) || nth < 0)
             {
                 output.AppendLine("error: '" + target + "' is not <Type>#<number>");
                 return;

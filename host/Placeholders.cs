@@ -32,6 +32,7 @@ static class Placeholders
         "Loading.m_Circle",
         "Loading.m_Icon",
         "WorldMapUI.dailyrewardgold",
+        "ShopPop.dailyrewardgold",
         "StageClearPop.stageclearcharacter",
         "StageClearCharacter.cleartxt_ani",
         "ScrollStageItemContainer.PrepareBoard",
@@ -78,6 +79,13 @@ static class Placeholders
         { "TutorialManager.Btn_Skip", "Root" },
         { "TutorialManager.Character", "Root" },
         { "CustomTutorial.TargetText", "Root" },
+        // The colour and turn icons share a holder that a PVP mode hides as a whole.
+        { "PlayerUI.ColorTypeIcon", "TypeIcon" },
+        { "PlayerUI.TurnTypeIcon", "TypeIcon" },
+        { "GameOverPop.continueFree_Label", "continueFree" },
+        { "GameOverPop.continueAds_Label", "continueAds" },
+        { "GameOverPop.continueGold_Price", "continueGold" },
+        { "GameOverPop.continueGold_Label", "continueGold" },
     };
 
     /// <summary>Components the code fetches from a referenced object besides the field's own type.</summary>
@@ -87,6 +95,7 @@ static class Placeholders
         { "WorldMapUI.goldplus", new[] { typeof(ButtonAniManager) } },
         { "WorldMapUI.missionicon", new[] { typeof(ButtonAniManager) } },
         { "WorldMapUI.dailyrewardgold", new[] { typeof(Animation), typeof(dailyrewardgoldani) } },
+        { "ShopPop.dailyrewardgold", new[] { typeof(Animation), typeof(dailyrewardgoldani) } },
         { "StageClearPop.stageclearcharacter", new[] { typeof(StageClearCharacter), typeof(Animator), typeof(Animation) } },
         { "TutorialManager.TalkBox", new[] { typeof(UILabel) } },
         { "TutorialManager.Btn_Next", new[] { typeof(UILabel) } },
@@ -104,6 +113,7 @@ static class Placeholders
         { "UI_PVP.TurnCount", new[] { typeof(ColorContainer) } },
         { "UI_PVP.LeftTimeCounter", new[] { typeof(TweenPosition) } },
         { "UI_PVP.DisplayBoardOrigin", new[] { typeof(UISprite) } },
+        { "UI_MatchResult.PlayerNotice", new[] { typeof(TweenPosition) } },
         { "GameResultPop.newscore", new[] { typeof(ScaleAni) } },
         { "CustomButton.Button", new[] { typeof(UISprite) } },
         { "CustomButton.ButtonCover", new[] { typeof(UISprite) } },
@@ -155,6 +165,8 @@ static class Placeholders
         { "GameResultPop.m_newscoreeffect", 3 },
         { "GameResultPop.rewardgoldlist", 3 },
         { "GameResultPop.rewardgoldtxtlist", 3 },
+        // One marker per stage of the five-stage run to a gold box.
+        { "UI_GoldBoxBanner.Items", 5 },
         { "UI_ThreeMatch.CashItemCovers", 3 },
         // One per continueType (0..6).
         { "GameOverPop.continuelist", 7 },
@@ -163,12 +175,26 @@ static class Placeholders
         { "UI_Character.SelectableCharacters", 4 },
         { "CustomButton.SizePresets", 2 },
         { "CustomButton.PositionPresets", 2 },
+        // One row per gold pack (Table/5_store rows 0..5), one card per package (rows 0..3), one
+        // label per booster.
+        { "ShopPop.goldlabel", 6 },
+        { "ShopPop.pricelabel", 6 },
+        { "SpecialItemPop.itemlist", 4 },
+        { "MissionPop.itemcnt", 3 },
+        { "MissionRewardPop.itemcnt", 3 },
+        // One board offset per PVP mode layout (CharacterBattle; TimeScore and Occupation).
+        { "UI_PVP.MiddleBoardOffsets", 2 },
+        // Seven cells a row; the sweep reads eight rows.
+        { "MatchCellContainer.Cells", 56 },
+        // One character model per row of Table/13_Character.
+        { "UI_PVP.CharacterOrigins", 4 },
     };
 
     /// <summary>Components whose element objects carry a component besides the element type.</summary>
     static readonly Dictionary<string, Type[]> ElementHelpers = new Dictionary<string, Type[]>
     {
         { "GameinfoPop.infopage", new[] { typeof(UILabel) } },
+        { "UI_PVP.CharacterOrigins", new[] { typeof(Animator) } },
     };
 
     /// <summary>Objects whose children the code walks: how many the scene holds, and what each carries.</summary>

@@ -224,6 +224,12 @@ static class Scenes
             popupManager.popup_list.Add(popup);
         }
 
+        // The result popup's star animation hands its keyframes to the popup (ResultStarAni).
+        GameObject resultPopup = popupManager.popup_list[(int)Popup_list.gameresult];
+        GameObject resultStars = scene.Child(resultPopup, "ResultStars", typeof(ResultStarAni));
+        scene.Add(resultStars, typeof(Animation));
+        resultStars.GetComponent<ResultStarAni>().m_gameresultpop = resultPopup.GetComponent<GameResultPop>();
+
         // The PVP result popup has one button per use.
         var matchResult = popupManager.popup_list[42].GetComponent<UI_MatchResult>();
         Set(matchResult, "Buttons", new List<UI_MatchResult.CustomButton>
@@ -280,6 +286,8 @@ static class Scenes
         // The gold count-up starts when the reward gold animation ends.
         AnimationClip gold = worldMapUI.dailyrewardgold.GetComponent<Animation>().clip;
         gold.AddEvent(new AnimationEvent { time = gold.length, functionName = "rewardgoldaniend" });
+        AnimationClip shopGold = popupManager.popup_list[(int)Popup_list.ShopPop].GetComponent<ShopPop>().dailyrewardgold.GetComponent<Animation>().clip;
+        shopGold.AddEvent(new AnimationEvent { time = shopGold.length, functionName = "rewardgoldaniend" });
 
         // The stage-clear character: the text shows, the character comes down, then the result.
         var stageClear = popupManager.popup_list[(int)Popup_list.stageclear].GetComponent<StageClearPop>();
@@ -288,6 +296,16 @@ static class Scenes
         clear.AddEvent(new AnimationEvent { time = 0.5f, functionName = "StageClearTxt_Ani" });
         clear.AddEvent(new AnimationEvent { time = 1.5f, functionName = "StageClearCharacter_Down" });
         clear.AddEvent(new AnimationEvent { time = 2f, functionName = "StageClear_Pop" });
+
+        // The result stars: the popup shows the first one itself at 0.5 s; the clip gives it its
+        // effect, then brings in the second and the third, each with its effect.
+        AnimationClip stars = popupManager.popup_list[(int)Popup_list.gameresult].GetComponentInChildren<ResultStarAni>(true).GetComponent<Animation>().clip;
+        stars.SetLength(2.2f);
+        stars.AddEvent(new AnimationEvent { time = 0.6f, functionName = "starEffect" });
+        stars.AddEvent(new AnimationEvent { time = 1.2f, functionName = "NextSartAni" });
+        stars.AddEvent(new AnimationEvent { time = 1.3f, functionName = "starEffect" });
+        stars.AddEvent(new AnimationEvent { time = 1.9f, functionName = "NextSartAni" });
+        stars.AddEvent(new AnimationEvent { time = 2f, functionName = "starEffect" });
     }
 
     // ---- Editor ----

@@ -281,14 +281,14 @@ public class GameManager : MonoBehaviour
             int uiday = netTime.Day;
             int uihour = netTime.Hour;
 
-            // On a new day, all three window flags are reset in saved prefs. The in-memory
-            // m_GameData flags are not reset here.
+            // On a new day, all three window flags are reset, in saved prefs and in m_GameData.
             if (m_GameData.HotTimeDay != uiday)
             {
                 SecurityPlayerPrefs.SetInt("HotTimeDay", uiday);
                 SecurityPlayerPrefs.SetBool("HotTimeHour1", false);
                 SecurityPlayerPrefs.SetBool("HotTimeHour2", false);
                 SecurityPlayerPrefs.SetBool("HotTimeHour3", false);
+                m_GameData.HotTimeHour1 = m_GameData.HotTimeHour2 = m_GameData.HotTimeHour3 = false;
             }
 
             // Three reward windows, each 3 hours long with the end hour excluded: 02–05, 10–13 and

@@ -539,6 +539,7 @@ public class GameResultPop : BackClickPop
                 RewardGoldRoutine = null;
             }
             nowgold = totalrewardgold;
+            remainGold = 0;
             nowgold_box = totalrewardgoldbox;
             rewardgold.text = GetRewardGoldFormat(totalrewardgold, totalrewardgoldbox);
             rewardgold.gameObject.transform.localScale = new Vector3(1, 1, 1);

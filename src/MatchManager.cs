@@ -1405,6 +1405,8 @@ public class MatchManager : MonoBehaviour
 
         m_MatchState = MatchState.GameClear;
         m_IsBusy = false;
+        // A clear started from the mission popup achieves the special mission (StageClearCharacter reads it).
+        GameManager.Instance.m_specialmissionchk = GameManager.Instance.m_specialmissionstart;
         Analytics_GameEnd(true);
         yield return new WaitForSeconds(ReadyTime);
 

@@ -69,16 +69,18 @@ public class OneButtonPopup : BackClickPop
     }
 
     /// <summary>
-    /// The action is cleared after it runs so a later popup does not re-run an old callback.
+    /// The action is cleared after it runs so a later popup does not re-run an old callback. The
+    /// popup closes first, since the action may open the next one.
     /// </summary>
     public void OnOKClickButton()
     {
+        this.gameObject.SetActive(false);
+        Popup_Manager.INSTANCE.Popup_Pop();
+
         if (OKButtonAction != null)
             OKButtonAction();
 
         OKButtonAction = null;
-        this.gameObject.SetActive(false);
-        Popup_Manager.INSTANCE.Popup_Pop();
     }
 
     public void Show()

@@ -208,6 +208,12 @@ public class StageItemManager : MonoBehaviour
                     itemData.RewardGold = goldData.gold;
                 }
 
+                // GateWayChk compares StageIndex with TotalnowStage + 1, the table's stage number
+                // of the stage about to be played, so a gate is kept under that index.
+                GateWay gateData = Singleton<TableDataManager>.Instance.m_GateWay.Find(r => r.stage == itemData.StageIndex);
+                if (gateData != null)
+                    itemData.NeedStar = gateData.needstar;
+
                 if (itemData.StageIndex > TotalnowStage)
                 {
                     isInvalidStage = true;
@@ -296,6 +302,8 @@ public class StageItemManager : MonoBehaviour
 
             child[index].gameObject.SetActive(true);
             child[index].Initialize(datas[index]);
+            if (datas[index].NeedStar > 0 && !GateWayStageList.Contains(child[index]))
+                GateWayStageList.Add(child[index]);
         }
 
         // A row with no stage data is shown as the preparing board instead of empty buttons.
@@ -500,9 +508,10 @@ public class StageItemManager : MonoBehaviour
         SecurityPlayerPrefs.SetInt("CurrenPart", CurrentPart);
         SecurityPlayerPrefs.SetInt("CurrentStage", CurrentStage);
 
-        // When the player left the game, the next stage is unlocked but not started; the exit
-        // flags are reset afterwards for the next clear.
-        if (!playExitchk)
+        // When the player left the game, the next stage is unlocked but not started, nor when its
+        // star gate is shut (GateWayChk opens the gate popup); the exit flags are reset afterwards
+        // for the next clear.
+        if (!playExitchk && GateWayChk())
             NextStagePlay();
 
         GameManager.Instance.playquitchk = false;

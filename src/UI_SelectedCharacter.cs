@@ -65,5 +65,10 @@ public class UI_SelectedCharacter : MonoBehaviour
     {
         if (hasCharacter)
             return;
+
+        // A locked character shown here opens its purchase popup.
+        Popup_Manager.INSTANCE.popup_list[(int)Popup_list.PurchaseCharacter].GetComponent<UI_PurchaseCharacter>().InitCharacter(current);
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.PurchaseCharacter;
+        Popup_Manager.INSTANCE.Popup_Push();
     }
 }

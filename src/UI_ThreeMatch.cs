@@ -73,8 +73,9 @@ public class UI_ThreeMatch : UI_Base
         {
             CashItemUpdate(i);
         }
-        // Played from the stage editor (J41): the stage being edited, once.
-        if (GameManager.Instance.isPlayFromEditor && MatchManager.Instance.m_CSD == null)
+        // Played from the stage editor (J41): the stage being edited, once (no stage started yet;
+        // m_CSD is never null in a scene, which serializes it).
+        if (GameManager.Instance.isPlayFromEditor && MatchManager.Instance.m_StageIndex == 0)
         {
             GameManager.Instance.GameStart(PlayerPrefs.GetInt(EditorManager.SaveStageKey, 1));
         }

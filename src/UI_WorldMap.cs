@@ -66,9 +66,8 @@ public class UI_WorldMap : UI_Base
 
 			if (Popup_Manager.INSTANCE.addfree_popupchk)
 			{
-				// The count saved here is the value before it is raised by one.
-				SecurityPlayerPrefs.SetInt("Addfreepopupcnt", GameManager.Instance.m_GameData.AdsFreeDisplayCnt);
 				GameManager.Instance.m_GameData.AdsFreeDisplayCnt += 1;
+				SecurityPlayerPrefs.SetInt("Addfreepopupcnt", GameManager.Instance.m_GameData.AdsFreeDisplayCnt);
 				Popup_Manager.INSTANCE.popup_index = 7;
 				Popup_Manager.INSTANCE.Popup_Push();
 			}

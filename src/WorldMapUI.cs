@@ -355,6 +355,17 @@ public class WorldMapUI : MonoBehaviour {
         goldplus.GetComponent<ButtonAniManager>().Init();
     }
     
+    public void OptionClick() {
+        if (!GameManager.Instance.m_isTouch)
+            return;
+
+        SoundManager.Instance.PlayEffect("button_click", false, 1.0f);
+
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OptionPop;
+
+        Popup_Manager.INSTANCE.Popup_Push();
+    }
+
     public void MissionIconClick() {
         if (!GameManager.Instance.m_isTouch)
             return;
@@ -431,6 +442,15 @@ public class WorldMapUI : MonoBehaviour {
             return;
 
         Popup_Manager.INSTANCE.popup_index = 35;
+
+        Popup_Manager.INSTANCE.Popup_Push();
+    }
+
+    public void SuperSaleIconClick() {
+        if (!GameManager.Instance.m_isTouch)
+            return;
+
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.SuperSale;
 
         Popup_Manager.INSTANCE.Popup_Push();
     }

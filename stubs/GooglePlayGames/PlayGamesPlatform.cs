@@ -42,7 +42,8 @@ namespace GooglePlayGames
         public static void InitializeInstance(PlayGamesClientConfiguration configuration)
         {
             // Saved games need no switch here and no invitation ever arrives, so the settings are not kept.
-            if (sInstance == null)
+            // A new run of the app (the engine has cleared Social.Active) starts signed out.
+            if (sInstance == null || Social.Active != sInstance)
                 sInstance = new PlayGamesPlatform();
         }
 

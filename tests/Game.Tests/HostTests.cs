@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>J01 boot and J03 stage choice, from the start.</summary>
+/// <summary>J01 boot (first launch and returning player) and J03 stage choice, from the start.</summary>
 public class HostTests : GameTest
 {
     [Fact]
@@ -16,6 +16,26 @@ public class HostTests : GameTest
         Assert.Contains("state: WorldMap", screen);
         Assert.Contains("MyGold_Stage: 750", screen);
         Assert.Contains("MyStar: 5", screen);
+    }
+
+    [Fact]
+    public void FirstLaunchGoesStraightIntoStage1WithTwoOfEachBoosterAndTheNextLandsOnTheMap()
+    {
+        string screen = Boot();
+
+        Assert.Contains("state: ThreeMatch", screen);
+        Assert.Contains("StageLabel: Stage 1", screen);
+        Assert.False(SecurityPlayerPrefs.GetBool("GamePalyFirst", true));
+        for (int i = 0; i < 3; i++)
+        {
+            Assert.Equal(2, SecurityPlayerPrefs.GetInt("MyItem" + i, 0));
+            Assert.Contains("CashItemCount" + i + ": 2", screen);
+        }
+        foreach (string key in new[] { "AddFreeDate", "MissionDay", "SuperSaleDay" })
+            Assert.NotEqual("", PlayerPrefs.GetString(key, ""));
+        Host.Quit();
+
+        Assert.Contains("state: WorldMap", Boot());
     }
 
     [Fact]

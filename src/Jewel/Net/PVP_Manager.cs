@@ -107,6 +107,8 @@ namespace Jewel.Net
         {
             if (MatchSearchRoutine != null)
                 StopCoroutine(MatchSearchRoutine);
+            // The search's own callback treats a null routine as cancelled.
+            MatchSearchRoutine = null;
             if (RTMP_Manager.instance.isMatchingNow)
                 RTMP_Manager.instance.LeaveRoom();
         }
@@ -1785,6 +1787,7 @@ namespace Jewel.Net
                     GameManager.Instance.m_GameData.PVPStemina = 5;
                     SecurityPlayerPrefs.SetInt("PVPStemina", GameManager.Instance.m_GameData.PVPStemina);
                     WorldMapUI.instance.SteminaReFresh();
+                    WorldMapUI.instance.GoldRefresh();
 
                     Singleton<TimeManager>.Instance.steminaTimeCheck = false;
 
