@@ -180,6 +180,13 @@ public class MatchManager : MonoBehaviour
             UI_ThreeMatch.Instance.GameInfoSetting(m_StageIndex, MissionManager.Instance.m_ListMission, MissionManager.Instance.m_MoveCnt);
         }
 
+        // The floating reward box rolls again for each stage played (not within its cool time).
+        RewardBox rewardBox = FindObjectOfType(typeof(RewardBox)) as RewardBox;
+        if (rewardBox != null)
+        {
+            rewardBox.ReStart();
+        }
+
         StartCoroutine(Co_StartGame());
     }
 

@@ -46,12 +46,12 @@ public abstract class MatchPlayTest : GameTest
     /// keeping away from the goal colours in `avoid`. A run that clears the stage anyway is played
     /// again from a fresh save with other colours. Returns the game-over screen.
     /// </summary>
-    protected string FailFrontierStage(int cleared, int gold, string avoid, Action save = null)
+    protected string FailFrontierStage(int cleared, int gold, string avoid)
     {
         string screen = null;
         for (int seed = 1; seed <= 5; seed++)
         {
-            if (StartFrontierStage(cleared, gold, save, seed).Contains(" UI_ADPresent"))
+            if (StartFrontierStage(cleared, gold, null, seed).Contains(" UI_ADPresent"))
             {
                 Run("call UI_ADPresent.OnClickSkip");
             }

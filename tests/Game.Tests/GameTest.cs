@@ -63,10 +63,11 @@ public abstract class GameTest : IDisposable
         PlayerPrefs.Save();
     }
 
-    /// <summary>Starts the app from the splash screen and lets it boot.</summary>
+    /// <summary>Starts the app from the splash screen and lets it boot; the same run every time.</summary>
     protected static string Boot(float seconds = 3)
     {
         Host.Start("Splash");
+        UnityEngine.Random.InitState(1);
         Host.Execute("wait " + seconds.ToString(System.Globalization.CultureInfo.InvariantCulture));
         return Host.Execute("screen");
     }
