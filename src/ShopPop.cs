@@ -133,23 +133,7 @@ public class ShopPop : BackClickPop
 
         SoundManager.Instance.PlayEffect("coin", false, 1.0f);
 
-        if (addmoney < 100)
-            movegab = 20;
-
-        else if (addmoney >= 100 && addmoney < 500)
-            movegab = 50;
-
-        else if (addmoney >= 500 && addmoney <= 5000)
-            movegab = 200;
-
-        else if (addmoney > 5000 && addmoney < 50000)
-            movegab = 1000;
-
-        else if (addmoney >= 50000 && addmoney < 500000)
-            movegab = 10000;
-
-        else
-            movegab = 50000;
+        movegab = WorldMapUI.CountUpStep(addmoney);
 
         StartCoroutine(moneyadd());
     }

@@ -269,9 +269,18 @@ public class WorldMapUI : MonoBehaviour {
 
         SoundManager.Instance.PlayEffect("coin", false, 1.0f);
 
-        // The step grows with the amount so the count-up takes a bounded number of frames: 3000
-        // gold in steps of 200 takes 15 frames.
-        movegab = 1;
+        movegab = CountUpStep(addmoney);
+
+        StartCoroutine(moneyadd());
+    }
+
+    /// <summary>
+    /// The step grows with the amount so the count-up takes a bounded number of frames: 3000
+    /// gold in steps of 200 takes 15 frames.
+    /// </summary>
+    public static int CountUpStep(int addmoney)
+    {
+        int movegab = 1;
 
         if (addmoney < 100)
             movegab = 20;
@@ -291,7 +300,7 @@ public class WorldMapUI : MonoBehaviour {
         else
             movegab = 50000;
 
-        StartCoroutine(moneyadd());
+        return movegab;
     }
 
     IEnumerator moneyadd()
