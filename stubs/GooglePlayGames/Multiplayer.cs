@@ -12,7 +12,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
     {
         public enum InvType
         {
-            RealTime
         }
 
         public string InvitationId { get; private set; }
@@ -36,11 +35,6 @@ namespace GooglePlayGames.BasicApi.Multiplayer
     {
         void OnRoomSetupProgress(float percent);
         void OnRoomConnected(bool success);
-        void OnLeftRoom();
-        void OnParticipantLeft(Participant participant);
-        void OnPeersConnected(string[] participantIds);
-        void OnPeersDisconnected(string[] participantIds);
-        void OnRealTimeMessageReceived(bool isReliable, string senderId, byte[] data);
     }
 
     public interface IRealTimeMultiplayerClient

@@ -68,10 +68,8 @@ namespace GooglePlayGames
     class SavedGameMetadata : ISavedGameMetadata
     {
         internal string Filename;
-        internal bool IsOpen;
         internal string Description;
         internal TimeSpan TotalTimePlayed;
-        internal DateTime LastModifiedTimestamp;
     }
 
     class SavedGameClient : ISavedGameClient
@@ -81,16 +79,15 @@ namespace GooglePlayGames
             return Path.Combine(Application.persistentDataPath, "SavedGames", filename);
         }
 
-        static SavedGameMetadata ReadMetadata(string filename, bool isOpen)
+        static SavedGameMetadata ReadMetadata(string filename)
         {
-            var metadata = new SavedGameMetadata { Filename = filename, IsOpen = isOpen, Description = string.Empty };
+            var metadata = new SavedGameMetadata { Filename = filename, Description = string.Empty };
             string metaPath = DataPath(filename) + ".meta";
             if (File.Exists(metaPath))
             {
                 string[] lines = File.ReadAllLines(metaPath);
                 metadata.Description = lines[0];
                 metadata.TotalTimePlayed = TimeSpan.FromTicks(long.Parse(lines[1]));
-                metadata.LastModifiedTimestamp = File.GetLastWriteTime(metaPath);
             }
             return metadata;
         }
@@ -99,7 +96,7 @@ namespace GooglePlayGames
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
             Directory.CreateDirectory(Path.GetDirectoryName(DataPath(filename)));
-            callback(SavedGameRequestStatus.Success, ReadMetadata(filename, true));
+            callback(SavedGameRequestStatus.Success, ReadMetadata(filename));
         }
 
         public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
@@ -111,7 +108,7 @@ namespace GooglePlayGames
             File.WriteAllBytes(DataPath(opened.Filename), updatedBinaryData);
             File.WriteAllLines(DataPath(opened.Filename) + ".meta", new[] { description, playedTime.Ticks.ToString() });
             Debug.Log("[Play Games] saved game " + opened.Filename + " written: " + updatedBinaryData.Length + " bytes, " + description);
-            callback(SavedGameRequestStatus.Success, ReadMetadata(opened.Filename, false));
+            callback(SavedGameRequestStatus.Success, ReadMetadata(opened.Filename));
         }
 
         public void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback)

@@ -1,5 +1,5 @@
-// Stand-in for NGUI's UIGrid (Tasharen NGUI 3.x): places its active children in rows or columns of
-// fixed-size cells, once after it starts and whenever it is enabled again.
+// Stand-in for NGUI's UIGrid (Tasharen NGUI 3.x): places its active children in rows of fixed-size
+// cells, once after it starts and whenever it is enabled again.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -8,7 +8,6 @@ public class UIGrid : MonoBehaviour
     public enum Arrangement
     {
         Horizontal,
-        Vertical,
     }
 
     public Arrangement arrangement = Arrangement.Horizontal;
@@ -47,17 +46,15 @@ public class UIGrid : MonoBehaviour
         return index < list.Count ? list[index] : null;
     }
 
-    /// <summary>Horizontal fills a row left to right (maxPerLine cells, 0 = no limit) and then the
-    /// next row below; Vertical fills a column downwards and then the next column to the right.</summary>
+    /// <summary>Horizontal: fills a row left to right (maxPerLine cells, 0 = no limit) and then the
+    /// next row below.</summary>
     public void Reposition()
     {
         List<Transform> list = GetChildList();
         for (int i = 0; i < list.Count; i++)
         {
-            int along = maxPerLine > 0 ? i % maxPerLine : i;
-            int across = maxPerLine > 0 ? i / maxPerLine : 0;
-            int column = arrangement == Arrangement.Horizontal ? along : across;
-            int row = arrangement == Arrangement.Horizontal ? across : along;
+            int column = maxPerLine > 0 ? i % maxPerLine : i;
+            int row = maxPerLine > 0 ? i / maxPerLine : 0;
             Vector3 position = list[i].localPosition;
             list[i].localPosition = new Vector3(cellWidth * column, -cellHeight * row, position.z);
         }

@@ -52,12 +52,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor
-    {
-        get { return mFactor; }
-        set { mFactor = Mathf.Clamp(value, 0f, 1f); }
-    }
-
     void Start() { Update(); }
 
     void OnDisable() { mStarted = false; }

@@ -7,7 +7,6 @@ using System.Collections.ObjectModel;
 
 namespace Google.ProtocolBuffers.Collections {
     public interface IPopsicleList<T> : IList<T> {
-        void Add(IEnumerable<T> collection);
     }
 
     public sealed class PopsicleList<T> : IPopsicleList<T> {

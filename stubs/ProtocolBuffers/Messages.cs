@@ -6,7 +6,6 @@ using System.IO;
 
 namespace Google.ProtocolBuffers {
     public interface IMessageLite {
-        bool IsInitialized { get; }
         int SerializedSize { get; }
         void WriteTo(ICodedOutputStream output);
         void PrintTo(TextWriter writer);

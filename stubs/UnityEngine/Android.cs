@@ -6,14 +6,12 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 
 namespace UnityEngine
 {
     public static class AndroidJNI
     {
         public static int AttachCurrentThread() { return 0; }
-        public static int DetachCurrentThread() { return 0; }
     }
 
     public class AndroidJavaObject : IDisposable
@@ -58,14 +56,7 @@ namespace UnityEngine
 
         public FieldType Get<FieldType>(string fieldName) { return Device.Convert<FieldType>(Device.Get(this, fieldName)); }
 
-        public void Set<FieldType>(string fieldName, FieldType val) { Device.Log(m_ClassName + "." + fieldName + " =", new object[] { val }); }
-
         public FieldType GetStatic<FieldType>(string fieldName) { return Device.Convert<FieldType>(Device.Get(this, fieldName)); }
-
-        public void SetStatic<FieldType>(string fieldName, FieldType val) { Device.Log(m_ClassName + "." + fieldName + " =", new object[] { val }); }
-
-        public IntPtr GetRawObject() { return IntPtr.Zero; }
-        public IntPtr GetRawClass() { return IntPtr.Zero; }
 
         internal static void ResetDevice() { Device.Reset(); }
 
@@ -168,7 +159,7 @@ namespace UnityEngine
         public AndroidJavaClass(string className) : base(className, true) { }
     }
 
-    /// <summary>A C# object standing for a Java interface; the Java side calls its methods by name.</summary>
+    /// <summary>A C# object standing for a Java interface; the device here never calls back into it.</summary>
     public class AndroidJavaProxy
     {
         public readonly AndroidJavaClass javaInterface;
@@ -176,23 +167,5 @@ namespace UnityEngine
         public AndroidJavaProxy(string javaInterface) : this(new AndroidJavaClass(javaInterface)) { }
 
         public AndroidJavaProxy(AndroidJavaClass javaInterface) { this.javaInterface = javaInterface; }
-
-        public virtual AndroidJavaObject Invoke(string methodName, object[] args)
-        {
-            foreach (var m in GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-            {
-                if (m.Name != methodName || m.GetParameters().Length != (args == null ? 0 : args.Length)) continue;
-                object result = m.Invoke(this, args);
-                return result as AndroidJavaObject;
-            }
-            Debug.LogError("No such proxy method: " + GetType().Name + "." + methodName);
-            return null;
-        }
-
-        public virtual AndroidJavaObject Invoke(string methodName, AndroidJavaObject[] javaArgs) { return Invoke(methodName, (object[])javaArgs); }
-
-        public virtual bool equals(AndroidJavaObject obj) { return false; }
-        public virtual int hashCode() { return GetHashCode(); }
-        public virtual string toString() { return ToString(); }
     }
 }

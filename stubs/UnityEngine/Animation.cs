@@ -8,9 +8,8 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Once = 1, Loop = 2, PingPong = 4, Default = 0, ClampForever = 8, Clamp = 1 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
+    public enum WrapMode { Loop = 2, PingPong = 4, Default = 0, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0 }
 
     public sealed class AnimationEvent
     {
@@ -34,15 +33,7 @@ namespace UnityEngine
 
         /// <summary>A placeholder clip lasts 1 s.</summary>
         public float length { get { return m_Length; } }
-        public float frameRate { get; set; } = 60f;
         public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
-        public bool legacy { get; set; } = true;
-
-        public AnimationEvent[] events
-        {
-            get { return m_Events.ToArray(); }
-            set { m_Events.Clear(); if (value != null) m_Events.AddRange(value); }
-        }
 
         public void AddEvent(AnimationEvent evt) { if (evt != null) m_Events.Add(evt); }
 
@@ -82,19 +73,13 @@ namespace UnityEngine
 
     public sealed class AnimationState
     {
-        internal Animation m_Owner;
         internal bool m_Playing;
         public AnimationClip clip { get; internal set; }
         public string name { get; internal set; }
         public float time { get; set; }
         public float speed { get; set; } = 1f;
-        public float weight { get; set; } = 1f;
-        public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
-        public float normalizedSpeed { get { return length > 0f ? speed / length : 0f; } set { speed = value * length; } }
-        public bool enabled { get { return m_Playing; } set { m_Playing = value; if (value && m_Owner != null) m_Owner.Register(); } }
     }
 
     public sealed class Animation : Behaviour, IEnumerable
@@ -114,24 +99,17 @@ namespace UnityEngine
             set { m_Clip = value; }
         }
 
-        public bool playAutomatically { get { return m_PlayAutomatically; } set { m_PlayAutomatically = value; } }
-        public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
-        public bool animatePhysics { get; set; }
-        public AnimatorCullingMode cullingType { get; set; }
-
         public bool isPlaying
         {
             get { foreach (var s in m_States) if (s.m_Playing) return true; return false; }
         }
-
-        public AnimationState this[string name] { get { return GetState(name); } }
 
         AnimationState GetState(string name)
         {
             foreach (var s in m_States) if (s.name == name) return s;
             AnimationClip c = GetClip(name);
             if (c == null) return null;
-            var state = new AnimationState { m_Owner = this, clip = c, name = name, wrapMode = c.wrapMode };
+            var state = new AnimationState { clip = c, name = name, wrapMode = c.wrapMode };
             m_States.Add(state);
             return state;
         }
@@ -141,21 +119,6 @@ namespace UnityEngine
             if (m_Clip != null && m_Clip.name == name) return m_Clip;
             foreach (var c in m_Clips) if (c != null && c.name == name) return c;
             return null;
-        }
-
-        public int GetClipCount() { return m_Clips.Count + (m_Clip != null && !m_Clips.Contains(m_Clip) ? 1 : 0); }
-
-        public void AddClip(AnimationClip clip, string newName)
-        {
-            if (clip == null) return;
-            if (clip.name != newName) { clip = (AnimationClip)Cloner.ShallowCopy(clip); clip.name = newName; }
-            m_Clips.Add(clip);
-        }
-
-        public void RemoveClip(string clipName)
-        {
-            m_Clips.RemoveAll(c => c != null && c.name == clipName);
-            m_States.RemoveAll(s => s.name == clipName);
         }
 
         public bool Play() { return Play(clip.name, PlayMode.StopSameLayer); }
@@ -178,26 +141,7 @@ namespace UnityEngine
             return true;
         }
 
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength) { Play(animation); }
-        public AnimationState PlayQueued(string animation) { Play(animation); return GetState(animation); }
-
-        public bool IsPlaying(string name)
-        {
-            foreach (var s in m_States) if (s.name == name && s.m_Playing) return true;
-            return false;
-        }
-
         public void Stop() { foreach (var s in m_States) { s.m_Playing = false; s.time = 0f; } }
-
-        public void Stop(string name)
-        {
-            foreach (var s in m_States) if (s.name == name) { s.m_Playing = false; s.time = 0f; }
-        }
-
-        public void Rewind() { foreach (var s in m_States) s.time = 0f; }
-        public void Rewind(string name) { foreach (var s in m_States) if (s.name == name) s.time = 0f; }
-        public void Sample() { }
 
         public IEnumerator GetEnumerator()
         {
@@ -258,51 +202,18 @@ namespace UnityEngine
         }
     }
 
-    public class RuntimeAnimatorController : Object
-    {
-        public AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
-    }
-
     public struct AnimatorStateInfo
     {
         internal int m_Name;
-        internal int m_FullPath;
-        internal float m_NormalizedTime;
         internal float m_Length;
-        internal bool m_Loop;
 
         public int shortNameHash { get { return m_Name; } }
-        public int fullPathHash { get { return m_FullPath; } }
-        [Obsolete("Use shortNameHash or fullPathHash")] public int nameHash { get { return m_FullPath; } }
-        public float normalizedTime { get { return m_NormalizedTime; } }
         public float length { get { return m_Length; } }
-        public float speed { get { return 1f; } }
-        public bool loop { get { return m_Loop; } }
-        public bool IsName(string name)
-        {
-            int hash = Animator.StringToHash(name);
-            return hash == m_Name || hash == m_FullPath;
-        }
-        public bool IsTag(string tag) { return false; }
     }
 
     public class Animator : Behaviour
     {
-        [SerializeField] RuntimeAnimatorController m_Controller;
-        [SerializeField] float m_Speed = 1f;
-        readonly Dictionary<int, bool> m_Bools = new Dictionary<int, bool>();
-        readonly Dictionary<int, int> m_Ints = new Dictionary<int, int>();
-        readonly Dictionary<int, float> m_Floats = new Dictionary<int, float>();
-        readonly HashSet<int> m_Triggers = new HashSet<int>();
         int m_StateHash;
-        double m_StateStart;
-
-        public RuntimeAnimatorController runtimeAnimatorController { get { return m_Controller; } set { m_Controller = value; } }
-        public float speed { get { return m_Speed; } set { m_Speed = value; } }
-        public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
-        public bool isInitialized { get { return true; } }
-        public bool hasBoundPlayables { get { return m_Controller != null; } }
 
         /// <summary>Unity's hash of a state or parameter name (CRC-32 of its UTF-8 bytes).</summary>
         public static int StringToHash(string name)
@@ -325,53 +236,25 @@ namespace UnityEngine
         public void Play(int stateNameHash, int layer, float normalizedTime)
         {
             m_StateHash = stateNameHash;
-            float start = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
-            m_StateStart = Engine.time - start * 1.0;
         }
-
-        public void CrossFade(string stateName, float transitionDuration) { Play(stateName); }
-        public void CrossFade(string stateName, float transitionDuration, int layer) { Play(stateName, layer); }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             return new AnimatorStateInfo
             {
                 m_Name = m_StateHash,
-                m_FullPath = m_StateHash,
                 m_Length = 1f,
-                m_NormalizedTime = (float)((Engine.time - m_StateStart) * m_Speed) / 1f,
             };
         }
 
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
-        public bool IsInTransition(int layerIndex) { return false; }
-
-        public void SetBool(string name, bool value) { m_Bools[StringToHash(name)] = value; }
-        public void SetBool(int id, bool value) { m_Bools[id] = value; }
-        public bool GetBool(string name) { return GetBool(StringToHash(name)); }
-        public bool GetBool(int id) { bool v; return m_Bools.TryGetValue(id, out v) && v; }
-        public void SetInteger(string name, int value) { m_Ints[StringToHash(name)] = value; }
-        public void SetInteger(int id, int value) { m_Ints[id] = value; }
-        public int GetInteger(string name) { int v; return m_Ints.TryGetValue(StringToHash(name), out v) ? v : 0; }
-        public void SetFloat(string name, float value) { m_Floats[StringToHash(name)] = value; }
-        public void SetFloat(int id, float value) { m_Floats[id] = value; }
-        public float GetFloat(string name) { float v; return m_Floats.TryGetValue(StringToHash(name), out v) ? v : 0f; }
-        public void SetTrigger(string name) { m_Triggers.Add(StringToHash(name)); }
-        public void SetTrigger(int id) { m_Triggers.Add(id); }
-        public void ResetTrigger(string name) { m_Triggers.Remove(StringToHash(name)); }
-        public void ResetTrigger(int id) { m_Triggers.Remove(id); }
-        public void Rebind() { m_StateHash = 0; m_StateStart = Engine.time; }
+        /// <summary>Nothing reads the parameters back.</summary>
+        public void SetBool(string name, bool value) { }
         public void Update(float deltaTime) { }
     }
 
     [Serializable]
     public struct Keyframe
     {
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent)
-        {
-            m_Time = time; m_Value = value; m_InTangent = inTangent; m_OutTangent = outTangent;
-        }
         [SerializeField] float m_Time;
         [SerializeField] float m_Value;
         [SerializeField] float m_InTangent;
@@ -388,34 +271,6 @@ namespace UnityEngine
         [SerializeField] List<Keyframe> m_Keys = new List<Keyframe>();
 
         public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { if (keys != null) { m_Keys.AddRange(keys); Sort(); } }
-
-        public WrapMode preWrapMode { get; set; } = WrapMode.ClampForever;
-        public WrapMode postWrapMode { get; set; } = WrapMode.ClampForever;
-
-        public Keyframe[] keys { get { return m_Keys.ToArray(); } set { m_Keys = new List<Keyframe>(value ?? new Keyframe[0]); Sort(); } }
-        public int length { get { return m_Keys.Count; } }
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        void Sort() { m_Keys.Sort((a, b) => a.time.CompareTo(b.time)); }
-
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
-        public int AddKey(Keyframe key)
-        {
-            foreach (var k in m_Keys) if (k.time == key.time) return -1;
-            m_Keys.Add(key);
-            Sort();
-            return m_Keys.IndexOf(key);
-        }
-
-        public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
-
-        public int MoveKey(int index, Keyframe key)
-        {
-            m_Keys.RemoveAt(index);
-            return AddKey(key);
-        }
 
         /// <summary>Hermite interpolation between keys, clamped outside them.</summary>
         public float Evaluate(float time)
@@ -434,22 +289,6 @@ namespace UnityEngine
             float t2 = t * t, t3 = t2 * t;
             float h00 = 2f * t3 - 3f * t2 + 1f, h10 = t3 - 2f * t2 + t, h01 = -2f * t3 + 3f * t2, h11 = t3 - t2;
             return h00 * a.value + h10 * dt * a.outTangent + h01 * b.value + h11 * dt * b.inTangent;
-        }
-
-        public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            float tangent = timeEnd == timeStart ? 0f : (valueEnd - valueStart) / (timeEnd - timeStart);
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, tangent), new Keyframe(timeEnd, valueEnd, tangent, 0f));
-        }
-
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, 0f), new Keyframe(timeEnd, valueEnd, 0f, 0f));
-        }
-
-        public static AnimationCurve Constant(float timeStart, float timeEnd, float value)
-        {
-            return new AnimationCurve(new Keyframe(timeStart, value, 0f, 0f), new Keyframe(timeEnd, value, 0f, 0f));
         }
     }
 }

@@ -13,22 +13,6 @@ namespace UnityEngine
 
         /// <summary>A placeholder clip lasts 1 s.</summary>
         public float length { get { return m_Length; } }
-        public int samples { get { return (int)(m_Length * frequency); } }
-        public int channels { get { return 2; } }
-        public int frequency { get { return 44100; } }
-
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-        {
-            var clip = new AudioClip { name = name };
-            clip.m_Length = frequency > 0 ? (float)lengthSamples / frequency : 0f;
-            return clip;
-        }
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public class AudioSource : Behaviour
@@ -48,14 +32,8 @@ namespace UnityEngine
 
         public AudioClip clip { get { return m_Clip; } set { m_Clip = value; } }
         public float volume { get { return m_Volume; } set { m_Volume = Mathf.Clamp01(value); } }
-        public float pitch { get { return m_Pitch; } set { m_Pitch = value; } }
         public bool loop { get { return m_Loop; } set { m_Loop = value; } }
         public bool mute { get { return m_Mute; } set { m_Mute = value; } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
-        public float time { get { return m_Time; } set { m_Time = value; } }
-        public float spatialBlend { get; set; }
-        public int priority { get; set; } = 128;
-        public bool ignoreListenerPause { get; set; }
 
         public bool isPlaying { get { return m_Playing || m_OneShots.Count > 0; } }
 
@@ -68,10 +46,6 @@ namespace UnityEngine
         }
 
         public void Play(ulong delay) { Play(); }
-
-        public void PlayDelayed(float delay) { Play(); }
-
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {
@@ -86,12 +60,6 @@ namespace UnityEngine
             m_Time = 0f;
             m_OneShots.Clear();
         }
-
-        public void Pause() { m_Playing = false; }
-
-        public void UnPause() { if (m_Clip != null && m_Time > 0f) { m_Playing = true; Register(); } }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
 
         void Register() { if (!s_Sources.Contains(this)) s_Sources.Add(this); }
 

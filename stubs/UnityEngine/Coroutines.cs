@@ -11,14 +11,12 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal IEnumerator routine;
-        internal string methodName;
         internal bool finished;
         internal Coroutine parent;       // coroutine waiting for this one
         internal Coroutine waitingFor;   // child this one waits for
         internal Coroutines.Wait wait;
         internal double resumeAt;
         internal int waitFrame;
-        internal AsyncOperation asyncOp;
 
         internal Coroutine() { }
     }
@@ -30,8 +28,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -55,40 +51,22 @@ namespace UnityEngine
         public override bool keepWaiting { get { return m_Predicate(); } }
     }
 
-    public class WaitForSecondsRealtime : CustomYieldInstruction
-    {
-        readonly float m_WaitUntilTime;
-        public WaitForSecondsRealtime(float time) { m_WaitUntilTime = Time.realtimeSinceStartup + time; }
-        public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_WaitUntilTime - 1e-5f; } }
-    }
-
+    /// <summary>Nothing here loads asynchronously, so no operation is ever made or under way.</summary>
     public class AsyncOperation : YieldInstruction
     {
-        internal bool m_IsDone;
-        internal float m_Progress;
-        public bool isDone { get { return m_IsDone; } }
-        public float progress { get { return m_Progress; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
-        public event Action<AsyncOperation> completed;
-        internal void Complete()
-        {
-            m_IsDone = true;
-            m_Progress = 1f;
-            if (completed != null) completed(this);
-        }
+        public float progress { get { return 0f; } }
     }
 
     /// <summary>The scheduler behind StartCoroutine.</summary>
     internal static class Coroutines
     {
-        internal enum Wait { NextFrame, Seconds, EndOfFrame, Child, Async }
+        internal enum Wait { NextFrame, Seconds, EndOfFrame, Child }
 
         static readonly List<Coroutine> running = new List<Coroutine>();
 
-        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
         {
-            var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+            var co = new Coroutine { owner = owner, routine = routine };
             running.Add(co);
             Step(co);
             return co;
@@ -120,12 +98,6 @@ namespace UnityEngine
                 {
                     if (other.finished) continue;
                     co.wait = Wait.Child; co.waitingFor = other; other.parent = co;
-                    return;
-                }
-                if (y is AsyncOperation op)
-                {
-                    if (op.isDone) continue;
-                    co.wait = Wait.Async; co.asyncOp = op;
                     return;
                 }
                 if (y is IEnumerator nested)
@@ -184,18 +156,6 @@ namespace UnityEngine
             if (co != null && co.owner == (object)owner) Stop(co);
         }
 
-        internal static void Stop(MonoBehaviour owner, IEnumerator routine)
-        {
-            foreach (var co in running.ToArray())
-                if (co.owner == (object)owner && co.routine == routine) Stop(co);
-        }
-
-        internal static void Stop(MonoBehaviour owner, string methodName)
-        {
-            foreach (var co in running.ToArray())
-                if (co.owner == (object)owner && co.methodName == methodName) Stop(co);
-        }
-
         internal static void StopAll(MonoBehaviour owner)
         {
             foreach (var co in running.ToArray())
@@ -212,9 +172,6 @@ namespace UnityEngine
                     case Wait.NextFrame: Step(co); break;
                     case Wait.Seconds:
                         if (Engine.time + 1e-5 >= co.resumeAt) Step(co);
-                        break;
-                    case Wait.Async:
-                        if (co.asyncOp.isDone) { co.asyncOp = null; Step(co); }
                         break;
                     case Wait.Child:
                         // Custom yield instructions (WaitUntil...) are children re-checked each frame.

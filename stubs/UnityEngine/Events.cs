@@ -8,10 +8,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-    public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
-
-    public enum PersistentListenerMode { EventDefined = 0, Void = 1 }
 
     [Serializable]
     internal class PersistentCall
@@ -41,18 +37,6 @@ namespace UnityEngine.Events
 
         public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
 
-        public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].m_Target; }
-
-        public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].m_MethodName; }
-
-        public void RemoveAllListeners() { m_Listeners.Clear(); }
-
-        /// <summary>What the inspector would wire: a call to target.methodName (no argument, or the event's).</summary>
-        internal void AddPersistentListener(Object target, string methodName)
-        {
-            m_PersistentCalls.Add(new PersistentCall { m_Target = target, m_MethodName = methodName });
-        }
-
     }
 
     [Serializable]
@@ -60,7 +44,6 @@ namespace UnityEngine.Events
     {
         public UnityEvent() { }
         public void AddListener(UnityAction call) { m_Listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { m_Listeners.Remove(call); }
         public void Invoke()
         {
             foreach (var call in m_PersistentCalls.ToArray()) call.Invoke(new object[0]);
@@ -71,24 +54,10 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEvent<T0> : UnityEventBase
     {
-        public void AddListener(UnityAction<T0> call) { m_Listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { m_Listeners.Remove(call); }
         public void Invoke(T0 arg0)
         {
             foreach (var call in m_PersistentCalls.ToArray()) call.Invoke(new object[] { arg0 });
             foreach (var listener in m_Listeners.ToArray()) ((UnityAction<T0>)listener)(arg0);
-        }
-    }
-
-    [Serializable]
-    public abstract class UnityEvent<T0, T1> : UnityEventBase
-    {
-        public void AddListener(UnityAction<T0, T1> call) { m_Listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0, T1> call) { m_Listeners.Remove(call); }
-        public void Invoke(T0 arg0, T1 arg1)
-        {
-            foreach (var call in m_PersistentCalls.ToArray()) call.Invoke(new object[] { arg0, arg1 });
-            foreach (var listener in m_Listeners.ToArray()) ((UnityAction<T0, T1>)listener)(arg0, arg1);
         }
     }
 }

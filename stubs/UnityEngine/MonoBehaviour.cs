@@ -13,10 +13,6 @@ namespace UnityEngine
         internal bool enableCalled;
         internal bool started;
 
-        public bool useGUILayout { get; set; }
-
-        public static void print(object message) { Debug.Log(message); }
-
         // ---- life cycle ----
         internal bool ShouldUpdate() { return !destroyed && enabled && awoken && gameObject.activeInHierarchy; }
 
@@ -118,13 +114,7 @@ namespace UnityEngine
 
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Invokes.Add(this, methodName, time, repeatRate); }
 
-        public void CancelInvoke() { Invokes.Cancel(this, null); }
-
-        public void CancelInvoke(string methodName) { Invokes.Cancel(this, methodName); }
-
-        public bool IsInvoking() { return Invokes.IsInvoking(this, null); }
-
-        public bool IsInvoking(string methodName) { return Invokes.IsInvoking(this, methodName); }
+        public void CancelInvoke() { Invokes.Cancel(this); }
 
         // ---- coroutines ----
         public Coroutine StartCoroutine(IEnumerator routine)
@@ -135,34 +125,10 @@ namespace UnityEngine
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
                 return null;
             }
-            return Coroutines.Start(this, routine, null);
+            return Coroutines.Start(this, routine);
         }
-
-        public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var m = FindMethod(GetType(), methodName, value == null ? -1 : 1);
-            if (m == null || !typeof(IEnumerator).IsAssignableFrom(m.ReturnType))
-            {
-                Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
-                return null;
-            }
-            if (!gameObject.activeInHierarchy)
-            {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
-                return null;
-            }
-            object[] args = m.GetParameters().Length == 1 ? new[] { value } : null;
-            var routine = (IEnumerator)m.Invoke(this, args);
-            return Coroutines.Start(this, routine, methodName);
-        }
-
-        public void StopCoroutine(IEnumerator routine) { Coroutines.Stop(this, routine); }
 
         public void StopCoroutine(Coroutine routine) { Coroutines.Stop(this, routine); }
-
-        public void StopCoroutine(string methodName) { Coroutines.Stop(this, methodName); }
 
         public void StopAllCoroutines() { Coroutines.StopAll(this); }
     }
@@ -178,18 +144,11 @@ namespace UnityEngine
             entries.Add(new Entry { target = target, method = method, due = Engine.time + Math.Max(0f, delay), repeat = repeat });
         }
 
-        internal static void Cancel(MonoBehaviour target, string method)
+        internal static void Cancel(MonoBehaviour target)
         {
             foreach (var e in entries)
-                if (e.target == (object)target && (method == null || e.method == method)) e.cancelled = true;
+                if (e.target == (object)target) e.cancelled = true;
             entries.RemoveAll(e => e.cancelled);
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            foreach (var e in entries)
-                if (!e.cancelled && e.target == (object)target && (method == null || e.method == method)) return true;
-            return false;
         }
 
         internal static void Run()

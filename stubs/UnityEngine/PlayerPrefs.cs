@@ -8,11 +8,6 @@ using Newtonsoft.Json;
 
 namespace UnityEngine
 {
-    public class PlayerPrefsException : Exception
-    {
-        public PlayerPrefsException(string error) : base(error) { }
-    }
-
     public class PlayerPrefs
     {
         class Entry
@@ -60,25 +55,11 @@ namespace UnityEngine
             return Values.TryGetValue(key, out e) && e.type == type ? e.value : null;
         }
 
-        public static void SetInt(string key, int value) { Set(key, "int", value.ToString(CultureInfo.InvariantCulture)); }
-
         public static int GetInt(string key, int defaultValue)
         {
             string v = Get(key, "int");
             return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
         }
-
-        public static int GetInt(string key) { return GetInt(key, 0); }
-
-        public static void SetFloat(string key, float value) { Set(key, "float", value.ToString("R", CultureInfo.InvariantCulture)); }
-
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v = Get(key, "float");
-            return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
-        }
-
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
 
         public static void SetString(string key, string value) { Set(key, "string", value ?? ""); }
 
@@ -89,12 +70,6 @@ namespace UnityEngine
         }
 
         public static string GetString(string key) { return GetString(key, ""); }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key) { Values.Remove(key); }
-
-        public static void DeleteAll() { Values.Clear(); }
 
         public static void Save()
         {

@@ -24,9 +24,6 @@ namespace UnityEngine
             s_Random = new System.Random(seed);
         }
 
-        [Obsolete("Deprecated. Use InitState() function or Random.state property instead.")]
-        public static int seed { get { return s_Seed; } set { InitState(value); } }
-
         public static State state
         {
             get { return new State { s0 = s_Seed, s1 = s_Draws }; }
@@ -61,39 +58,5 @@ namespace UnityEngine
 
         /// <summary>A float in [0, 1] (both inclusive).</summary>
         public static float value { get { return Range(0f, 1f); } }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                float angle = Range(0f, 2f * Mathf.PI);
-                float radius = Mathf.Sqrt(Range(0f, 1f));
-                return new Vector2(Mathf.Cos(angle) * radius, Mathf.Sin(angle) * radius);
-            }
-        }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                Vector3 dir = onUnitSphere;
-                return dir * (float)Math.Pow(Range(0f, 1f), 1.0 / 3.0);
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1f, 1f);
-                float angle = Range(0f, 2f * Mathf.PI);
-                float r = Mathf.Sqrt(1f - z * z);
-                return new Vector3(r * Mathf.Cos(angle), r * Mathf.Sin(angle), z);
-            }
-        }
-
-        public static Quaternion rotation { get { return Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f)); } }
-
-        public static Color ColorHSV() { return new Color(Range(0f, 1f), Range(0f, 1f), Range(0f, 1f), 1f); }
     }
 }

@@ -32,15 +32,7 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
-
         public override string ToString() { return text; }
-    }
-
-    public class ResourceRequest : AsyncOperation
-    {
-        internal Object m_Asset;
-        public Object asset { get { return m_Asset; } }
     }
 
     public static class Resources
@@ -77,8 +69,6 @@ namespace UnityEngine
             return Placeholder(path, systemTypeInstance);
         }
 
-        public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-
         public static T[] LoadAll<T>(string path) where T : Object
         {
             var list = new List<T>();
@@ -97,24 +87,6 @@ namespace UnityEngine
                 }
             }
             return list.ToArray();
-        }
-
-        public static ResourceRequest LoadAsync(string path, Type type)
-        {
-            var request = new ResourceRequest { m_Asset = Load(path, type) };
-            request.Complete();
-            return request;
-        }
-
-        public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
-
-        public static void UnloadAsset(Object assetToUnload) { }
-
-        public static AsyncOperation UnloadUnusedAssets()
-        {
-            var op = new AsyncOperation();
-            op.Complete();
-            return op;
         }
 
         /// <summary>A blank asset of the asked type (sprite, clip, texture, prefab...).</summary>

@@ -6,45 +6,23 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single = 0 }
 
     public struct Scene
     {
         internal string m_Name;
         public string name { get { return m_Name; } }
-        public bool isLoaded { get { return m_Name != null; } }
-        public bool IsValid() { return m_Name != null; }
-        public int buildIndex { get { return -1; } }
-        public GameObject[] GetRootGameObjects()
-        {
-            var list = new List<GameObject>();
-            foreach (var go in Engine.RootObjects) if (!go.dontDestroyOnLoad) list.Add(go);
-            return list.ToArray();
-        }
     }
 
     public static class SceneManager
     {
         static string s_ActiveScene;
-        internal static double levelLoadTime;
 
         public static Scene GetActiveScene() { return new Scene { m_Name = s_ActiveScene ?? "" }; }
-
-        public static int sceneCount { get { return 1; } }
 
         public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 
         public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.pendingScene = sceneName; }
-
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            Engine.pendingScene = sceneName;
-            var op = new AsyncOperation();
-            pendingOperation = op;
-            return op;
-        }
-
-        static AsyncOperation pendingOperation;
 
         /// <summary>End of frame: the old scene goes, the host builds the new one.</summary>
         internal static void DoLoad(string sceneName)
@@ -53,12 +31,8 @@ namespace UnityEngine.SceneManagement
             foreach (var go in Engine.RootObjects) if (!go.dontDestroyOnLoad) roots.Add(go);
             foreach (var go in roots) Object.DestroyImmediate(go);
             s_ActiveScene = sceneName;
-            levelLoadTime = Engine.time;
             if (Engine.SceneBuilder != null) Engine.SceneBuilder(sceneName);
             else Debug.LogWarning("No scene builder for scene '" + sceneName + "'");
-            var op = pendingOperation;
-            pendingOperation = null;
-            if (op != null) op.Complete();
             if (sceneLoaded != null) sceneLoaded(GetActiveScene(), LoadSceneMode.Single);
         }
 

@@ -1,6 +1,7 @@
 // Part of the Unity engine stand-in (headless): Social and UnityEngine.SocialPlatforms. Social forwards
 // to Social.Active (the Google Play Games stand-in sets its platform there); before that a local
 // platform answers: the local user signs in, progress and scores are kept in memory.
+// UnityEngine.Apple.ReplayKit is only the namespace the game imports.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -102,10 +103,4 @@ namespace UnityEngine
 
 namespace UnityEngine.Apple.ReplayKit
 {
-    /// <summary>iOS screen recording; not available on this (Android) device.</summary>
-    public static class ReplayKit
-    {
-        public static bool APIAvailable { get { return false; } }
-        public static bool isRecording { get { return false; } }
-    }
 }

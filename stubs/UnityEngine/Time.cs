@@ -7,19 +7,11 @@ namespace UnityEngine
 
         /// <summary>Scaled game time at the start of this frame.</summary>
         public static float time { get { return (float)(Engine.inFixedStep ? Engine.fixedTime : Engine.time); } }
-        public static float timeSinceLevelLoad { get { return (float)(Engine.time - SceneManagement.SceneManager.levelLoadTime); } }
         public static float deltaTime { get { return Engine.inFixedStep ? fixedDeltaTime : Engine.FrameTime * s_TimeScale; } }
         public static float unscaledTime { get { return (float)Engine.unscaledTime; } }
         public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
-        public static float fixedTime { get { return (float)Engine.fixedTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float realtimeSinceStartup { get { return (float)Engine.unscaledTime; } }
-        public static int frameCount { get { return Engine.frameCount; } }
-        public static int renderedFrameCount { get { return Engine.frameCount; } }
-        public static float captureFramerate { get; set; }
 
         public static float timeScale
         {
