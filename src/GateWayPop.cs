@@ -41,8 +41,8 @@ public class GateWayPop : BackClickPop
 
     public void UnlockClick()
     {
-        // Gold is deducted and saved before closing. When gold is short, the coin-empty popup is
-        // pushed and nothing is charged.
+        // Gold is deducted and saved before closing, and the stage behind the gate starts. When
+        // gold is short, the coin-empty popup is pushed and nothing is charged.
         if (GameManager.Instance.m_GameData.MyGold >= unlockgold)
         {
             Singleton<SoundManager>.Instance.PlayEffect("buy");
@@ -51,6 +51,7 @@ public class GateWayPop : BackClickPop
             WorldMapUI.instance.GoldRefresh();
             GameManager.Instance.unLockGoldCheck = true;
             GetComponent<Child_Pop>().MoveToTop();
+            StageItemManager.Instance.NextStagePlay();
         }
         else
         {

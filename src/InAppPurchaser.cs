@@ -183,6 +183,10 @@ public class InAppPurchaser : MonoBehaviour, IStoreListener
 		builder.AddProduct(kProductIDConsumable_p2, ProductType.Consumable);
 		builder.AddProduct(kProductIDConsumable_p3, ProductType.Consumable);
 		builder.AddProduct(kProductIDConsumable_p4, ProductType.Consumable);
+		builder.AddProduct(kProductIDConsumable_c0, ProductType.Consumable);
+		builder.AddProduct(kProductIDConsumable_c1, ProductType.Consumable);
+		builder.AddProduct(kProductIDConsumable_c2, ProductType.Consumable);
+		builder.AddProduct(kProductIDConsumable_c3, ProductType.Consumable);
 
 		UnityPurchasing.Initialize(this, builder);
 	}

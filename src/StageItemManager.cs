@@ -302,8 +302,6 @@ public class StageItemManager : MonoBehaviour
 
             child[index].gameObject.SetActive(true);
             child[index].Initialize(datas[index]);
-            if (datas[index].NeedStar > 0 && !GateWayStageList.Contains(child[index]))
-                GateWayStageList.Add(child[index]);
         }
 
         // A row with no stage data is shown as the preparing board instead of empty buttons.
@@ -445,14 +443,16 @@ public class StageItemManager : MonoBehaviour
     {
         bool nextstageplayable = true;
         // The gateway check applies to the stage after the furthest unlocked one; when it needs
-        // more stars than the player has, a popup is shown and the next stage is not played.
+        // more stars than the player has and its gold was not paid, a popup is shown and the next
+        // stage is not played. The stage data is read, as the recycled buttons hold only the rows
+        // on screen.
         int nextstage = TotalnowStage + 1;
         if (nextstage < MaxStage)
         {
-            if (GateWayStageList.Find(r => r.StageNumber == nextstage) != null)
+            if (StageDataList[nextstage].NeedStar > 0)
             {
-                NeedStar = GateWayStageList.Find(r => r.StageNumber == nextstage).NeedStar;
-                if (NeedStar > GameManager.Instance.m_GameData.MyStar)
+                NeedStar = StageDataList[nextstage].NeedStar;
+                if (NeedStar > GameManager.Instance.m_GameData.MyStar && !GameManager.Instance.unLockGoldCheck)
                 {
                     Popup_Manager.INSTANCE.popup_index = 11;
                     Popup_Manager.INSTANCE.Popup_Push();
@@ -490,6 +490,8 @@ public class StageItemManager : MonoBehaviour
         // restarts at the new stage.
         CurrentStage++;
         TotalnowStage++;
+        // A gate paid with gold lets only its own stage through.
+        GameManager.Instance.unLockGoldCheck = false;
 
         // On the last stage no next item exists, so indexing StageDataList is skipped.
         if (!CheckLastStageItem())
@@ -540,6 +542,9 @@ public class StageItemManager : MonoBehaviour
 
         //플레이 할 수 없는 스테이지는 게임을 시작하지 않는다.
         if (item.StageIndex > TotalnowStage)
+            return;
+        // Nor the furthest one while its star gate is shut (GateWayChk opens the gate popup).
+        if (item.StageIndex == TotalnowStage && !GateWayChk())
             return;
 
         Singleton<SoundManager>.Instance.PlayEffect("play_click", false, 1f);

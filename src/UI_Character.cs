@@ -112,12 +112,8 @@ public class UI_Character : BackClickPop
 
 		// Find returns null when no slot owns the sprite, which would throw on .Index.
 		PreSelectedCharacterIndex = SelectableCharacters.Find((target) => { return target.Sprite == clickedSprite; }).Index;
-		// A tap on a locked slot does nothing, leaving the current selection and view unchanged.
-		if(GameManager.Instance.m_GameData.GetHasCharacter(PreSelectedCharacterIndex) == false)
-		{
-			return;
-		}
-
+		// A locked character is shown in the selected view too, where a tap opens its purchase
+		// popup; OnClickSelect equips only a character the player owns.
 		selectedCharacterScript.Init(Singleton<TableDataManager>.Instance.m_characters[PreSelectedCharacterIndex]);
 		
 		SelectableCharacterInit();

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J21 choose a character (popup 43), J22 buy a character with gold (popup 44).</summary>
+/// <summary>J21 choose a character (popup 43), J22 buy a character with gold or through the store (popup 44).</summary>
 public class CharacterTests : GameTest
 {
     static void OpenCharacters()
@@ -35,23 +35,14 @@ public class CharacterTests : GameTest
     }
 
     [Fact]
-    public void TappingACharacterNotYetUnlockedChangesNothing()
-    {
-        SaveReturningPlayer(29);
-        OpenCharacters();
-        Assert.Contains("Character/WinRatio: --%", Run("screen"));
-
-        Run("call UI_Character.OnClickCharacter SelectableCharacters0.Sprite");
-        Assert.Equal(0, SecurityPlayerPrefs.GetInt("EquipCharacterIndex", 0));
-        Assert.Contains("selectedCharacterScript/CharacterName: Ruby", Run("screen"));
-    }
-
-    [Fact]
-    public void ALockedCharacterIsBoughtWithGold()
+    public void TappingALockedCharacterShowsItWithoutEquippingAndItIsBoughtWithGold()
     {
         SaveReturningPlayer(30, 70000);
         OpenCharacters();
-        Run("call UI_Character.CmdClickCharacter 2");
+
+        // Slot 1 is character 2 (stage 60): shown in the selected view, not equipped.
+        Run("call UI_Character.OnClickCharacter SelectableCharacters1.Sprite");
+        Assert.Equal(0, SecurityPlayerPrefs.GetInt("EquipCharacterIndex", 0));
         Run("call UI_SelectedCharacter.OnClickSelectedCharacter");
         Run("wait 1");
         string screen = Run("screen");
@@ -69,11 +60,29 @@ public class CharacterTests : GameTest
     }
 
     [Fact]
+    public void TheRealMoneyCharacterIsBoughtThroughTheStore()
+    {
+        SaveReturningPlayer(30);
+        OpenCharacters();
+        Run("call UI_Character.OnClickCharacter SelectableCharacters2.Sprite");
+        Run("call UI_SelectedCharacter.OnClickSelectedCharacter");
+        Run("wait 1");
+
+        Run("call UI_PurchaseCharacter.itembuy");
+        Run("wait 1");
+        Assert.Equal(0L, SecurityPlayerPrefs.GetLong("CharacterInventory", 0) & (1L << 3));
+        UnityEngine.Purchasing.StandardPurchasingModule.TestPaid = true;
+        Run("call UI_PurchaseCharacter.itembuy");
+        Run("wait 1");
+        Assert.NotEqual(0L, SecurityPlayerPrefs.GetLong("CharacterInventory", 0) & (1L << 3));
+    }
+
+    [Fact]
     public void WithoutEnoughGoldTheShopOpensAndNothingIsCharged()
     {
         SaveReturningPlayer(30, 59999);
         OpenCharacters();
-        Run("call UI_Character.CmdClickCharacter 2");
+        Run("call UI_Character.OnClickCharacter SelectableCharacters1.Sprite");
         Run("call UI_SelectedCharacter.OnClickSelectedCharacter");
         Run("wait 1");
 

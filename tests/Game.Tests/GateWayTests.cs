@@ -33,8 +33,26 @@ public class GateWayTests : GameTest
         Run("wait 1");
 
         Assert.Equal(gold - 3000, SecurityPlayerPrefs.GetInt("MyGold", 0));
-        Assert.True(GameManager.Instance.unLockGoldCheck);
-        Assert.Contains("popups: none", Run("screen"));
+        screen = Run("screen");
+        Assert.Contains("state: ThreeMatch", screen);
+        Assert.Equal("Stage 21", StagePlayer.Label(screen, "StageLabel"));
+    }
+
+    [Fact]
+    public void MapTapOnAShutGateOpensThePopupInsteadOfTheStage()
+    {
+        SaveReturningPlayer(20, 5000, 10);
+        Run(StagePlayer.TapStage(Boot(), 21));
+        Run("wait 1");
+        string screen = Run("screen");
+        Assert.Contains("state: WorldMap", screen);
+        Assert.Contains("popups: 11 GateWayPop", screen);
+
+        Run("call GateWayPop.BackButtonClick");
+        Run("wait 1");
+        Run(StagePlayer.TapStage(Run("screen"), 21));
+        Run("wait 1");
+        Assert.Contains("popups: 11 GateWayPop", Run("screen"));
     }
 
     [Fact]
