@@ -598,6 +598,20 @@ public class GameResultPop : BackClickPop
 
     void CheckPVPTutorial()
     {
+        if (TutorialBuilded)
+            return;
+
+        // The stages cleared, this one included: the map moves progress on only after the result.
+        int cleared = Mathf.Max(StageItemManager.Instance.TotalnowStage, StageItemManager.Instance.nowplaystage + 1);
+        // The PVP tutorial once the map's mode switch has opened (20 stages); else the one for the
+        // newest character that a stage's gold box gave and the character screen has not shown.
+        if (cleared >= 20 && !GameManager.Instance.m_GameData.isPVPTutorialCompleted)
+            BuildPVPTutorial();
+        else if (GameManager.Instance.m_GameData.isPVPCharacterUpdated)
+            BuildCharacterTutorial(Singleton<TableDataManager>.Instance.m_characters.FindLast(r => r.require_stage <= cleared).index);
+
+        if (TutorialBuilded)
+            CustomTutorial.Show();
     }
 
     void BuildPVPTutorial()

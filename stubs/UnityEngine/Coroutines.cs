@@ -102,11 +102,13 @@ namespace UnityEngine
                 }
                 if (y is IEnumerator nested)
                 {
+                    // A wait already satisfied goes on at once, here: the child is tied to its
+                    // parent only once it waits, so its end does not resume the parent twice.
                     var child = new Coroutine { owner = co.owner, routine = nested };
                     running.Add(child);
-                    co.wait = Wait.Child; co.waitingFor = child; child.parent = co;
                     Step(child);
-                    if (child.finished) { co.waitingFor = null; continue; }
+                    if (child.finished) continue;
+                    co.wait = Wait.Child; co.waitingFor = child; child.parent = co;
                     return;
                 }
                 co.wait = Wait.NextFrame; // anything else: the next frame

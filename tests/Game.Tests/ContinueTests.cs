@@ -13,12 +13,12 @@ public abstract class MatchPlayTest : GameTest
 
     /// <summary>
     /// A returning player (who has rated the game, so no rating prompt) who cleared `cleared`
-    /// stages taps the frontier stage, its colours dealt from `seed`; `save` adds to the saved
+    /// stages with three stars each (past the star gates) taps the frontier stage, its colours dealt from `seed`; `save` adds to the saved
     /// game. Returns the match screen.
     /// </summary>
     protected static string StartFrontierStage(int cleared, int gold = 0, Action save = null, int seed = 1)
     {
-        SaveReturningPlayer(cleared, gold);
+        SaveReturningPlayer(cleared, gold, 3 * cleared);
         SecurityPlayerPrefs.SetBool("raterecodechk", true);
         save?.Invoke();
         PlayerPrefs.Save();

@@ -270,12 +270,13 @@ public class PvpTests : GameTest
         Run("call UI_MatchResultConfirm.OnClickNext");
         Run("wait 2");
         string screen = Run("screen");
-        Assert.Contains("popups: 41 UI_Matching", screen);
+        Assert.Contains("popups: 41 UI_Matching\n", screen);
         Assert.Contains("Matching/MatchTimeLabel: Finding a rival...", screen);
 
-        Run("wait 35");
+        Run("wait 40");
         screen = Run("screen");
         Assert.Contains("state: PVP", screen);
+        Assert.Contains("popups: none", screen);
         Assert.Matches(new Regex("UI_ThreeMatch/StageLabel: Stage 2000[0-4]"), screen);
         Assert.Equal(3, SecurityPlayerPrefs.GetInt("PVPStemina", -1));
         Assert.Equal(2, SecurityPlayerPrefs.GetInt("PVPPlayCount", -1));
