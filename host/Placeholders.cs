@@ -188,6 +188,8 @@ static class Placeholders
         { "MatchCellContainer.Cells", 56 },
         // One character model per row of Table/13_Character.
         { "UI_PVP.CharacterOrigins", 4 },
+        // The items an AD present flies to the board: one or two (UI_ADPresent.GetRandomCount).
+        { "UI_ADPresent.MoveItems", 2 },
     };
 
     /// <summary>Components whose element objects carry a component besides the element type.</summary>
@@ -195,6 +197,7 @@ static class Placeholders
     {
         { "GameinfoPop.infopage", new[] { typeof(UILabel) } },
         { "UI_PVP.CharacterOrigins", new[] { typeof(Animator) } },
+        { "UI_ADPresent.MoveItems", new[] { typeof(UISprite) } },
     };
 
     /// <summary>Objects whose children the code walks: how many the scene holds, and what each carries.</summary>

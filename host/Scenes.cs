@@ -70,7 +70,7 @@ static class Scenes
         ("GameQuit", new[] { typeof(GameQuitPop), typeof(Parent_Pop) }),
         ("gameover", new[] { typeof(GameOverPop), typeof(Child_Pop), typeof(Parent_Pop) }),
         ("ItemBuy", new[] { typeof(ItemBuyPop), typeof(Child_Pop) }),
-        ("stageclear", new[] { typeof(StageClearPop), typeof(BackClickPop), typeof(Parent_Pop) }),
+        ("stageclear", new[] { typeof(StageClearPop), typeof(Parent_Pop) }),
         ("pausepop", new[] { typeof(PausePop), typeof(Parent_Pop) }),
         ("gameresult", new[] { typeof(GameResultPop), typeof(Parent_Pop) }),
         ("FoodTruckInfo", new[] { typeof(TruckInfoPop), typeof(Child_Pop) }),
@@ -142,6 +142,8 @@ static class Scenes
         gameManager.GHOST_2_ = Resources.LoadAll<TextAsset>("Ghost/2");
         gameManager.GHOST_3_ = Resources.LoadAll<TextAsset>("Ghost/3");
         gameManager.isPlayFromEditor = fromEditor;
+        // A developer build (GAME_CHEAT=1) is the same scene with its cheat mode set.
+        gameManager.isCheatModeOn = Environment.GetEnvironmentVariable("GAME_CHEAT") == "1";
 
         scene.Root("GhostPlayManager", typeof(GhostPlayManager));
         scene.Root("PVP_Manager", typeof(PVP_Manager));

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
 
-public class StageClearPop : MonoBehaviour {
+public class StageClearPop : BackClickPop {
 
 	public UISprite stageclearcharacter;
 	public int effect_index = 0;
@@ -42,6 +42,13 @@ public class StageClearPop : MonoBehaviour {
 		yield return new WaitForSeconds (0.4f);
         EffectObject.SetActive(false);
     }
+
+	/// <summary>
+	/// The back key leaves the popup to its clear animation, whose end opens the result popup.
+	/// </summary>
+	public override void BackButtonClick()
+	{
+	}
 
 	/// <summary>
 	/// The sound runs in its own coroutine so it overlaps the next star. "hiscore" follows the

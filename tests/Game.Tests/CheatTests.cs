@@ -5,17 +5,11 @@ using Xunit;
 /// <summary>J40 the cheat panel of a cheat build.</summary>
 public class CheatTests : GameTest
 {
-    /// <summary>Starts a cheat build: the same scenes, with the scene's GameManager set to cheat mode.</summary>
+    /// <summary>Starts a developer build, as the start's GAME_CHEAT setting makes it.</summary>
     static void BootCheatBuild()
     {
-        Host.Start("Splash");
-        Action<string> build = Engine.SceneBuilder;
-        Engine.SceneBuilder = name =>
-        {
-            build(name);
-            if (name == "Threematch") GameManager.Instance.isCheatModeOn = true;
-        };
-        Run("wait 3");
+        Environment.SetEnvironmentVariable("GAME_CHEAT", "1");
+        Boot();
     }
 
     static void OpenCheatPanel()

@@ -45,7 +45,7 @@ public abstract class GameTest : IDisposable
         Host.Quit();
         server?.Stop();
         timeServer?.Stop();
-        foreach (string name in new[] { "GAME_DATA_DIR", "GAME_ONLINE", "GAME_SERVER_URL", "GAME_NTP_HOST", "GAME_LANGUAGE" })
+        foreach (string name in new[] { "GAME_DATA_DIR", "GAME_ONLINE", "GAME_SERVER_URL", "GAME_NTP_HOST", "GAME_LANGUAGE", "GAME_CHEAT" })
             Environment.SetEnvironmentVariable(name, null);
         UnityEngine.Purchasing.StandardPurchasingModule.TestPaid = false;
         if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);

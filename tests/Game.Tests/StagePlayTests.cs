@@ -149,6 +149,19 @@ public class StagePlayTests : GameTest
     }
 
     [Fact]
+    public void BackKeyDuringTheStageClearKeepsTheClear()
+    {
+        Boot();
+        Assert.Contains("popups: 16 StageClearPop", StagePlayer.PlayUntilPopup("R"));
+        Run("wait 0.5");
+
+        Run("key Escape");
+        Assert.Contains("popups: 18 GameResultPop", StagePlayer.WaitForPopup("popups: 18 GameResultPop"));
+        Assert.Equal(1, SecurityPlayerPrefs.GetInt("CurrentStage", 0));
+        Assert.InRange(SecurityPlayerPrefs.GetInt("MyStar", 0), 1, 3);
+    }
+
+    [Fact]
     public void SwapWithoutALineIsUndoneAndCostsNoMoveWhileALineCostsOne()
     {
         Boot();
