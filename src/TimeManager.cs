@@ -179,6 +179,7 @@ public class TimeManager : Singleton<TimeManager>
         timemanagerInitchk = true;
 
         // 0 is a past deadline, so a missing key means no cool-down.
+        m_supersaleremaintime = SecurityPlayerPrefs.GetLong("SuperSaleTime", 0);
         m_missionremaintime = SecurityPlayerPrefs.GetLong("MissionTime", 0);
         m_freecointime = SecurityPlayerPrefs.GetLong("FreeCoinTime", 0);
         m_adsSteminatime = SecurityPlayerPrefs.GetLong("adsSteminaTime", 0);
@@ -198,6 +199,16 @@ public class TimeManager : Singleton<TimeManager>
         // ahead.
         steminaTimeCheck = GameManager.Instance.m_GameData.PVPStemina < 5;
 
+        // The super-sale day's sale is on while its saved time runs (the hot-time hours also turn
+        // it on); a time already past is not counted down.
+        if (HasRemainCoolTime(m_supersaleremaintime))
+        {
+            supersaletimechk = true;
+        }
+        else
+        {
+            m_supersaleremaintime = 0;
+        }
         if (HasRemainCoolTime(m_missionremaintime))
         {
             missiontimechk = true;
@@ -228,6 +239,10 @@ public class TimeManager : Singleton<TimeManager>
     {
         while (true)
         {
+            if (m_supersaleremaintime > 0)
+            {
+                WorldMapUI.instance.saletimedisplay(RefreshTimer(m_supersaleremaintime, 0));
+            }
             if (missiontimechk)
             {
                 RefreshTimer(m_missionremaintime, 1);
@@ -309,7 +324,7 @@ public class TimeManager : Singleton<TimeManager>
 
     /// <summary>
     /// Returns "HH:MM:SS" or "MM:SS". Once the deadline has passed, it runs the expiry step for the
-    /// type and returns null. Type 0 has no expiry step.
+    /// type and returns null.
     /// </summary>
     public string RefreshTimer(long time, int type)
     {
@@ -325,6 +340,10 @@ public class TimeManager : Singleton<TimeManager>
             switch (type)
             {
                 case 0:
+                    supersaletimechk = false;
+                    m_supersaleremaintime = 0;
+                    WorldMapUI.instance.supersaleicon.gameObject.SetActive(false);
+                    SecurityPlayerPrefs.SetLong("SuperSaleTime", 0);
                     break;
                 case 1:
                     missiontimechk = false;

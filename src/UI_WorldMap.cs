@@ -143,7 +143,7 @@ public class UI_WorldMap : UI_Base
 
 		if (Singleton<TimeManager>.Instance.missiontimechk)
 		{
-			WorldMapUI.instance.missionicon.gameObject.SetActive(false);
+			WorldMapUI.instance.missionicon.gameObject.SetActive(true);
 		}
 		else
 		{

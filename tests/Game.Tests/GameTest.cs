@@ -51,7 +51,8 @@ public abstract class GameTest : IDisposable
         if (Directory.Exists(DataDir)) Directory.Delete(DataDir, true);
     }
 
-    /// <summary>The saved game of a player who has played before and cleared `cleared` stages.</summary>
+    /// <summary>The saved game of a player who has played before and cleared `cleared` stages, within the
+    /// super-sale period that the first launch set.</summary>
     protected static void SaveReturningPlayer(int cleared, int gold = 0, int stars = 0)
     {
         Engine.Reset();
@@ -60,6 +61,7 @@ public abstract class GameTest : IDisposable
         SecurityPlayerPrefs.SetInt("MyGold", gold);
         SecurityPlayerPrefs.SetInt("MyStar", stars);
         SecurityPlayerPrefs.SetInt("CurrenLanguage", (int)TableDataManager.Language.EN);
+        PlayerPrefs.SetString("SuperSaleDay", DateTime.Now.AddDays(5).ToString("yyyy/MM/dd HH:mm:ss"));
         PlayerPrefs.Save();
     }
 

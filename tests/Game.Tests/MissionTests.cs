@@ -15,7 +15,8 @@ public class MissionTests : GameTest
     public void SpecialMissionClearRaisesTheMissionLevelAndReopensTheMissionBoard()
     {
         SaveReturningPlayer(2);
-        Boot();
+        Assert.Matches("missionicon/missiontime: 23:59:\\d\\d", Boot());
+        Assert.True(WorldMapUI.instance.missionicon.gameObject.activeSelf);
         Run("call WorldMapUI.MissionIconClick");
         Run("wait 1");
         Assert.Contains("popups: 26 SpecialMissionPop", Run("screen"));

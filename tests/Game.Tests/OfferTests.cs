@@ -61,6 +61,21 @@ public class OfferTests : GameTest
     }
 
     [Fact]
+    public void ASuperSaleDayStartsADaysSaleWithItsCountdownOnTheMap()
+    {
+        SaveReturningPlayer(2);
+        PlayerPrefs.SetString("SuperSaleDay", DateTime.Now.AddDays(-1).ToString("yyyy/MM/dd HH:mm:ss"));
+        PlayerPrefs.Save();
+        string screen = Boot();
+        Assert.True(WorldMapUI.instance.supersaleicon.gameObject.activeSelf);
+        Assert.Matches("supersaleicon/supersaletime: 23:59:\\d\\d", screen);
+
+        Run("call WorldMapUI.goldplusclick");
+        Run("wait 1");
+        Assert.Contains("ShopPop/goldlabel0: 2,600", Run("screen"));
+    }
+
+    [Fact]
     public void SuperSaleHoursShowTheSaleAndTheShopCreditsSaleGold()
     {
         StartTimeServer(new DateTime(2025, 6, 1, 3, 0, 0, DateTimeKind.Utc));
