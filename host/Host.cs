@@ -13,14 +13,16 @@ public static class Host
     /// <summary>True once the game has quit (the quit command, end of input, or the game's own quit).</summary>
     public static bool Stopped { get; private set; }
 
-    /// <summary>Resets the engine and builds the first scene ("Splash", or "Editor").</summary>
-    public static void Start(string scene)
+    /// <summary>Resets the engine and builds the first scene ("Splash", or "Editor" on that stage, run
+    /// as in the Unity editor).</summary>
+    public static void Start(string scene, int editorStage = 1)
     {
         Engine.Reset();
         Stopped = false;
+        Application.isEditor = scene == "Editor";
         Engine.SceneBuilder = Scenes.Build;
         SceneManager.SetActiveName(scene);
-        Scenes.Start(scene);
+        Scenes.Start(scene, editorStage);
     }
 
     /// <summary>Runs one command line and returns what it printed (one line per entry, may be empty).</summary>

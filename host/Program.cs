@@ -6,7 +6,7 @@ public static class Program
 {
     public static int Main(string[] args)
     {
-        Host.Start(args.Length > 0 ? args[0] : "Splash");
+        Host.Start(args.Length > 0 ? args[0] : "Splash", args.Length > 1 ? int.Parse(args[1]) : 1);
         string line;
         while (!Host.Stopped && (line = Console.ReadLine()) != null)
             Console.Out.Write(Host.Execute(line));

@@ -14,11 +14,13 @@ static class Scenes
     public const string NativeBridgeName = "Native_Brige";
 
     static string current;
+    static int editorStage;
 
-    /// <summary>The first scene, built directly (no scene before it).</summary>
-    public static void Start(string name)
+    /// <summary>The first scene, built directly (no scene before it); the editor opens editorStage.</summary>
+    public static void Start(string name, int stage)
     {
         current = null;
+        editorStage = stage;
         Build(name);
     }
 
@@ -318,11 +320,33 @@ static class Scenes
         "TimeBombDropSpawn", "MysterytDropSpawn", "ChameleonDropSpawn", "KeyDropSpawn",
     };
 
+    /// <summary>The palette: one piece for each panel (type, slot, defence) and item (type, colour)
+    /// that the stage files use, the focus marker and the drop tool.</summary>
+    static readonly (PanelType type, PanelSort sort, int defence)[] PanelPieces =
+    {
+        (PanelType.Default_Full, PanelSort.Default, -1),
+        (PanelType.Jam, PanelSort.Floor, 0),
+        (PanelType.EnemyJam, PanelSort.Floor, 0),
+    };
+
     static void Editor()
     {
         var scene = new Scene();
         GameObject editor = scene.Root("EditorManager", typeof(EditorManager));
-        editor.GetComponent<EditorManager>().m_Stage = 1;
+        editor.GetComponent<EditorManager>().m_Stage = editorStage;
+        GameObject palette = scene.Child(editor, "Palette");
+        foreach (var piece in PanelPieces)
+        {
+            var panel = scene.Child(palette, piece.type.ToString(), typeof(PanelComp)).GetComponent<PanelComp>();
+            panel.m_PanelType = piece.type;
+            panel.m_PanelSort = piece.sort;
+            panel.Defence = piece.defence;
+        }
+        var item = scene.Child(palette, "Normal", typeof(ItemComp)).GetComponent<ItemComp>();
+        item.m_ItemType = ItemType.Normal;
+        item.m_ColorType = ColorType.Rnd;
+        scene.Child(palette, "Focus", typeof(EtcComp)).GetComponent<EtcComp>().m_EtcType = EtcType.Focus;
+        scene.Child(palette, "Drop", typeof(DropComp));
         scene.Child(editor, "TextInfo", typeof(Text));
         scene.Child(editor, "EditorField");
         GameObject checks = scene.Child(editor, "CheckGroups");

@@ -7,4 +7,12 @@ using UnityEngine;
 public class Comp : MonoBehaviour
 {
     public Sprite m_Sprite;
+
+    /// <summary>
+    /// A tap on the piece selects it for the cells.
+    /// </summary>
+    public void OnMouseDown()
+    {
+        EditorManager.Instance.SelectComp = this;
+    }
 }

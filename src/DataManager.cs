@@ -8,17 +8,23 @@ public static class DataManager
 
     /* Stage */
 
+    /// <summary>
+    /// In the Unity editor a stage that the stage editor saved for the set is read as saved;
+    /// otherwise the stage that ships in Resources.
+    /// </summary>
     public static Stage LoadStage(int stage, int set = 0)
     {
+        string saved = Path_Stage + (char)(set + 65) + "/" + stage + ".txt";
+        if (Application.isEditor && System.IO.File.Exists(saved))
+            return LoadFromFile<Stage>(saved);
         Stage data = LoadFromResource<Stage>("Data/Stage/" + stage);
         return data;
     }
 
     public static void SaveStage(int stage, Stage csd, int set = 0)
     {
-        // Set 0 maps to folder "A/", 1 to "B/", and so on (65 is 'A'). The save paths therefore
-        // include this folder, while the Load methods read "Data/Stage/..." from Resources with no
-        // set folder.
+        // Set 0 maps to folder "A/", 1 to "B/", and so on (65 is 'A'); LoadStage reads a stage
+        // saved there in the editor.
         string bundle = (char)(set + 65) + "/";
 
 		SaveToFile(Path_Stage + bundle + stage + ".txt", csd);

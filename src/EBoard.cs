@@ -83,6 +83,39 @@ public class EBoard : MonoBehaviour
     }
 
     /// <summary>
+    /// A tap puts the palette piece selected in the editor on the cell and into the stage being
+    /// edited: a panel in place of the one of its PanelSort, an item with its colour, a marker.
+    /// </summary>
+    public void OnMouseDown()
+    {
+        Stage stage = EditorManager.Instance.CSD;
+        int index = Y * 9 + X;
+        Comp selected = EditorManager.Instance.SelectComp;
+        if (selected is PanelComp panel)
+        {
+            stage.panels[index].listinfo.RemoveAll(data =>
+            {
+                PanelComp placed = CompManager.GetPanelComp(data.paneltype, data.defence);
+                return placed != null && placed.m_PanelSort == panel.m_PanelSort;
+            });
+            stage.panels[index].listinfo.Add(new PanelData { paneltype = panel.m_PanelType, defence = panel.Defence, value = panel.Value });
+            SetPanel(panel, true);
+        }
+        else if (selected is ItemComp item)
+        {
+            stage.items[index] = item.m_ItemType;
+            stage.colors[index] = item.m_ColorType;
+            SetItem(item, true);
+        }
+        else if (selected is EtcComp etc)
+        {
+            if (!stage.focus.Contains(index))
+                stage.focus.Add(index);
+            SetEtc(etc);
+        }
+    }
+
+    /// <summary>
     /// Puts the panel into the slot of its PanelSort. A Default panel is the cell's plain ground
     /// and takes no slot. With updateInfo the editor's tally is recounted at once; a whole-stage
     /// load passes false and recounts once at the end.

@@ -666,12 +666,14 @@ public class EditorManager : MonoBehaviour
         DataManager.SaveStage(m_Stage, NewStage, m_Set);
     }
     /// <summary>
-    /// Saving first lets the play scene read the stage as edited. The scene name must match a scene
-    /// in the build settings.
+    /// Saving first lets the play scene read the stage as edited; the keys tell it which stage of
+    /// which set. The scene name must match a scene in the build settings.
     /// </summary>
     public void PlayGame()
     {
         SaveStage();
+        PlayerPrefs.SetInt(SaveStageKey, m_Stage);
+        PlayerPrefs.SetInt(DataSetKey, m_Set);
         Destory_Scene();
         UnityEngine.SceneManagement.SceneManager.LoadScene("Threematch");
     }

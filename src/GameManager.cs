@@ -158,8 +158,9 @@ public class GameManager : MonoBehaviour
         // coroutine.
         m_WorldData = DataManager.LoadWorld(0);
 
-        // 로딩 흰색 종료
-        UI_Main.Instance.ProgressLoadingEnd();
+        // 로딩 흰색 종료 (editor runs have no loading screen, and go to the match below)
+        if (!isPlayFromEditor)
+            UI_Main.Instance.ProgressLoadingEnd();
 
         //유저 보유 재화 조사 [GA] - 하루마다 한번
         m_UserHaveGoldCheckTime = SecurityPlayerPrefs.GetLong("GoldCheckTime", 0);

@@ -13,7 +13,8 @@ namespace UnityEngine
     {
         public static string persistentDataPath { get { return Engine.Settings.DataDir; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
+        /// <summary>True in the Unity editor, where the stage-editor scene is run (set by the start).</summary>
+        public static bool isEditor { get; internal set; }
         public static string version { get { return "1.0"; } }
         public static string identifier { get { return "com.unity3d.player"; } }
         public static int targetFrameRate { get; set; } = -1;

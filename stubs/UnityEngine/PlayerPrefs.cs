@@ -55,6 +55,8 @@ namespace UnityEngine
             return Values.TryGetValue(key, out e) && e.type == type ? e.value : null;
         }
 
+        public static void SetInt(string key, int value) { Set(key, "int", value.ToString(CultureInfo.InvariantCulture)); }
+
         public static int GetInt(string key, int defaultValue)
         {
             string v = Get(key, "int");

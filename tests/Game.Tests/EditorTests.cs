@@ -1,7 +1,9 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
-/// <summary>J41 the stage editor: it writes its stage files under the working folder, as in the project.</summary>
+/// <summary>J41 the stage editor: it writes its stage files under the working folder, as in the project, and
+/// the match it starts plays them.</summary>
 public class EditorTests : GameTest
 {
     readonly string projectDir;
@@ -21,12 +23,38 @@ public class EditorTests : GameTest
     }
 
     [Fact]
-    public void TheEditorWritesANewStageSavesTheLoadedOneAndPlayGameStartsItInTheMatch()
+    public void ACellEditedOnStage5IsSavedAndTheMatchPlaysItOnce()
+    {
+        Host.Start("Editor", 5);
+        Run("wait 1");
+        Assert.DoesNotContain("Jam", Run("screen"));
+
+        // The palette's second panel piece is the jam; a tap on it, then on cells 0 and 10.
+        Run("call PanelComp#1.OnMouseDown");
+        Run("call EBoard#0.OnMouseDown");
+        Run("call EBoard#10.OnMouseDown");
+        Assert.Contains("TextInfo: Jam\n<color=yellow>2</color>", Run("screen").Replace("\r", ""));
+        Run("call EditorManager.SaveStage");
+        Stage saved = DataManager.LoadFromFile<Stage>(Path.Combine(projectDir, "Assets/Data/Stage/A/5.txt"));
+        Assert.Contains(saved.panels[10].listinfo, panel => panel.paneltype == PanelType.Jam);
+
+        Run("call EditorManager.PlayGame");
+        Run("wait 3");
+        string screen = Run("screen");
+        Assert.Contains("state: ThreeMatch", screen);
+        Assert.Contains("StageLabel: Stage 5", screen);
+        Assert.NotNull(MatchManager.Instance.GetBoard(1, 1).GetPanel(PanelType.Jam));
+        Assert.Null(MatchManager.Instance.GetBoard(2, 1).GetPanel(PanelType.Jam));
+        Assert.Equal(1, GameManager.Instance.m_GameData.SSD_GetData(5).TotalPlayCnt);
+    }
+
+    [Fact]
+    public void ANewStageIsWrittenBlankLoadedAndPlayed()
     {
         SaveReturningPlayer(2);
-        Host.Start("Editor");
+        Host.Start("Editor", 40);
         Run("wait 1");
-        string file = Path.Combine(projectDir, "Assets/Data/Stage/A/1.txt");
+        string file = Path.Combine(projectDir, "Assets/Data/Stage/A/40.txt");
 
         Run("call EditorManager.NewStage");
         Stage blank = DataManager.LoadFromFile<Stage>(file);
@@ -34,9 +62,9 @@ public class EditorTests : GameTest
         Assert.All(blank.items, item => Assert.Equal(ItemType.Normal, item));
         Assert.All(blank.colors, color => Assert.Equal(ColorType.Rnd, color));
 
+        Run("call EditorManager.LoadStage");
         Run("call EditorManager.SaveStage");
         Stage saved = DataManager.LoadFromFile<Stage>(file);
-        Assert.Equal(DataManager.LoadStage(1).items, saved.items);
         Assert.Equal(81, saved.DropDirs.Count);
         Assert.False(saved.isUseGravity);
         Assert.Null(saved.defaultSpawnLineY);
@@ -44,9 +72,7 @@ public class EditorTests : GameTest
         Run("call EditorManager.PlayGame");
         Run("wait 3");
         string screen = Run("screen");
-        Assert.Contains("scene: Threematch", screen);
-        Assert.Contains("state: ThreeMatch", screen);
-        Assert.Contains("StageLabel: Stage 1", screen);
-        Assert.DoesNotContain(".........", screen);
+        Assert.Contains("StageLabel: Stage 40", screen);
+        Assert.DoesNotContain('.', StagePlayer.ReadBoard(screen).Cast<char>());
     }
 }
