@@ -121,8 +121,8 @@ public class UI_Character : BackClickPop
 	}
 
 	/// <summary>
-	/// Unlike the tap handler, this skips the ownership check; OnClickSelect still refuses to equip
-	/// a character the selected view reports as not owned.
+	/// The tap handler by character index; OnClickSelect still refuses to equip a character the
+	/// selected view reports as not owned.
 	/// </summary>
 	public void CmdClickCharacter(int index)
 	{
