@@ -14,7 +14,7 @@ public static class DataManager
     /// </summary>
     public static Stage LoadStage(int stage, int set = 0)
     {
-        string saved = Path_Stage + (char)(set + 65) + "/" + stage + ".txt";
+        string saved = SavedStagePath(stage, set);
         if (Application.isEditor && System.IO.File.Exists(saved))
             return LoadFromFile<Stage>(saved);
         Stage data = LoadFromResource<Stage>("Data/Stage/" + stage);
@@ -23,12 +23,17 @@ public static class DataManager
 
     public static void SaveStage(int stage, Stage csd, int set = 0)
     {
-        // Set 0 maps to folder "A/", 1 to "B/", and so on (65 is 'A'); LoadStage reads a stage
-        // saved there in the editor.
-        string bundle = (char)(set + 65) + "/";
-
-		SaveToFile(Path_Stage + bundle + stage + ".txt", csd);
+		SaveToFile(SavedStagePath(stage, set), csd);
 	}
+
+    /// <summary>
+    /// The stage editor's file of a stage: set 0 maps to folder "A/", 1 to "B/", and so on (65 is
+    /// 'A'); LoadStage reads a stage saved there in the editor.
+    /// </summary>
+    static string SavedStagePath(int stage, int set)
+    {
+        return Path_Stage + (char)(set + 65) + "/" + stage + ".txt";
+    }
 
 	/// <summary>
 	/// Loads world data from Resources, changes one stage entry and writes it to the set "A" file.
