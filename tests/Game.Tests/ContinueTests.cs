@@ -13,8 +13,8 @@ public abstract class MatchPlayTest : GameTest
 
     /// <summary>
     /// A returning player (who has rated the game, so no rating prompt) who cleared `cleared`
-    /// stages with three stars each (past the star gates) taps the frontier stage, its colours dealt from `seed`; `save` adds to the saved
-    /// game. Returns the match screen.
+    /// stages with three stars each (past the star gates) taps the frontier stage, its colours
+    /// dealt from `seed`; `save` adds to the saved game. Returns the match screen.
     /// </summary>
     protected static string StartFrontierStage(int cleared, int gold = 0, Action save = null, int seed = 1)
     {
