@@ -85,13 +85,17 @@ public class EBoard : MonoBehaviour
     /// <summary>
     /// A tap puts the palette piece selected in the editor on the cell and into the stage being
     /// edited: a panel in place of the one of its PanelSort, an item with its colour, a marker.
+    /// With the drop tool it turns the cell's drop direction to the next one (U, D, L, R, U).
     /// </summary>
     public void OnMouseDown()
     {
         Stage stage = EditorManager.Instance.CSD;
         int index = Y * 9 + X;
         Comp selected = EditorManager.Instance.SelectComp;
-        if (selected is PanelComp panel)
+        PanelComp panel = selected as PanelComp;
+        ItemComp item = selected as ItemComp;
+        EtcComp etc = selected as EtcComp;
+        if (panel != null)
         {
             stage.panels[index].listinfo.RemoveAll(data =>
             {
@@ -101,17 +105,21 @@ public class EBoard : MonoBehaviour
             stage.panels[index].listinfo.Add(new PanelData { paneltype = panel.m_PanelType, defence = panel.Defence, value = panel.Value });
             SetPanel(panel, true);
         }
-        else if (selected is ItemComp item)
+        else if (item != null)
         {
             stage.items[index] = item.m_ItemType;
             stage.colors[index] = item.m_ColorType;
             SetItem(item, true);
         }
-        else if (selected is EtcComp etc)
+        else if (etc != null)
         {
             if (!stage.focus.Contains(index))
                 stage.focus.Add(index);
             SetEtc(etc);
+        }
+        else if (selected as DropComp && m_DropDirs != null)
+        {
+            m_DropDirs[0] = (DROP_DIR)(((int)m_DropDirs[0] + 1) % (int)DROP_DIR.List);
         }
     }
 

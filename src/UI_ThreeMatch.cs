@@ -77,6 +77,7 @@ public class UI_ThreeMatch : UI_Base
         // m_CSD is never null in a scene, which serializes it).
         if (GameManager.Instance.isPlayFromEditor && MatchManager.Instance.m_StageIndex == 0)
         {
+            StageItemManager.Instance.nowplaystage = PlayerPrefs.GetInt(EditorManager.SaveStageKey, 1) - 1;
             GameManager.Instance.GameStart(PlayerPrefs.GetInt(EditorManager.SaveStageKey, 1));
         }
     }

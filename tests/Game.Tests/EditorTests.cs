@@ -34,9 +34,18 @@ public class EditorTests : GameTest
         Run("call EBoard#0.OnMouseDown");
         Run("call EBoard#10.OnMouseDown");
         Assert.Contains("TextInfo: Jam\n<color=yellow>2</color>", Run("screen").Replace("\r", ""));
+        // The drop tool turns cell 0 from U to D; on the Y axis (Toggle#0) the first default spawn line goes on.
+        Run("call DropComp.OnMouseDown");
+        Run("call EBoard#0.OnMouseDown");
+        Run("call Toggle#0.set_isOn False");
+        Run("wait 1");
+        Run("call Toggle#1.set_isOn True");
         Run("call EditorManager.SaveStage");
         Stage saved = DataManager.LoadFromFile<Stage>(Path.Combine(projectDir, "Assets/Data/Stage/A/5.txt"));
         Assert.Contains(saved.panels[10].listinfo, panel => panel.paneltype == PanelType.Jam);
+        Assert.Equal(DROP_DIR.D, saved.DropDirs[0][0]);
+        Assert.True(saved.isUseGravity);
+        Assert.True(saved.defaultSpawnLineY[0]);
 
         Run("call EditorManager.PlayGame");
         Run("wait 3");
@@ -46,6 +55,9 @@ public class EditorTests : GameTest
         Assert.NotNull(MatchManager.Instance.GetBoard(1, 1).GetPanel(PanelType.Jam));
         Assert.Null(MatchManager.Instance.GetBoard(2, 1).GetPanel(PanelType.Jam));
         Assert.Equal(1, GameManager.Instance.m_GameData.SSD_GetData(5).TotalPlayCnt);
+        Run("key Escape");
+        Run("wait 1");
+        Assert.Contains("pausepop/title: Stage 5", Run("screen"));
     }
 
     [Fact]
