@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// A game run through the host as a player runs it: its own data folder, the device offline unless a
@@ -63,6 +64,17 @@ public abstract class GameTest : IDisposable
         SecurityPlayerPrefs.SetInt("CurrenLanguage", (int)TableDataManager.Language.EN);
         PlayerPrefs.SetString("SuperSaleDay", DateTime.Now.AddDays(5).ToString("yyyy/MM/dd HH:mm:ss"));
         PlayerPrefs.Save();
+    }
+
+    /// <summary>After a load of the game that SaveReturningPlayer(12, 750, 20) saved: the notice, and that
+    /// progress on the map and in the saved game.</summary>
+    protected static void AssertSavedProgressLoaded(string screen)
+    {
+        Assert.Contains("NoticeList/noticetxt: Your data has been loaded.", screen);
+        Assert.Contains("MyGold_Stage: 750", screen);
+        Assert.Contains("MyStar: 20", screen);
+        Assert.Equal(750, SecurityPlayerPrefs.GetInt("MyGold", -1));
+        Assert.Equal(12, SecurityPlayerPrefs.GetInt("CurrentStage", -1));
     }
 
     /// <summary>Starts the app from the splash screen and lets it boot; the same run every time.</summary>

@@ -45,12 +45,7 @@ public class PlayGamesTests : GameTest
         Run("wait 1");
         Run("call OptionPop.CloudLoadClick");
         Run("wait 1");
-        screen = Run("screen");
-        Assert.Contains("NoticeList/noticetxt: Your data has been loaded.", screen);
-        Assert.Contains("MyGold_Stage: 750", screen);
-        Assert.Contains("MyStar: 20", screen);
-        Assert.Equal(750, SecurityPlayerPrefs.GetInt("MyGold", -1));
-        Assert.Equal(12, SecurityPlayerPrefs.GetInt("CurrentStage", -1));
+        AssertSavedProgressLoaded(Run("screen"));
     }
 
     [Fact]

@@ -87,12 +87,7 @@ public class ServerTests : GameTest
         Type("restoreinput", uid);
         Run("call OptionPop.RestoreClick");
         Run("wait 1");
-        screen = Run("screen");
-        Assert.Contains("NoticeList/noticetxt: Your data has been loaded.", screen);
-        Assert.Contains("MyGold_Stage: 750", screen);
-        Assert.Contains("MyStar: 20", screen);
-        Assert.Equal(750, SecurityPlayerPrefs.GetInt("MyGold", -1));
-        Assert.Equal(12, SecurityPlayerPrefs.GetInt("CurrentStage", -1));
+        AssertSavedProgressLoaded(Run("screen"));
         Assert.Equal(uid, SecurityPlayerPrefs.GetString("uuid"));
     }
 
