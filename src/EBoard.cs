@@ -117,7 +117,7 @@ public class EBoard : MonoBehaviour
                 stage.focus.Add(index);
             SetEtc(etc);
         }
-        else if (selected as DropComp && m_DropDirs != null)
+        else if (selected as DropComp)
         {
             m_DropDirs[0] = (DROP_DIR)(((int)m_DropDirs[0] + 1) % (int)DROP_DIR.List);
         }
