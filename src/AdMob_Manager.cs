@@ -251,10 +251,10 @@ public class AdMob_Manager : MonoBehaviour, IADBase
             // A new rewarded video is requested only when a caller callback was set.
             rewardBasedVideo.LoadAd(adRequest_V, Video_ID);
 
-            // This reports false after the reward callback may already have reported true;
-            // ADManager runs the same delegate both times.
-            reward_ad_close_callback(false, string.Empty);
-            reward_ad_close_callback = null; //돌려주고 나면 null Setting
+            // Reports false only when no reward was reported: ADManager runs the same delegate
+            // for both, so a finished video reports true once.
+            if (reward_ad_complete_callback != null) reward_ad_close_callback(false, string.Empty);
+            reward_ad_close_callback = reward_ad_complete_callback = null; //돌려주고 나면 null Setting
         }
     }
 
@@ -292,9 +292,16 @@ public class AdMob_Manager : MonoBehaviour, IADBase
 
     public void Show(ADManager.ADType adType, Action<bool, string> onComplete)
     {
+        if (adType == ADManager.ADType.Interstitial)
+        {
+            // An interstitial has no reward: its close reports success.
+            AdMob_FullAd_Show(onComplete == null ? (Action)null : () => onComplete(true, string.Empty));
+            return;
+        }
+
         if (onComplete != null)
         {
-            // Both callbacks share one delegate; each fires at most once and then clears.
+            // Both callbacks share one delegate; it fires once, and the close clears both.
             reward_ad_complete_callback = reward_ad_close_callback = onComplete;
         }
 

@@ -43,7 +43,7 @@ public class FaceBook_Manager : MonoBehaviour
             // Facebook products. If you use Facebook Analytics (in the Unity editor: Window->Facebook->Edit
             // Settings, then click "Log in with Analytics"), you'll also get basic analytics on your game usage.
             FB.ActivateApp();
-            // Runs only when the SDK was already initialized, not after a fresh FB.Init.
+            // After a fresh FB.Init, InitCallback fetches it instead.
             FB.Mobile.FetchDeferredAppLinkData(DeepLinkCallback);
         }
     }
@@ -53,6 +53,7 @@ public class FaceBook_Manager : MonoBehaviour
         if (FB.IsInitialized)
         {
             FB.ActivateApp();
+            FB.Mobile.FetchDeferredAppLinkData(DeepLinkCallback);
         }
         else
         {
@@ -156,15 +157,15 @@ public class FaceBook_Manager : MonoBehaviour
         {
             Debug.Log("ShareLink Error: " + result.Error);
         }
-        else if (!string.IsNullOrEmpty(result.PostId))
-        {
-            // Print post identifier of the shared content
-            Debug.Log(result.PostId);
-        }
         else
         {
+            if (!string.IsNullOrEmpty(result.PostId))
+            {
+                // Print post identifier of the shared content
+                Debug.Log(result.PostId);
+            }
             Debug.Log("ShareLink success!");
-            // The 1000 gold bonus goes out only when sharing succeeds without a post ID. It is
+            // The 1000 gold bonus goes out when sharing succeeds, with or without a post ID. It is
             // saved right away, and both gold labels are refreshed, so WorldMapUI.instance must
             // exist.
             GameManager.Instance.m_GameData.MyGold += 1000;

@@ -78,8 +78,6 @@ public class GPGS_Manager : MonoBehaviour
             {
                 if (sucess)
                 {
-                    is_login_success = true;
-
                     // 이걸 꼭 해줌으로 해서 팝업에 Google Play 로그인 및 연동 버튼 처리할 수 있음
                     GameManager.Instance.m_GameData.LoginChk = true;
                     SecurityPlayerPrefs.SetBool("Login", GameManager.Instance.m_GameData.LoginChk);
@@ -87,6 +85,9 @@ public class GPGS_Manager : MonoBehaviour
 
                     if(m_SaveGameChk != SaveGameType.None)
                         OpenSavedGame("jw_sd", m_SaveGameChk);
+
+                    // The sign-in answers later, so the callback runs here once it succeeds.
+                    callback();
                 }
                 m_SaveGameChk = SaveGameType.None;
             });

@@ -21,7 +21,7 @@ public class IGAWorks_Manager : MonoBehaviour {
         // LiveOps
         IgaworksUnityPluginAOS.Common.setUserId(Native_Brige.GetUUID());
         IgaworksUnityPluginAOS.LiveOps.initialize();
-        IgaworksUnityPluginAOS.LiveOps.setNotificationIconStyle("noti_icon", "", "OxFFFFFFFF");
+        IgaworksUnityPluginAOS.LiveOps.setNotificationIconStyle("noti_icon", "", "0xFFFFFFFF");
         IgaworksUnityPluginAOS.LiveOps.setStackingNotificationOption(true, false, "", "", "", "");
         IgaworksUnityPluginAOS.Common.startSession();
         IgaworksUnityPluginAOS.LiveOps.requestPopupResource();

@@ -41,6 +41,7 @@ public class NetWorkManager : MonoBehaviour {
 		 */
 		
 		SelreDexRest restmgr = SelreDexRest.Instance;
+		restmgr.OnDaeriResponse -= Ack_Result;
 		restmgr.OnDaeriResponse += Ack_Result;
 		MailList ML = new MailList();
 		ML.userId = Native_Brige.GetUUID();
@@ -61,6 +62,7 @@ public class NetWorkManager : MonoBehaviour {
 		 */
 
 		SelreDexRest restmgr = SelreDexRest.Instance;
+		restmgr.OnDaeriResponse -= Ack_Result;
 		restmgr.OnDaeriResponse += Ack_Result;
 		Del_Mail DM = new Del_Mail();
 		DM.mailId = delmailid;
@@ -85,6 +87,7 @@ public class NetWorkManager : MonoBehaviour {
 		
 
 		SelreDexRest restmgr = SelreDexRest.Instance;
+		restmgr.OnDaeriResponse -= Ack_Result;
 		restmgr.OnDaeriResponse += Ack_Result ;
 
 		Send_MailList SML = new Send_MailList();
@@ -111,6 +114,7 @@ public class NetWorkManager : MonoBehaviour {
 
 	public void Req_confirmCoupon(string coupon){
 		SelreDexRest restmgr = SelreDexRest.Instance;
+		restmgr.OnDaeriResponse -= Ack_Result;
 		restmgr.OnDaeriResponse += Ack_Result ;
 
 		Req_Coupon RC = new Req_Coupon();
@@ -124,6 +128,7 @@ public class NetWorkManager : MonoBehaviour {
 
 	public void Req_userDataBackup(string data){
 		SelreDexRest restmgr = SelreDexRest.Instance;
+		restmgr.OnDaeriResponse -= Ack_Result;
 		restmgr.OnDaeriResponse += Ack_Result;
 
 		Req_DataBackup DB = new Req_DataBackup();
@@ -137,6 +142,7 @@ public class NetWorkManager : MonoBehaviour {
 
 	public void Req_userDataRestore(string uuid){
 		SelreDexRest restmgr = SelreDexRest.Instance;
+		restmgr.OnDaeriResponse -= Ack_Result;
 		restmgr.OnDaeriResponse += Ack_Result;
 		
 		Req_DataRestore DB = new Req_DataRestore();
@@ -150,9 +156,6 @@ public class NetWorkManager : MonoBehaviour {
 
 	public void Ack_Result(int id , string resJson)
 	{
-		SelreDexRest restmgr = SelreDexRest.Instance;
-		restmgr.OnDaeriResponse -= Ack_Result ;
-
 		Req_Type type = (Req_Type)id;
 				
 		switch (type)

@@ -39,8 +39,7 @@ public class UnityAds_Manager : MonoBehaviour, IADBase {
         // An ADType other than Reward or Interstitial yields an empty placement ID.
         var integrationID = GetIntergrationIDFormType(type);
 
-        // When the placement is not ready nothing is shown and the callback never runs, so callers
-        // waiting on it get no result.
+        // When the placement is not ready nothing is shown and the callback gets Failed.
         if (Advertisement.IsReady(integrationID))
         {
             ShowOptions option = new ShowOptions
@@ -53,6 +52,7 @@ public class UnityAds_Manager : MonoBehaviour, IADBase {
         else
         {
             JewelLogger.LOG<UnityAds_Manager>("Advertisement({0}). isReady is {1}. ", integrationID, Advertisement.IsReady(integrationID));
+            if (callback != null) callback(ShowResult.Failed);
         }
     }
 

@@ -143,6 +143,27 @@ public class AdsTests : GameTest
     }
 
     [Fact]
+    public void EachAdReportsItsOutcomeOnceAndAnInterstitialRequestShowsTheInterstitial()
+    {
+        SaveReturningPlayer(2);
+        Boot();
+        var results = new System.Collections.Generic.List<bool>();
+        Assert.True(ADManager.Instance.ShowAD(ADManager.ADType.Reward, "Lobby", (isSuccess, message) => results.Add(isSuccess)));
+        Assert.Equal(new[] { true }, results);
+
+        results.Clear();
+        Assert.True(ADManager.Instance.ShowAD(ADManager.ADType.Interstitial, "Lobby", (isSuccess, message) => results.Add(isSuccess)));
+        Assert.Equal(1, Interstitials());
+        Assert.Equal(new[] { true }, results);
+        Assert.False(ADManager.Instance.isADPlaying);
+
+        // A type Unity Ads has no placement for shows nothing and says so.
+        string failure = null;
+        UnityAds_Manager.Instance.Show(ADManager.ADType.Banner, (isSuccess, message) => failure = isSuccess + " " + message);
+        Assert.Equal("False Failed", failure);
+    }
+
+    [Fact]
     public void FreeCoinAdPaysTheRewardRowAndStartsItsCooldown()
     {
         SaveReturningPlayer(3, 1000);

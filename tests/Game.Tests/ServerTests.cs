@@ -136,5 +136,16 @@ public class ServerTests : GameTest
         Run("call NetWorkManager.requestGetMailList");
         Run("wait 1");
         Assert.Equal(100500, SecurityPlayerPrefs.GetInt("MyGold", -1));
+
+        // A mail fetched while a coupon is checked is credited once, and the coupon answered.
+        Run("call NetWorkManager.requestSendMail");
+        Run("wait 1");
+        OpenOptions();
+        Type("couponinput", "NOSUCHCODE");
+        Run("call NetWorkManager.requestGetMailList");
+        Run("call OptionPop.CouponClick");
+        Run("wait 1");
+        Assert.Equal(200500, SecurityPlayerPrefs.GetInt("MyGold", -1));
+        Assert.Contains("OptionPop/lb_InputField: This coupon does not exist.", Run("screen"));
     }
 }
