@@ -14,7 +14,8 @@ public class AnimationManager : MonoBehaviour
 
     public static AnimationManager Instance = null;
     /// <summary>
-    /// Static and shared across instances; Add throws on a duplicate actor name.
+    /// Static and shared across instances; an actor registered under a name already there (a
+    /// reloaded scene's) replaces the old one.
     /// </summary>
     public static Dictionary<string, MyTweenerActor> EffectActors = new Dictionary<string, MyTweenerActor>();
     [SerializeField]
@@ -28,8 +29,8 @@ public class AnimationManager : MonoBehaviour
     [Range(1, 10)] public int LoopPercent = 3;
     private void Awake()
     {
-        // Only the first instance registers the actors, which keeps the shared dictionary from
-        // getting duplicates.
+        // Only the first live instance registers the actors; after a scene reload the old one is
+        // destroyed, so the new one registers them again.
         if (Instance == null)
         {
             Instance = this;
@@ -53,7 +54,7 @@ public class AnimationManager : MonoBehaviour
     {
         foreach (MyTweenerActor Actors in EarlyEffectActors)
         {
-            EffectActors.Add(Actors.name, Actors);
+            EffectActors[Actors.name] = Actors;
         }
 
         if (RandomLoop)
@@ -81,6 +82,9 @@ public class AnimationManager : MonoBehaviour
                             }
                         }
 
+                        // With every animation marked cannot-loop, none is chosen.
+                        if (Anims.Count == 0)
+                            continue;
                         int ChoiceRand = UnityEngine.Random.Range(0, Anims.Count);
                         Anims[ChoiceRand].SetLoop(true);
                         foreach (WorldObjectAnimation Anim in Anims)
@@ -126,6 +130,7 @@ public class AnimationManager : MonoBehaviour
             if (AnimationObjs[i] == null)
             {
                 Debug.Log("Click to \"Init Animation Objects\" Butten");
+                continue;
             }
             // Near means within 1.3 units of the camera vertically; pooled and looping objects are
             // excluded.

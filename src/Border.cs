@@ -158,6 +158,9 @@ public class Border : MonoBehaviour
 		}
 		// Merges all outline meshes into one submesh, with no per-mesh transforms applied.
 		mesh.CombineMeshes(combils, true, false);
+		// The per-outline meshes are copied into the combined one and are not kept.
+		foreach (Mesh m in meshs)
+			DestroyImmediate(m);
 		mesh.RecalculateBounds();
 		return mesh;
 	}

@@ -75,12 +75,15 @@ public class BreakableStage : MonoBehaviour
     }
 
     /// <summary>
-    /// Disabling before the break still runs the pending callback, so callers are never left
+    /// Disabling before the break still runs the pending callback, once, so callers are never left
     /// waiting.
     /// </summary>
     void OnDisable()
     {
         if (OnComplete != null)
+        {
             OnComplete();
+            OnComplete = null;
+        }
     }
 }

@@ -39,8 +39,10 @@ public class DeactiveAtFinish : MonoBehaviour
         AnimationFinishEvent.time = MyAnimation.clip.length;
         AnimationFinishEvent.functionName = "OnAnimationFinished";
 
-        // The event is added to the shared clip asset, so every user of this clip gets it.
-        MyAnimation.clip.AddEvent(AnimationFinishEvent);
+        // The event is added to the shared clip asset, so every user of this clip gets it; it is
+        // added once, not again by each object that wakes with the clip.
+        if (!System.Array.Exists(MyAnimation.clip.events, e => e.functionName == AnimationFinishEvent.functionName))
+            MyAnimation.clip.AddEvent(AnimationFinishEvent);
 
         OnFinished.AddListener(Deactive);
     }

@@ -99,6 +99,8 @@ public class Dounce : WorldObjectAnimation
         {
             if (RandomStartDelay)
             {
+                // Playing from the start of the delay, so a second call in it starts no second loop.
+                m_IsPlay = true;
                 StartCoroutine(DelayActor());
             }
             else
@@ -113,7 +115,6 @@ public class Dounce : WorldObjectAnimation
     {
         float rand = Random.Range(0f, RepeatTime + m_DelayTime);
         yield return new WaitForSeconds(rand);
-        m_IsPlay = true;
         StartCoroutine(MoveDown());
     }
 

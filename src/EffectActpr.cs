@@ -58,7 +58,8 @@ public class EffectActpr : WorldObjectAnimation
     {
         if (AnimationActor != null && IsPlay == false)
         {
-            // Reparenting moves the shared actor to whichever object triggers it last.
+            // Reparenting moves the shared actor to whichever object triggers it, until its play
+            // ends and it goes back to where it started.
             AnimationActor.transform.parent = Pivot ? Pivot : transform;
             AnimationActor.transform.localPosition = Vector3.zero;
             AnimationActor.transform.localRotation = Quaternion.identity;

@@ -18,6 +18,8 @@ public class LightningEffect : MonoBehaviour
 
 	private bool vibration;
 	public float VibrationTime = 0.9f;
+	private float vibrationTime;
+	private Tweener scaleTween;
 
 	public LineRenderer LightningBoltRenderer
 	{
@@ -68,11 +70,10 @@ public class LightningEffect : MonoBehaviour
 		Invoke( "ReStore", time + 0.1f );
 		Invoke( "RePosition", time );
 
-		// VibrationTime is clamped to time and never restored, so a pooled instance keeps the
-		// smallest value it has been given.
-		if ( VibrationTime > time )
-			VibrationTime = time;
-		Invoke( "OnVibration", VibrationTime );
+		// The vibration time is clamped to time for this use only, so a pooled instance keeps its
+		// VibrationTime.
+		vibrationTime = Mathf.Min( VibrationTime, time );
+		Invoke( "OnVibration", vibrationTime );
 	}
 
 	void Update()
@@ -97,7 +98,7 @@ public class LightningEffect : MonoBehaviour
 
 	void OnVibration()
 	{
-		m_End.transform.DOScale( m_End.transform.localScale.x * 1.2f, VibrationTime );
+		scaleTween = m_End.transform.DOScale( m_End.transform.localScale.x * 1.2f, vibrationTime );
 		vibration = true;
 	}
 
@@ -116,7 +117,9 @@ public class LightningEffect : MonoBehaviour
 	public void ReStore()
 	{
 		// Restores the position and scale captured in SetInfo, which undoes the jitter drift and
-		// the DOScale growth.
+		// the DOScale growth; the scale tween, which outlasts the effect when time is under twice
+		// the vibration time, is stopped first.
+		scaleTween.Kill();
 		m_End.transform.position = targetPosition;
 		m_End.transform.localScale = targetScale;
 		vibration = false;

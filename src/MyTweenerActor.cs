@@ -16,6 +16,10 @@ public class MyTweenerActor : WorldObjectAnimation
 
     public float Size = 1;
 
+    // Where the actor starts; a shared actor that an object takes for a one-shot play comes back
+    // here when the play ends, so it is not destroyed with that object.
+    Transform m_Home;
+
     public override bool IsPlay
     {
         get
@@ -45,6 +49,8 @@ public class MyTweenerActor : WorldObjectAnimation
 
     public void Init()
     {
+        m_Home = transform.parent;
+
         // Children are only searched when nothing is assigned in the inspector.
         if (Tweeners.Length == 0)
         {
@@ -62,7 +68,7 @@ public class MyTweenerActor : WorldObjectAnimation
 
             // -1 means derive the cycle length from the first tweener; ping-pong needs two passes
             // plus 0.1 s slack, e.g. duration 0.4 gives 0.9.
-            if (RepeatTime == -1)
+            if (RepeatTime == -1 && Tweeners.Length != 0)
             {
                 if (Tweeners[0].style == UITweener.Style.PingPong)
                 {
@@ -116,6 +122,7 @@ public class MyTweenerActor : WorldObjectAnimation
             m_IsPlay = false;
             ActorObjsSetActive(false);
             ImagesSetActive(false);
+            transform.parent = m_Home;
         }
     }
 

@@ -26,6 +26,9 @@ public class RainbowConvertEffect : MonoBehaviour
 
 	private bool vibration;
 	public float VibrationTime = 0.9f;
+	private float vibrationTime;
+	private Tweener startTween;
+	private Tweener endTween;
 
 	private Vector3 StartPosition = Vector3.zero;
 	private Vector3 EndPosition = Vector3.zero;
@@ -49,15 +52,14 @@ public class RainbowConvertEffect : MonoBehaviour
 		Invoke( "ReStore", RunTime + 0.1f );
 		Invoke( "RePosition", RunTime );
 
-		// The clamp persists across pool reuse because VibrationTime is never reset.
-		if ( VibrationTime > time )
-			VibrationTime = time;
+		// The clamp holds for this use only, so a pooled instance keeps its VibrationTime.
+		vibrationTime = Mathf.Min( VibrationTime, time );
 
 		if (EnumFlagsHelper.IsSet(option, EffectOptions.Vibration_Start ) )
-			Invoke( "OnVibration_Start", VibrationTime );
+			Invoke( "OnVibration_Start", vibrationTime );
 
 		if ( EnumFlagsHelper.IsSet( option, EffectOptions.Vibration_End ) )
-			Invoke( "OnVibration_End", VibrationTime );
+			Invoke( "OnVibration_End", vibrationTime );
 
 		DoMove();
 	}
@@ -85,14 +87,14 @@ public class RainbowConvertEffect : MonoBehaviour
 
 	void OnVibration_Start()
 	{
-		Start.transform.DOScale( Start.transform.localScale.x * 1.2f, VibrationTime );
+		startTween = Start.transform.DOScale( Start.transform.localScale.x * 1.2f, vibrationTime );
 		vibration_Start = true;
 		vibration = true;
 	}
 
 	void OnVibration_End()
 	{
-		End.transform.DOScale( End.transform.localScale.x * 1.2f, VibrationTime );
+		endTween = End.transform.DOScale( End.transform.localScale.x * 1.2f, vibrationTime );
 		vibration_End = true;
 		vibration = true;
 	}
@@ -111,17 +113,22 @@ public class RainbowConvertEffect : MonoBehaviour
 	void ReStore()
 	{
 		vibration = false;
+		vibration_Start = false;
+		vibration_End = false;
 		Start = null;
 		End = null;
 		ObjectPool.Instance.Restore( gameObject );
 	}
 
 	/// <summary>
-	/// Snaps x back to the recorded start position and resets the scale, undoing the jitter and the
-	/// 1.2x scale-up.
+	/// Stops the jitter and the scale tweens, which can outlast RunTime, then snaps x back to the
+	/// recorded start position and resets the scale, undoing the jitter and the 1.2x scale-up.
 	/// </summary>
 	void RePosition()
 	{
+		vibration = false;
+		startTween.Kill();
+		endTween.Kill();
 		Vector3 pos = End.transform.position;
 		pos.x = EndPosition.x;
 		End.transform.position = pos;

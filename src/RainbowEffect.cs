@@ -15,6 +15,7 @@ public class RainbowEffect : MonoBehaviour
 
 	private bool vibration;
 	public float VibrationTime = 0.9f;
+	private float vibrationTime;
 
 	private Vector3 m_EndPos = Vector3.zero;
 
@@ -38,8 +39,8 @@ public class RainbowEffect : MonoBehaviour
 		Invoke( "RePosition", m_Time );
 		Invoke( "DoMove", 0.1f );
 
-		if ( VibrationTime > time )
-			VibrationTime = time;
+		// Clamped for this use only, so a pooled instance keeps its VibrationTime.
+		vibrationTime = Mathf.Min( VibrationTime, time );
 	}
 
 	private bool on = true;
@@ -65,7 +66,7 @@ public class RainbowEffect : MonoBehaviour
 	/// </summary>
 	void OnVibration()
 	{
-		m_EndItem.transform.DOScale( m_EndItem.transform.localScale.x * 1.2f, VibrationTime );
+		m_EndItem.transform.DOScale( m_EndItem.transform.localScale.x * 1.2f, vibrationTime );
 		vibration = true;
 	}
 
@@ -73,9 +74,8 @@ public class RainbowEffect : MonoBehaviour
 	{
 		Vector3 target = m_EndItem.transform.position;
 		target -= new Vector3( 0, 0, 0.5f );
-		// The move duration uses VibrationTime, which is clamped to time in SetInfo, so the move
-		// never outlasts the effect.
-		transform.DOMove( target, VibrationTime );
+		// The move lasts VibrationTime clamped to time in SetInfo, so it never outlasts the effect.
+		transform.DOMove( target, vibrationTime );
 	}
 
 	void ReStore()

@@ -35,6 +35,7 @@ namespace UnityEngine
         public float length { get { return m_Length; } }
         public WrapMode wrapMode { get { return m_WrapMode; } set { m_WrapMode = value; } }
 
+        public AnimationEvent[] events { get { return m_Events.ToArray(); } }
         public void AddEvent(AnimationEvent evt) { if (evt != null) m_Events.Add(evt); }
 
         internal void SetLength(float length) { m_Length = length; }

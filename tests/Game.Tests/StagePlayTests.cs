@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using Xunit;
 
@@ -195,5 +196,50 @@ public class StagePlayTests : GameTest
         Assert.Equal(3, SecurityPlayerPrefs.GetInt("MyStar", 0));
         Assert.Contains("\"BestScore\":999999,\"BestStartCnt\":3", SecurityPlayerPrefs.GetString("SSD_1", ""));
         Assert.Equal(1, SecurityPlayerPrefs.GetInt("CurrentStage", 0));
+    }
+
+    [Fact]
+    public void TappingTheNextStageAsItBreaksSetsItsLookOnceNotAtEachLaterStart()
+    {
+        SaveReturningPlayer(3, 0, 9);
+        SecurityPlayerPrefs.SetBool("raterecodechk", true);
+        UnityEngine.PlayerPrefs.Save();
+        Run(StagePlayer.TapStage(Boot(), 4));
+        Run("wait 2");
+        StagePlayer.ClearStage("RBP");
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            // Stage 5 starts to break as the map comes back; the player taps it at once.
+            Run("call GameResultPop.PlayExit");
+            string screen = Run("screen");
+            for (int i = 0; i < 60 && !screen.Contains("state: WorldMap"); i++)
+            {
+                Run("wait 0.0167");
+                screen = Run("screen");
+            }
+            Run(StagePlayer.TapStage(screen, 5));
+            Run("wait 2");
+            // Twice back to the map, from the pause that the app's return opens, and into stage 5.
+            for (int i = 0; i < 2; i++)
+            {
+                Run("pause");
+                Run("resume");
+                Run("wait 1");
+                Run("call PausePop.ExitClick");
+                Run("wait 2");
+                Run(StagePlayer.TapStage(Run("screen"), 5));
+                Run("wait 2");
+            }
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        Assert.Contains("state: ThreeMatch", Run("screen"));
+        // The break's callback sets the stage's look and logs this line.
+        Assert.Single(log.ToString().Split('\n'), l => l.Contains("Playable Data Event  : 5"));
     }
 }
