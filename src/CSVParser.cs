@@ -17,8 +17,8 @@ public class Token
 }
 
 /// <summary>
-/// Splits each line into Value, Quote and Comma tokens. Line breaks are dropped, so the last value
-/// of one line and the first value of the next are joined into one.
+/// Splits each line into Value, Quote and Comma tokens. A line break before the next line ends a
+/// field as a comma does; inside quotes it is kept as text.
 /// </summary>
 public class StreamTokenizer : IEnumerable<Token>
 {
@@ -35,7 +35,7 @@ public class StreamTokenizer : IEnumerable<Token>
 
         for (string line = _reader.ReadLine(); line != null; line = _reader.ReadLine())
         {
-            foreach (var c in line)
+            foreach (var c in _reader.Peek() >= 0 ? line + "\n" : line)
             {
                 switch (c)
                 {
@@ -51,6 +51,7 @@ public class StreamTokenizer : IEnumerable<Token>
                         yield return new Token(TokenType.Quote, c.ToString());
                         break;
                     case ',':
+                    case '\n':
                         if (value.Length > 0)
                         {
                             yield return new Token(TokenType.Value, value.ToString());

@@ -53,10 +53,8 @@ public class Cloner
             System.Reflection.FieldInfo[] fields = type.GetFields(System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public);
             foreach (System.Reflection.FieldInfo field in fields)
             {
+                // A null field is copied as null, over any default the constructor gave it.
                 object fieldValue = field.GetValue(obj);
-                if (fieldValue == null)
-                    continue;
-
                 field.SetValue(toret, Process(fieldValue));
             }
             return toret;

@@ -36,12 +36,13 @@ public static class DataManager
     }
 
 	/// <summary>
-	/// Loads world data from Resources, changes one stage entry and writes it to the set "A" file.
-	/// Each call starts again from the resource copy.
+	/// Changes one stage entry of the set "A" world file and writes it back; the first call starts
+	/// from the resource copy, and later calls keep the entries saved before.
 	/// </summary>
 	public static void SaveGame_Mission(int stage, MissionType type)
     {
-        WorldData save = DataManager.LoadWorld();
+        string saved = Path_Stage + "A/World/WorldData.txt";
+        WorldData save = System.IO.File.Exists(saved) ? LoadFromFile<WorldData>(saved) : DataManager.LoadWorld();
 
         // The dictionary is keyed by the stage number as a string, for example "12". Assigning by
         // index adds the entry or overwrites an existing one.

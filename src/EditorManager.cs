@@ -291,6 +291,7 @@ public class EditorManager : MonoBehaviour
             }
             Index += 1;
         }
+        BlankSpawnLinesY();
         // The tally runs last because it counts the components just placed on the cells.
         ToggleBoxLoad();
         TextInfoUpdate();
@@ -319,7 +320,7 @@ public class EditorManager : MonoBehaviour
             }
         }
         // Without gravity, every direction is rewritten to U and all Y spawn arrays are saved as
-        // null.
+        // null; the editor then goes on with blank ones.
         if (!CSD.isUseGravity)
         {
             for (int i = 0; i < CSD.DropDirs.Count; i++)
@@ -340,6 +341,22 @@ public class EditorManager : MonoBehaviour
         }
 
         DataManager.SaveStage(m_Stage, CSD, m_Set);
+        BlankSpawnLinesY();
+    }
+    /// <summary>
+    /// A stage saved without gravity has no Y spawn arrays; blank ones take their place, so the
+    /// toggles can still show and edit the Y axis.
+    /// </summary>
+    void BlankSpawnLinesY()
+    {
+        CSD.defaultSpawnLineY = CSD.defaultSpawnLineY ?? new bool[9];
+        CSD.foodSpawnLineY = CSD.foodSpawnLineY ?? new bool[9];
+        CSD.SpiralSpawnLineY = CSD.SpiralSpawnLineY ?? new bool[9];
+        CSD.DonutSpawnLineY = CSD.DonutSpawnLineY ?? new bool[9];
+        CSD.TimeBombSpawnLineY = CSD.TimeBombSpawnLineY ?? new bool[9];
+        CSD.MysterySpawnLineY = CSD.MysterySpawnLineY ?? new bool[9];
+        CSD.ChameleonSpawnLineY = CSD.ChameleonSpawnLineY ?? new bool[9];
+        CSD.KeySpawnLineY = CSD.KeySpawnLineY ?? new bool[9];
     }
     /// <summary>
     /// The loop length comes from each X array, and the same i indexes the Y array and the toggle

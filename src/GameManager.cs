@@ -379,10 +379,15 @@ public class GameManager : MonoBehaviour
     {
         Debug.Log("ResumeAdsTimechk::::::::" + m_add_displaychk);
 
-        // Resets the flag and restarts the 180-second wait each time the game resumes.
+        // Resets the flag and restarts the 180-second wait each time the game resumes; the wait
+        // started before is stopped, so it cannot raise the flag early.
         m_add_displaychk = false;
-        StartCoroutine(Add_Display_Time());
+        if (m_AddDisplayTime != null)
+            StopCoroutine(m_AddDisplayTime);
+        m_AddDisplayTime = StartCoroutine(Add_Display_Time());
     }
+
+    Coroutine m_AddDisplayTime;
 
     IEnumerator Add_Display_Time()
     {
@@ -897,7 +902,7 @@ public class GameManager : MonoBehaviour
                 }
                 m_GameData.AcvWinningStreaksIndex++;
                 AcvNextWinStreak = GPGS_AchievemenetNextValue(AchievementType.Winning_streaks, m_GameData.AcvWinningStreaksIndex);
-                SecurityPlayerPrefs.SetInt("AcvScoreIndex", m_GameData.AcvWinningStreaksIndex);
+                SecurityPlayerPrefs.SetInt("AcvWinningStreaksIndex", m_GameData.AcvWinningStreaksIndex);
 
                 break;
 
@@ -923,7 +928,7 @@ public class GameManager : MonoBehaviour
                 }
                 m_GameData.AcvWinIndex++;
                 AcvNextWin = GPGS_AchievemenetNextValue(AchievementType.Win, m_GameData.AcvWinIndex);
-                SecurityPlayerPrefs.SetInt("AcvScoreIndex", m_GameData.AcvWinIndex);
+                SecurityPlayerPrefs.SetInt("AcvWinIndex", m_GameData.AcvWinIndex);
 
                 break;
 

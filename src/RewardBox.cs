@@ -70,19 +70,19 @@ public class RewardBox : MonoBehaviour
     {
         if (Jewel.Net.PVP_Manager.Instance.isPlayingPVP) return;
 
+        bool isDisplayStage = false;
         for (int i = 0; i < Config.rewardbox_display_stage.Length; i++)
         {
             // On a listed display stage, reached as the next stage, the box is armed regardless of
             // the random roll below.
             if (StageItemManager.Instance.TotalnowStage == Config.rewardbox_display_stage[i] && StageItemManager.Instance.TotalnowStage == MatchManager.Instance.m_StageIndex - 1)
             {
-                Count = 0;
-                m_Time = 0;
+                isDisplayStage = true;
             }
         }
-        // Percentage is a roll out of 100 and only applies past stage 30; otherwise Count is set
-        // to MaxCount, which keeps Update from ever showing the box.
-        if (Percentage > UnityEngine.Random.Range(0, 100) && MatchManager.Instance != null && MatchManager.Instance.m_StageIndex > 30)
+        // Percentage is a roll out of 100 and only applies past stage 30; otherwise, off a display
+        // stage, Count is set to MaxCount, which keeps Update from ever showing the box.
+        if ((Percentage > UnityEngine.Random.Range(0, 100) && MatchManager.Instance != null && MatchManager.Instance.m_StageIndex > 30) || isDisplayStage)
         {
             Count = 0;
             m_Time = 0;

@@ -442,10 +442,10 @@ public class StageItemManager : MonoBehaviour
     public bool GateWayChk()
     {
         bool nextstageplayable = true;
-        // The gateway check applies to the stage after the furthest unlocked one; when it needs
-        // more stars than the player has and its gold was not paid, a popup is shown and the next
-        // stage is not played. The stage data is read, as the recycled buttons hold only the rows
-        // on screen.
+        // The gateway check applies to the furthest unlocked stage, the one about to be played
+        // (table stage number TotalnowStage + 1); when it needs more stars than the player has and
+        // its gold was not paid, a popup is shown and the stage is not played. The stage data is
+        // read, as the recycled buttons hold only the rows on screen.
         int nextstage = TotalnowStage + 1;
         if (nextstage < MaxStage)
         {
@@ -487,14 +487,19 @@ public class StageItemManager : MonoBehaviour
     public void NextStageDataUpdate()
     {
         // CurrentStage and TotalnowStage move together; both are saved below so the next Init
-        // restarts at the new stage.
-        CurrentStage++;
-        TotalnowStage++;
+        // restarts at the new stage. The last-stage check runs before they increase, so it refers
+        // to the stage just cleared: after the last stage no next one exists, and they stay.
+        bool isLastStage = CheckLastStageItem();
+        if (!isLastStage)
+        {
+            CurrentStage++;
+            TotalnowStage++;
+        }
         // A gate paid with gold lets only its own stage through.
         GameManager.Instance.unLockGoldCheck = false;
 
-        // On the last stage no next item exists, so indexing StageDataList is skipped.
-        if (!CheckLastStageItem())
+        // After the last stage no next item exists, so indexing StageDataList is skipped.
+        if (!isLastStage)
         {
             string SpriteName = GetStageTypeString(GameManager.Instance.m_WorldData.m_DicMissionType[(TotalnowStage + 1).ToString()]);
             ScrollStageItemData nextMatchStage = StageDataList[TotalnowStage];
@@ -511,9 +516,9 @@ public class StageItemManager : MonoBehaviour
         SecurityPlayerPrefs.SetInt("CurrentStage", CurrentStage);
 
         // When the player left the game, the next stage is unlocked but not started, nor when its
-        // star gate is shut (GateWayChk opens the gate popup); the exit flags are reset afterwards
-        // for the next clear.
-        if (!playExitchk && GateWayChk())
+        // star gate is shut (NextStagePlay checks it) or no next stage exists; the exit flags are
+        // reset afterwards for the next clear.
+        if (!playExitchk && !isLastStage)
             NextStagePlay();
 
         GameManager.Instance.playquitchk = false;
@@ -563,6 +568,9 @@ public class StageItemManager : MonoBehaviour
 
     public void NextStagePlay()
     {
+        // The furthest stage starts only past its star gate (GateWayChk opens the gate popup).
+        if (!GateWayChk())
+            return;
         nextplaychk = true;
         GameManager.Instance.playquitchk = false;
         nowplaystage = TotalnowStage;

@@ -21,7 +21,7 @@ public class TableLoadManager : MonoBehaviour {
 
     private float Delaytime = 0f;
 
-    private int m_MaxProcess = 10;
+    private int m_MaxProcess = 4;
 
 
     void Awake()
@@ -68,8 +68,8 @@ public class TableLoadManager : MonoBehaviour {
 
     }
     /// <summary>
-    /// All loads run synchronously within one frame, so the bar never redraws between steps. Only
-    /// four steps advance it, which reaches 4 of m_MaxProcess (0.4), and the bar never shows full.
+    /// All loads run synchronously within one frame, so the bar never redraws between steps. Four
+    /// steps advance it, as many as m_MaxProcess, so it ends full.
     /// </summary>
     IEnumerator TableDataLoad()
     {
@@ -93,7 +93,7 @@ public class TableLoadManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Each call adds one tenth of the bar when m_MaxProcess is 10. Float division is needed here,
+    /// Each call adds a quarter of the bar when m_MaxProcess is 4. Float division is needed here,
     /// because integer division would give 0 until the last step.
     /// </summary>
     public void TableLoadPlus()

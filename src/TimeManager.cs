@@ -272,7 +272,7 @@ public class TimeManager : Singleton<TimeManager>
                 }
             }
 
-            if (packagetimechk)
+            if (!packagetimechk)
             {
                 RefreshTimer(m_packageremainTime, 2);
 
@@ -313,7 +313,8 @@ public class TimeManager : Singleton<TimeManager>
                 SecurityPlayerPrefs.SetLong("MissionTime", remaintick);
                 break;
             case 2:
-                SecurityPlayerPrefs.SetLong("PackageTime", DateTime.Now.AddSeconds(duringtime * 3).Ticks);
+                m_packageremainTime = DateTime.Now.AddSeconds(duringtime * 3).Ticks;
+                SecurityPlayerPrefs.SetLong("PackageTime", m_packageremainTime);
                 packagetimechk = false;
                 break;
         }
@@ -397,9 +398,9 @@ public class TimeManager : Singleton<TimeManager>
                         if (GameManager.Instance.m_GameData.PVPStemina < 5)
                         {
                             var timeSpan = new TimeSpan(m_steminaRemainTime - DateTime.Now.Ticks);
-                            // timeSpan.Seconds is only the 0 to 59 seconds part, so dividing by
-                            // 300 gives 0 and timegap is 1 on each expiry.
-                            int timegap = Mathf.CeilToInt(Mathf.Abs(timeSpan.Seconds) / 300) + 1;
+                            // One point for the deadline and one for each whole 300 s since: the
+                            // integer division rounds down, so 700 s past it gives 1 + 2.
+                            int timegap = Mathf.CeilToInt(Mathf.Abs((int)timeSpan.TotalSeconds) / 300) + 1;
                             // Stamina is capped at 5.
                             GameManager.Instance.m_GameData.PVPStemina = Mathf.Min(GameManager.Instance.m_GameData.PVPStemina + timegap, 5);
                             SecurityPlayerPrefs.SetInt("PVPStemina", GameManager.Instance.m_GameData.PVPStemina);

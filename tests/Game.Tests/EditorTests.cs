@@ -80,6 +80,14 @@ public class EditorTests : GameTest
         Assert.Equal(81, saved.DropDirs.Count);
         Assert.False(saved.isUseGravity);
         Assert.Null(saved.defaultSpawnLineY);
+        // The axis switch (Toggle#0) still turns to Y after that save, and back to X after a load of it.
+        Run("call Toggle#0.set_isOn False");
+        Run("wait 1");
+        Assert.Contains("XroY: Y", Run("screen"));
+        Run("call EditorManager.LoadStage");
+        Run("call Toggle#0.set_isOn True");
+        Run("wait 1");
+        Assert.Contains("XroY: X", Run("screen"));
 
         Run("call EditorManager.PlayGame");
         Run("wait 3");

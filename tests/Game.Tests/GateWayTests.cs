@@ -39,7 +39,7 @@ public class GateWayTests : GameTest
     }
 
     [Fact]
-    public void MapTapOnAShutGateOpensThePopupInsteadOfTheStage()
+    public void AMapTapOrTheSpecialMissionOnAShutGateOpensThePopupInsteadOfTheStage()
     {
         SaveReturningPlayer(20, 5000, 10);
         Run(StagePlayer.TapStage(Boot(), 21));
@@ -53,6 +53,19 @@ public class GateWayTests : GameTest
         Run(StagePlayer.TapStage(Run("screen"), 21));
         Run("wait 1");
         Assert.Contains("popups: 11 GateWayPop", Run("screen"));
+
+        // The special mission, which starts the furthest stage, is held by the gate too.
+        Run("call GateWayPop.BackButtonClick");
+        Run("wait 1");
+        Run("call WorldMapUI.MissionIconClick");
+        Run("wait 1");
+        Run("call SpecialMissionPop.ChallengeClick");
+        Run("wait 1");
+        Run("call MissionPop.StartClick");
+        Run("wait 2");
+        screen = Run("screen");
+        Assert.Contains("state: WorldMap", screen);
+        Assert.Contains("popups: 11 GateWayPop", screen);
     }
 
     [Fact]

@@ -13,15 +13,15 @@ public class InMatchRewardTests : MatchPlayTest
     const string Offer = "UI Root/Popup_Manager/OneButton2/";
 
     /// <summary>
-    /// A player past stage 30 plays stage 31 until the reward box floats in (for 21 seconds): after
-    /// 30 to 119 seconds at rest, on the plays its roll lets it come (7 in 100); each other play
-    /// is restarted from the pause popup (the colours dealt from seed 5 let it come at once).
-    /// Returns whether it came.
+    /// A player past stage 30 plays stage 31, its colours dealt from `seed`, until the reward box
+    /// floats in (for 21 seconds) after 30 to 119 seconds at rest: stage 31 reached as the next
+    /// stage is a display stage, where it comes whatever its roll (7 in 100) gives. A play without
+    /// it is restarted from the pause popup, up to `plays` plays. Returns whether it came.
     /// </summary>
-    static bool PlayUntilTheRewardBoxComes()
+    static bool PlayUntilTheRewardBoxComes(int seed = 5, int plays = 100)
     {
-        StartFrontierStage(30, 0, null, 5);
-        for (int play = 0; play < 100; play++)
+        StartFrontierStage(30, 0, null, seed);
+        for (int play = 0; play < plays; play++)
         {
             Run("call UI_ADPresent.OnClickSkip");
             for (int second = 0; second < 120; second += 5)
@@ -82,6 +82,12 @@ public class InMatchRewardTests : MatchPlayTest
         string screen = Run("screen");
         Assert.Contains("popups: none", screen);
         Assert.Equal(before, Holdings(screen));
+    }
+
+    [Fact]
+    public void OnStage31AsTheNextStageTheRewardBoxComesOnTheFirstPlayWhateverItsRoll()
+    {
+        Assert.True(PlayUntilTheRewardBoxComes(1, 1));
     }
 
     [Fact]

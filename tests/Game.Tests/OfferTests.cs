@@ -76,6 +76,20 @@ public class OfferTests : GameTest
     }
 
     [Fact]
+    public void APackageCoolDownSavedEarlierEndsWhileTheGameRuns()
+    {
+        SaveReturningPlayer(2);
+        DateTime end = DateTime.Now.AddSeconds(4);
+        SecurityPlayerPrefs.SetLong("PackageTime", end.Ticks);
+        PlayerPrefs.Save();
+        Boot();
+
+        while (DateTime.Now < end) System.Threading.Thread.Sleep(100);
+        Run("wait 2");
+        Assert.Equal(0, SecurityPlayerPrefs.GetLong("PackageTime"));
+    }
+
+    [Fact]
     public void SuperSaleHoursShowTheSaleAndTheShopCreditsSaleGold()
     {
         StartTimeServer(new DateTime(2025, 6, 1, 3, 0, 0, DateTimeKind.Utc));

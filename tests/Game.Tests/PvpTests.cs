@@ -133,12 +133,15 @@ public class PvpTests : GameTest
         Assert.Equal(1000, SecurityPlayerPrefs.GetInt("MyGold", -1));
     }
 
-    [Fact]
-    public void AnExpiredStaminaTimerAddsOnePointAndRestartsTheCountdown()
+    /// <summary>One point for the timer that ran out, and one for each further 300 s away.</summary>
+    [Theory]
+    [InlineData(3, 1)]
+    [InlineData(1, 700)]
+    public void AnExpiredStaminaTimerAddsAPointPerIntervalAndRestartsTheCountdown(int stamina, int secondsPast)
     {
         SaveReturningPlayer(20);
-        SecurityPlayerPrefs.SetInt("PVPStemina", 3);
-        SecurityPlayerPrefs.SetLong("SteminaTime", DateTime.Now.AddSeconds(-1).Ticks);
+        SecurityPlayerPrefs.SetInt("PVPStemina", stamina);
+        SecurityPlayerPrefs.SetLong("SteminaTime", DateTime.Now.AddSeconds(-secondsPast).Ticks);
         PlayerPrefs.Save();
         Boot();
 
