@@ -6,13 +6,13 @@ public class AddUITextList : MonoBehaviour
 	private string m_Text = string.Empty;
 
 	/// <summary>
-	/// Awake calls OnEnable by hand because the cached label text must exist before the first Add.
+	/// Caches the label text; the engine calls OnEnable right after Awake, which adds it the first
+	/// time.
 	/// </summary>
 	void Awake()
 	{
 		m_UITextList = GetComponent<UITextList>();
 		m_Text = m_UITextList.textLabel.text.ToString();
-		OnEnable();
 	}
 
 	void OnEnable()

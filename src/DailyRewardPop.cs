@@ -147,7 +147,7 @@ public class DailyRewardPop : BackClickPop
         DailyRewardSpr.MakePixelPerfect();
     }
     /// <summary>
-    /// Grants the current free reward item at once and saves it.
+    /// Grants the current free reward (its item amount or its gold) at once and saves it.
     /// </summary>
     public void AdsReward()
     {
@@ -156,9 +156,15 @@ public class DailyRewardPop : BackClickPop
         FreeReward reward = Singleton<TableDataManager>.Instance.m_FreeRewardlist[GameManager.Instance.m_GameData.FreeRewardnowindex];
         // kind counts from 1 while MyItemCnt is indexed from 0, so kind 1 goes to slot 0.
         int i = reward.kind - 1;
-        GameManager.Instance.m_GameData.MyItemCnt[i]++;
-        // The saved key matches the slot index, for example "MyItem0" for kind 1.
-        SecurityPlayerPrefs.SetInt("MyItem" + i, GameManager.Instance.m_GameData.MyItemCnt[i]);
+        // An item reward adds its amount to that slot; a gold reward pays its gold.
+        if (reward.type == 1)
+        {
+            GameManager.Instance.m_GameData.MyItemCnt[i] += reward.reward;
+            // The saved key matches the slot index, for example "MyItem0" for kind 1.
+            SecurityPlayerPrefs.SetInt("MyItem" + i, GameManager.Instance.m_GameData.MyItemCnt[i]);
+        }
+        else if (reward.type == 0)
+            WorldMapUI.instance.GoldSetting(reward.reward);
         switch (reward.type)
         {
             case 0:

@@ -49,9 +49,9 @@ public class EquipCharacterSwitch : MonoBehaviour
         // The stored index is zero-based, while sprite names count from 1, so index 0 becomes
         // popup_character_1.
         int equipCharacterIndex = SecurityPlayerPrefs.GetInt("EquipCharacterIndex", 0);
-        // Formats with a single argument, so the InGame format's {1} throws a FormatException, and
-        // None or Animation yield an empty name.
-        CharacterSprite.spriteName = string.Format(GetFormatByType(), equipCharacterIndex + 1);
+        // The InGame format's {1} takes the Blue hand colour, as the purchase popup's portrait
+        // does; the other formats ignore it, and None or Animation yield an empty name.
+        CharacterSprite.spriteName = string.Format(GetFormatByType(), equipCharacterIndex + 1, (int)HandColor.Blue);
         if (isUsingPixelPerfect)
         {
             CharacterSprite.MakePixelPerfect();

@@ -52,6 +52,7 @@ public class FoodTruckTutorial2 : BackClickPop
     }
     public void trucktutorialend()
     {
+        Finger_Seq.Kill();
         StartCoroutine(tutotialend());
     }
     IEnumerator tutotialend()

@@ -35,7 +35,8 @@ public class FoodTruckTutorial3 : BackClickPop
 
     public override void BackButtonClick()
     {
-        // Back acts like the done button.
-        DonebtnClick();
+        // Back acts like the done button, while that button is still shown.
+        if (donebutton.gameObject.activeSelf)
+            DonebtnClick();
     }
 }

@@ -11,7 +11,7 @@ public class FoodTruckTutorial4 : BackClickPop
         FingerMove();
     }
     /// <summary>
-    /// The finger moves 20 units left over 1 s and loops until the object is destroyed.
+    /// The finger moves 20 units left over 1 s and loops until the popup closes.
     /// </summary>
     public void FingerMove()
     {
@@ -31,6 +31,11 @@ public class FoodTruckTutorial4 : BackClickPop
     }
     public void trucktutorialend()
     {
+    }
+    void OnDisable()
+    {
+        // Init starts the finger again when the popup is shown again.
+        Finger_Seq.Kill();
     }
     public override void BackButtonClick()
     {

@@ -115,12 +115,12 @@ public class GameContinuePop : BackClickPop {
         Singleton<SoundManager>.Instance.PlayEffect("play_click", false, 1f);
         Singleton<SoundManager>.Instance.PlayEffect("buy", false, 1f);
 
-        // This must follow the same checks as Init, so the click matches the button shown,
-        // although ad readiness may have changed since then.
+        // This follows the same checks as Init; the ad path goes by the button Init showed, since
+        // ad readiness may have changed since then.
         if (MatchManager.Instance.m_StageIndex <= 20) {
             GetComponent<Parent_Pop>().MoveToBottom();                        
             MissionManager.Instance.ContinueBonus(continueType);          
-        } else if (failCnt == 1 && ADManager.Instance.isADReady(ADManager.ADType.Reward) == true) {             
+        } else if (continueAds.activeSelf) {             
             ADManager.Instance.ShowAD(ADManager.ADType.Reward, "Continue", (bool isSuccess, string msg) => {
                 if (isSuccess == false) {
                     return;

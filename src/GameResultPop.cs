@@ -541,6 +541,7 @@ public class GameResultPop : BackClickPop
             nowgold = totalrewardgold;
             remainGold = 0;
             nowgold_box = totalrewardgoldbox;
+            remainGold_box = 0;
             rewardgold.text = GetRewardGoldFormat(totalrewardgold, totalrewardgoldbox);
             rewardgold.gameObject.transform.localScale = new Vector3(1, 1, 1);
             
@@ -564,7 +565,7 @@ public class GameResultPop : BackClickPop
                 m_resultstar[i].gameObject.SetActive(true);
             }
 
-            for (int i = 0; i < rewardstarlist.Length; i++)
+            for (int i = 0; i < starcnt; i++)
             {
                 nowgold += rewardstarlist[i];
             }
@@ -798,7 +799,6 @@ public class GameResultPop : BackClickPop
         // overlap.
         yield return new WaitWhile(() => isExistGoldBox);
 
-        Popup_Manager.INSTANCE.adddisplaysetting();
         //광고 제거결제창 떠야됨
         if (Popup_Manager.INSTANCE.addisplaychk())
         {
@@ -808,6 +808,9 @@ public class GameResultPop : BackClickPop
             if (price.Equals("null") == false)
                 ADFreeText.text = price;
         }
+        // After the check, as on the skip path, so the check sees the state from before this
+        // result.
+        Popup_Manager.INSTANCE.adddisplaysetting();
     }
 
     IEnumerator RewardFoodTruck()
@@ -862,8 +865,10 @@ public class GameResultPop : BackClickPop
         // The cover is set before showing the ad, which blocks repeated clicks and double payouts.
         ADRewardCoverObj.SetActive(true);
         GoogleAnalytics_Manager.Instance.LogEvent_ADChoice("GameResult", "Clicked", MatchManager.Instance.m_StageIndex);
-        // A fresh count-up is started because a skip may have stopped the earlier one. It stays
-        // idle until remainGold rises.
+        // A fresh count-up is started because a skip may have stopped the earlier one; one still
+        // running is stopped first, so only one loop counts. It stays idle until remainGold rises.
+        if (RewardGoldRoutine != null)
+            StopCoroutine(RewardGoldRoutine);
         RewardGoldRoutine = StartCoroutine(RewardGoldAnimation());
         
         ADManager.Instance.ShowAD(ADManager.ADType.Reward, "Result",(isSuccess, msg)=>

@@ -406,18 +406,20 @@ public class Popup_Manager : MonoBehaviour
     }
 
     /// <summary>
-    /// Closes the top popup, refreshes the one shown below it, then runs close logic chosen by
-    /// popup_index, the last index set for a push, not the popup just closed.
+    /// Closes the top popup, refreshes the one shown below it, then runs the close logic of the
+    /// popup just closed.
     /// </summary>
     public void Popup_Pop()
     {
         SoundManager.Instance.PlayEffect("button_click");
         // Left at 0 when nothing is below, so the first switch treats it as index 0.
         int Showindex = 0;
+        // Stays -1 when nothing was open, so no close logic runs.
+        int index = -1;
         beforeindex = -1;
         if (popup_stack.Count > 0)
         {
-            int index = popup_stack.Pop();
+            index = popup_stack.Pop();
 
             popup_list[index].gameObject.SetActive(false);
 
@@ -466,7 +468,7 @@ public class Popup_Manager : MonoBehaviour
                 break;
         }
 
-        switch (popup_index)
+        switch (index)
         {
             case (int)Popup_list.Daily_Reward:
 
@@ -539,8 +541,7 @@ public class Popup_Manager : MonoBehaviour
     /// </summary>
     public void MyInfoSetting()
     {
-        // Reads popup_index, so it must still point at the daily reward popup, as in Popup_Pop.
-        DailyRewardPop dailyreward = popup_list[popup_index].GetComponent<DailyRewardPop>();
+        DailyRewardPop dailyreward = popup_list[(int)Popup_list.Daily_Reward].GetComponent<DailyRewardPop>();
 
         // Type 0 gives gold, 1 adds DailyRewardcnt to MyItemCnt[itemtype] and saves it, 2 only
         // logs.

@@ -25,6 +25,8 @@ public class ScrollStageItem : MonoBehaviour
         public UISprite openGoldboxInstance;
         public int stagePart;
         private int m_nowStar;
+        // True while StarDisplay holds touch blocked.
+        private bool isStarDisplay;
         public int StageNumber
         {
             get
@@ -267,6 +269,7 @@ public class ScrollStageItem : MonoBehaviour
         // Touch input stays blocked until every new star has been shown, with a 0.3 s pause
         // between stars.
         GameManager.Instance.m_isTouch = false;
+        isStarDisplay = true;
         int beforeStart = acquiredStar;
 
         // Going from 1 to 3 stars reveals stars 1 and 2 in turn; a lower count never hides any.
@@ -284,8 +287,22 @@ public class ScrollStageItem : MonoBehaviour
             yield return new WaitForSeconds(0.3f);
         }
         yield return null;
+        isStarDisplay = false;
         GameManager.Instance.m_isTouch = true;
 
+    }
+
+    /// <summary>
+    /// Deactivating the item (the scroll view culls it) stops a running star reveal, so touch is
+    /// given back here, as the reveal's end would.
+    /// </summary>
+    void OnDisable()
+    {
+        if (isStarDisplay)
+        {
+            isStarDisplay = false;
+            GameManager.Instance.m_isTouch = true;
+        }
     }
 
     private void GoldBoxSetting()

@@ -50,6 +50,9 @@ public class TutorialManager : MonoBehaviour
     [HideInInspector]
     public List<TutorialInfo> List_CurrentInfo = new List<TutorialInfo>();
     bool isDirty = false;
+    // True from Tutorial_End until the next page is set, so a second Next tap or swap in that
+    // time ends the page only once.
+    bool isEnding = false;
 
     Sequence Finger_Seq;
 
@@ -315,6 +318,8 @@ public class TutorialManager : MonoBehaviour
         {
             Finger.gameObject.SetActive(true);
             Finger.transform.localPosition = List_Touch[0];
+            // A drag page torn down mid-fade leaves the finger faded.
+            Finger.color = Color.white;
         }
         else if (List_Touch.Count > 1)
         {
@@ -398,6 +403,9 @@ public class TutorialManager : MonoBehaviour
 
     public void Tutorial_End()
     {
+        if (isEnding)
+            return;
+        isEnding = true;
         StartCoroutine(Co_Tutorial_End());
     }
 
@@ -422,6 +430,7 @@ public class TutorialManager : MonoBehaviour
             yield return null;
         }
 
+        isEnding = false;
         Tutorial_Set(List_CurrentInfo);
     }
 

@@ -28,10 +28,11 @@ public class UI_ADPresent : BackClickPop
     
     public void Init()
     {
-        // With no interstitial ready the popup closes at once, but setup below still runs.
+        // With no interstitial ready the popup closes at once and is not set up.
         if(!ADManager.Instance.isADReady(ADManager.ADType.Interstitial))
         {
             OnClickSkip();
+            return;
         }
 
         CanUse = true;

@@ -19,13 +19,22 @@ public class ServerTests : GameTest
         GameObject.Find(input).GetComponent<UIInput>().value = text;
     }
 
-    [Fact]
-    public void AGoodCouponCreditsItsGoldAsTheOptionsClose()
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AGoodCouponCreditsItsGoldAsTheOptionsClose(bool languageListClosedFirst)
     {
         StartServer();
         SaveReturningPlayer(2, 500);
         Boot();
         OpenOptions();
+        if (languageListClosedFirst)
+        {
+            Run("call OptionPop.LanguageClick");
+            Run("wait 1");
+            Run("key Escape");
+            Run("wait 1");
+        }
 
         Type("couponinput", "WELCOME");
         Run("call OptionPop.CouponClick");

@@ -180,6 +180,23 @@ public class StagePlayTests : GameTest
     }
 
     [Fact]
+    public void MapFlungDownWhileItShowsTheReplayedStagesNewStarsStillTakesTaps()
+    {
+        SaveReturningPlayer(3);
+        Run(StagePlayer.TapStage(Boot(), 1));
+        Run("wait 2");
+        StagePlayer.ClearStage("R");
+        Run("call GameResultPop.PlayExit");
+        Run("wait 0.1");
+
+        Run("drag \"Scroll View\" 0 -1000");
+        Run("wait 2");
+        Run("call WorldMapUI.OptionClick");
+        Run("wait 1");
+        Assert.Contains("popups: 1 OptionPop", Run("screen"));
+    }
+
+    [Fact]
     public void ReplayBelowTheRecordKeepsItAndPaysNoGoldAgain()
     {
         SaveReturningPlayer(1, 500, 3);
