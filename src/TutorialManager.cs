@@ -50,8 +50,8 @@ public class TutorialManager : MonoBehaviour
     [HideInInspector]
     public List<TutorialInfo> List_CurrentInfo = new List<TutorialInfo>();
     bool isDirty = false;
-    // True from Tutorial_End until the next page is set, so a second Next tap or swap in that
-    // time ends the page only once.
+    // True from Tutorial_End until a page is set, so a second Next tap or swap in that time ends
+    // the page only once; a new tutorial clears it too, should its end have been cut off.
     bool isEnding = false;
 
     Sequence Finger_Seq;
@@ -186,6 +186,7 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     public void Tutorial_Set(List<TutorialInfo> list_lnfo)
     {
+        isEnding = false;
         if (CurrentInfoIndex >= list_lnfo.Count)
         {
             Tutorial_Init();
@@ -430,7 +431,6 @@ public class TutorialManager : MonoBehaviour
             yield return null;
         }
 
-        isEnding = false;
         Tutorial_Set(List_CurrentInfo);
     }
 
