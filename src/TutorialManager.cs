@@ -50,6 +50,9 @@ public class TutorialManager : MonoBehaviour
     [HideInInspector]
     public List<TutorialInfo> List_CurrentInfo = new List<TutorialInfo>();
     bool isDirty = false;
+    // True from Tutorial_End until a page is set, so a second Next tap or swap in that time ends
+    // the page only once; a new tutorial clears it too, should its end have been cut off.
+    bool isEnding = false;
 
     Sequence Finger_Seq;
 
@@ -183,6 +186,7 @@ public class TutorialManager : MonoBehaviour
     /// </summary>
     public void Tutorial_Set(List<TutorialInfo> list_lnfo)
     {
+        isEnding = false;
         if (CurrentInfoIndex >= list_lnfo.Count)
         {
             Tutorial_Init();
@@ -315,6 +319,8 @@ public class TutorialManager : MonoBehaviour
         {
             Finger.gameObject.SetActive(true);
             Finger.transform.localPosition = List_Touch[0];
+            // A drag page torn down mid-fade leaves the finger faded.
+            Finger.color = Color.white;
         }
         else if (List_Touch.Count > 1)
         {
@@ -398,6 +404,9 @@ public class TutorialManager : MonoBehaviour
 
     public void Tutorial_End()
     {
+        if (isEnding)
+            return;
+        isEnding = true;
         StartCoroutine(Co_Tutorial_End());
     }
 
