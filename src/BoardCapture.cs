@@ -32,6 +32,14 @@ public class BoardCapture : MonoBehaviour
         Jewel.Net.PVP_Manager.Instance.OnWaitingEndGame += Instance_OnWaitingEndGame;
     }
 
+    void OnDestroy()
+    {
+        Jewel.Net.PVP_Manager.Instance.OnPrepareGame -= Instance_OnPrepareGame;
+        Jewel.Net.PVP_Manager.Instance.OnStartGame -= Instance_OnStartGame;
+        Jewel.Net.PVP_Manager.Instance.OnTurnCountChanged -= Instance_OnTurnCountChanged;
+        Jewel.Net.PVP_Manager.Instance.OnWaitingEndGame -= Instance_OnWaitingEndGame;
+    }
+
     private void Instance_OnPrepareGame()
     {
         isStarted = false;
@@ -90,6 +98,8 @@ public class BoardCapture : MonoBehaviour
         RenderTexture.active = RenderTextureInstance;
         texture.ReadPixels(ReadRect, 0, 0);
         texture.Apply();
+        // The previous capture is no longer shown, so its texture is destroyed.
+        Destroy(_uitextureScreenshot.mainTexture);
         _uitextureScreenshot.mainTexture = texture;
 
         RenderTexture.active = null;

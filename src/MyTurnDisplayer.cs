@@ -9,6 +9,11 @@ public class MyTurnDisplayer : MonoBehaviour
         Jewel.Net.PVP_Manager.Instance.OnMyTurn += ShowPopup;
     }
 
+    void OnDestroy()
+    {
+        Jewel.Net.PVP_Manager.Instance.OnMyTurn -= ShowPopup;
+    }
+
     void ShowPopup()
     {
         // Restarts the animation if an earlier one is still running.

@@ -115,7 +115,9 @@ public class PlayerUI : MonoBehaviour
         // Includes inactive children so that every colour tween is collected.
         CharacterSprites.AddRange(CharacterPivot.GetComponentsInChildren<TweenColor>(true));
 
-        // Only one pending colour request is applied. Any others stay queued.
+        // Only the newest pending colour request is applied; older ones are dropped.
+        while (ColorDirtyQueue.Count > 1)
+            ColorDirtyQueue.Dequeue();
         if (ColorDirtyQueue.Count > 0)
             SetCharacterColor(ColorDirtyQueue.Dequeue());
 
@@ -483,5 +485,7 @@ public class PlayerUI : MonoBehaviour
         CharacterInstance.transform.localPosition = Vector3.zero;
         CharacterInstance.SetActive(true);
         ChracterAnimator = CharacterInstance.GetComponent<Animator>();
+        CharacterSprites.Clear();
+        CharacterSprites.AddRange(CharacterInstance.GetComponentsInChildren<TweenColor>(true));
     }
 }

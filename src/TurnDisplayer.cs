@@ -15,6 +15,11 @@ public class TurnDisplayer : MonoBehaviour
 		Jewel.Net.PVP_Manager.Instance.OnTurnCountChanged += OnTurnCountChanged;
     }
 
+	private void OnDestroy()
+	{
+		Jewel.Net.PVP_Manager.Instance.OnTurnCountChanged -= OnTurnCountChanged;
+	}
+
     /// <summary>
     /// 점령전 플레이시에만 UI 활성화
     /// </summary>

@@ -175,6 +175,10 @@ public class UI_MatchResult : BackClickPop
         SetActiveWinnerObjects(false);
         SetActiveLoserObjects(false);
         PlayerNotice.SetActive(false);
+        // The leave button drops an earlier result's label and action: hidden, it exits on the back
+        // key, unless a branch below resets it.
+        GetButton(CustomButtonType.Leave).Reset(Singleton<TableDataManager>.Instance.GetLocalizeText(37), OnClickLeave);
+        GetButton(CustomButtonType.Leave).Button.gameObject.SetActive(false);
 
         if (PVP_Manager.Instance.isPlayingPVP && PVP_Manager.Instance.OpponentPVPData != null)
         {

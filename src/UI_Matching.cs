@@ -131,12 +131,14 @@ public class UI_Matching : BackClickPop
         {
             showIndex.Add(104);
         }
+        List<int> allIndex = new List<int>(showIndex);
 
         while (FindingUIRoot.activeInHierarchy)
         {
-            // Draws without replacement and removes only one copy of a duplicate. Once the list
-            // empties, Range(0,0) returns 0 and indexing it throws, after about eight or nine tips
-            // at 10 seconds each.
+            // Draws without replacement and removes only one copy of a duplicate. Once every tip
+            // has been drawn, the list is filled again.
+            if (showIndex.Count == 0)
+                showIndex.AddRange(allIndex);
             int index = showIndex[UnityEngine.Random.Range(0, showIndex.Count)];
 
             showIndex.Remove(index);

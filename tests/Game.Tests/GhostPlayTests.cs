@@ -1,6 +1,8 @@
+using System;
 using System.IO;
 using System.Text.RegularExpressions;
 using Jewel.Net;
+using Jewel.Net.Packet;
 using UnityEngine;
 using Xunit;
 
@@ -34,12 +36,9 @@ public class GhostPlayTests : GameTest
         Assert.Matches(new Regex("UI_PVP/TurnCount: 1[0-5]"), screen);
     }
 
-    [Fact]
-    public void APlayedPracticeMatchIsRecordedAsAReplay()
+    /// <summary>From the PVP map: a Character Battle practice the player plays with matches, then exit.</summary>
+    static void PlayBattlePractice()
     {
-        SaveReturningPlayer(20);
-        Boot();
-        Run("call WorldMapUI.SetMainStateToPVP");
         Run("call PVPMap.BattlePractice");
         Run("wait 7");
         for (int i = 0; i < 120; i++)
@@ -50,10 +49,24 @@ public class GhostPlayTests : GameTest
             Run("wait 0.5");
         }
         Run("wait 15");
+        LeaveResult();
+    }
+
+    static void LeaveResult()
+    {
         Run("drag MatchResult/Buttons1.Button 0 0");
         Run("drag MatchResult/Buttons2.Button 0 0");
         Run("wait 1");
         Assert.Contains("state: WorldMap", Run("screen"));
+    }
+
+    [Fact]
+    public void APlayedPracticeMatchIsRecordedAsAReplay()
+    {
+        SaveReturningPlayer(20);
+        Boot();
+        Run("call WorldMapUI.SetMainStateToPVP");
+        PlayBattlePractice();
 
         string file = Assert.Single(Directory.GetFiles(DataDir, "GhostPlayData_1_*.txt"));
         string saved = File.ReadAllText(file);
@@ -61,5 +74,36 @@ public class GhostPlayTests : GameTest
         Assert.Equal(1, replay.PlayType);
         Assert.True(replay.DataList.Count >= 20);
         Assert.Equal(saved, SecurityPlayerPrefs.GetString(Path.GetFileNameWithoutExtension(file), ""));
+    }
+
+    [Fact]
+    public void ARecordingAfterAnOccupationMatchHoldsOnlyItsOwnPacketsInTheFreeSlot()
+    {
+        SaveReturningPlayer(20);
+        // Replays recorded earlier fill slots 1 to 8; the bundled one holds slot 0, the slot a
+        // recording asks for.
+        var saved = new string[9];
+        for (int slot = 1; slot <= 8; slot++)
+        {
+            var replay = JsonUtility.FromJson<GhostPlayData>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "Resources", "Ghost", "1", "0.txt")));
+            replay.index = slot;
+            saved[slot] = JsonUtility.ToJson(replay);
+            SecurityPlayerPrefs.SetString("GhostPlayData_1_" + slot, saved[slot]);
+        }
+        PlayerPrefs.Save();
+        Boot();
+        Run("call WorldMapUI.SetMainStateToPVP");
+        Run("call PVPMap.OccPractice");
+        Run("wait 240");
+        LeaveResult();
+        PlayBattlePractice();
+
+        string file = Assert.Single(Directory.GetFiles(DataDir, "GhostPlayData_1_*.txt"));
+        Assert.Equal("GhostPlayData_1_9.txt", Path.GetFileName(file));
+        var codes = JsonUtility.FromJson<GhostPlayData>(File.ReadAllText(file)).DataList.ConvertAll(packet => Request.ParseFrom(packet.Data).OperatorCode);
+        Assert.Single(codes, code => code == OpCodes.kExChangeAccountInfo);
+        Assert.DoesNotContain(OpCodes.kTurnOver, codes);
+        for (int slot = 1; slot <= 8; slot++)
+            Assert.Equal(saved[slot], SecurityPlayerPrefs.GetString("GhostPlayData_1_" + slot, ""));
     }
 }

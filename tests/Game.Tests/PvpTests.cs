@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
 using Jewel.Net;
@@ -280,5 +281,83 @@ public class PvpTests : GameTest
         Assert.Matches(new Regex("UI_ThreeMatch/StageLabel: Stage 2000[0-4]"), screen);
         Assert.Equal(3, SecurityPlayerPrefs.GetInt("PVPStemina", -1));
         Assert.Equal(2, SecurityPlayerPrefs.GetInt("PVPPlayCount", -1));
+    }
+
+    [Fact]
+    public void APracticeResultAfterAClaimedWinOffersNoRewardAndTheBackKeyLeaves()
+    {
+        SavePvpPlayer(20, 1000, 5);
+        SaveIdleRivals(1);
+        Boot();
+        PlayRankedBattle();
+        Run("drag MatchResult/Buttons0.Button 0 0");
+        Run("wait 1");
+        Run("call UI_MatchResultConfirm.OnClickNext");
+        Run("wait 5");
+        Assert.Equal(1300, SecurityPlayerPrefs.GetInt("MyGold", -1));
+
+        Run("call PVPMap.BattlePractice");
+        Run("wait 85");
+        Assert.Contains("popups: 42 UI_MatchResult", Run("screen"));
+        Assert.Null(GameObject.Find("MatchResult/Buttons0.Button"));
+        Run("key Escape");
+        Run("wait 1");
+        string screen = Run("screen");
+        Assert.Contains("state: WorldMap", screen);
+        Assert.Contains("popups: none", screen);
+        Assert.Equal(1300, SecurityPlayerPrefs.GetInt("MyGold", -1));
+    }
+
+    [Fact]
+    public void TheTipsGoOnChangingWhenTheSearchOutlastsEveryTip()
+    {
+        SavePvpPlayer(20, 1000, 5);
+        Boot();
+        Run("call WorldMapUI.SetMainStateToPVP");
+        // The matching popup as a search opens it, with no rival ever found.
+        Popup_Manager.INSTANCE.popup_index = 41;
+        Popup_Manager.INSTANCE.Popup_Push();
+        Run("wait 85");
+        var tips = new HashSet<string>();
+        for (int i = 0; i < 5; i++)
+        {
+            tips.Add(Regex.Match(Run("screen"), "Matching/TipLabel: (.*)").Groups[1].Value);
+            Run("wait 10");
+        }
+        Assert.True(tips.Count > 1);
+    }
+
+    [Fact]
+    public void AnOccupationPracticeNamesTerritoryChangesRightAndKeepsOnlyTheLatestBoardCapture()
+    {
+        SavePvpPlayer(20, 1000, 5);
+        Boot();
+        Run("call WorldMapUI.SetMainStateToPVP");
+        Run("call PVPMap.OccPractice");
+        for (int i = 0; i < 20 && PVP_Manager.Instance.OpponentPVPData == null; i++)
+            Run("wait 0.5");
+        var jamNotices = new List<(PVPData.NoticeType type, float delta)>();
+        Action<PVPData.NoticeType, float, PVPData> collect = (type, delta, data) =>
+        {
+            if (type == PVPData.NoticeType.JamIncrease || type == PVPData.NoticeType.JamDecrease) jamNotices.Add((type, delta));
+        };
+        PVP_Manager.Instance.MyPVPData.OnDataChanged += collect;
+        PVP_Manager.Instance.OpponentPVPData.OnDataChanged += collect;
+        UITexture screenshot = GameObject.Find("UI_PVP/BoardCapture").GetComponent<BoardCapture>()._uitextureScreenshot;
+        var captures = new List<Texture>();
+        for (int i = 0; i < 120; i++)
+        {
+            Run("wait 1");
+            if (screenshot.mainTexture != null && !captures.Exists(texture => ReferenceEquals(texture, screenshot.mainTexture)))
+                captures.Add(screenshot.mainTexture);
+        }
+
+        Assert.True(captures.Count > 2);
+        for (int i = 0; i < captures.Count - 1; i++)
+            Assert.True(captures[i] == null);
+        Assert.Contains(jamNotices, notice => notice.delta > 0);
+        Assert.Contains(jamNotices, notice => notice.delta < 0);
+        foreach (var notice in jamNotices)
+            Assert.Equal(notice.delta > 0 ? PVPData.NoticeType.JamIncrease : PVPData.NoticeType.JamDecrease, notice.type);
     }
 }

@@ -232,13 +232,14 @@ namespace Jewel.Net {
 		 * <code>
 		 * key of data = (int)PVP_Manager.PVPType * 10 + dataNum.
 		 * </code>
-		 * The saving dataNum is picked at random.
+		 * The data's own dataNum is kept while that slot is free; otherwise a free dataNum is picked
+		 * at random, or any dataNum when none is free.
 		 * </summary>
 		 */
 		private void Save(GhostPlayData data, PVP_Manager.PVPType plaingType) {
 			List<int> emptyIndex = new List<int> ();
 			for (int i = 0; i < 10; i++) {
-				emptyIndex.Add (i + (int)plaingType * 10);
+				emptyIndex.Add (i);
 			}
 			foreach (var d in LoadedData) {
 				if (d.Value.PlayType == (int)plaingType) {
@@ -247,13 +248,14 @@ namespace Jewel.Net {
 			}
 
 			int savingIndex = data.index;
-			if (!emptyIndex.Contains (savingIndex + (int)plaingType * 10)) {
+			if (!emptyIndex.Contains (savingIndex) && emptyIndex.Count > 0) {
 				int randomIndex = UnityEngine.Random.Range (0, emptyIndex.Count);
 				savingIndex = emptyIndex [randomIndex];
-			} else {
+			} else if (!emptyIndex.Contains (savingIndex)) {
 				savingIndex = UnityEngine.Random.Range (0, 10);
 			}
 			data.index = savingIndex;
+			LoadedData [savingIndex + (int)plaingType * 10] = data;
 			string dataText = JsonUtility.ToJson (data);
 			SecurityPlayerPrefs.SetString (string.Format (kGhostPlayDataFormat, (int)plaingType, savingIndex), dataText);
 			LOG ("SavedData : -{0}-",dataText);
@@ -354,6 +356,9 @@ namespace Jewel.Net {
 			if (newRecodeData == null) {
 				newRecodeData = new List<GhostPlayPacketData> ();
 			}
+			// Packets logged since the last recording (a discarded one, or a match that was not
+			// recorded) are dropped together with the clock.
+			newRecodeData.Clear ();
 			RecodeTime = 0f;
 			PVP_Manager.PVPType playingType = PVP_Manager.Instance.PlayingType;
 			// MatchMake starts the recorder a second before the match itself (Play's OnStart).
@@ -376,8 +381,6 @@ namespace Jewel.Net {
 			};
 			LOG ("321 : play data = <index : {0},time : {1}, count : {2}>", playData.index, playData.SavedTime, playData.DataList.Count);
 			Save (playData, playingType);
-			// The buffer is cleared only after a save. When the recording is discarded, its
-			// packets stay in the list and the next recording appends to them.
 			newRecodeData.Clear ();
 		}
 		/// <summary>
@@ -393,7 +396,7 @@ namespace Jewel.Net {
 			bool skip = false;
 			switch (request.OperatorCode) {
 			case OpCodes.kExChangeAccountInfo:
-				returnValue = ReplaceFakeAccountInfo (request);
+				returnValue = forceGet ? request : ReplaceFakeAccountInfo (request);
 				// The replaced copy is kept per opcode so that a later error re-request can resend
 				// exactly what the client saw.
 				LastLoadedRequestDict [returnValue.OperatorCode] = returnValue;

@@ -88,7 +88,7 @@ namespace Jewel.Net {
             set {
                 int delta = value - m_NowJamCount;
                 m_NowJamCount = value;
-                InvokeEvent(delta < 0 ? NoticeType.JamIncrease : NoticeType.JamDecrease, delta);
+                InvokeEvent(delta > 0 ? NoticeType.JamIncrease : NoticeType.JamDecrease, delta);
             }
         }
         public int FeverStep {

@@ -754,6 +754,10 @@ namespace Jewel.Net
             isPlayingPVP = false;
             isPractice = false;
             isAllowTouch = true;
+            // An Occupation match reseeds the generator for both sides; the state from before the
+            // match comes back once it ends.
+            if (PlayingType == PVPType.Occupation)
+                UnityEngine.Random.state = DefaultRandomState;
             PlayingType = PVPType.NotDefined;
 
             if (ReceiveRoutine != null)
@@ -1206,6 +1210,7 @@ namespace Jewel.Net
                     LOG("HeartBeat DisConnect Detected");
                     //연결 끊어짐 처리
                     Disconnected();
+                    break;
                 }
             }
 
@@ -1327,14 +1332,16 @@ namespace Jewel.Net
         /// <summary> 받은 Opponent데이터와 비교하여, 유저가 이겼는지 판정함 </summary>
         private bool CheckWin(FinishGameInfo opponent)
         {
+            // A tie counts as this side's win: each side then names itself the winner, so neither
+            // is told it won.
             switch (PlayingType)
             {
                 case PVPType.CharacterBattle:
-                    return opponent.TotalHp < MyPVPData.NowHP;
+                    return opponent.TotalHp <= MyPVPData.NowHP;
                 case PVPType.TimeScore:
-                    return opponent.TotalScore < MyPVPData.Score;
+                    return opponent.TotalScore <= MyPVPData.Score;
                 case PVPType.Occupation:
-                    return opponent.TotalGemCount < MyPVPData.JamCount;
+                    return opponent.TotalGemCount <= MyPVPData.JamCount;
                 default:
                     Debug.LogError("PlayingType is out of index");
                     break;
