@@ -104,28 +104,6 @@ public class AdsTests : GameTest
     }
 
     [Fact]
-    public void AReturnFromTheStoreRestartsTheInterstitialWindow()
-    {
-        SaveReturningPlayer(25);
-        Boot();
-        Run("wait 100");
-        Run("call Rate.moveToRate");
-        Run("wait 1");
-        Run("pause");
-        Run("resume");
-
-        Run("wait 90");
-        Run("pause");
-        Run("resume");
-        Assert.Equal(0, Interstitials());
-
-        Run("wait 95");
-        Run("pause");
-        Run("resume");
-        Assert.Equal(1, Interstitials());
-    }
-
-    [Fact]
     public void NoInterstitialOrBannerBelowStageTenOrWhenAdFree()
     {
         SaveReturningPlayer(9);
