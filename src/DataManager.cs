@@ -41,7 +41,7 @@ public static class DataManager
 	/// </summary>
 	public static void SaveGame_Mission(int stage, MissionType type)
     {
-        string saved = Path_Stage + "A/World/WorldData.txt";
+        string saved = SavedWorldPath(0);
         WorldData save = System.IO.File.Exists(saved) ? LoadFromFile<WorldData>(saved) : DataManager.LoadWorld();
 
         // The dictionary is keyed by the stage number as a string, for example "12". Assigning by
@@ -61,8 +61,13 @@ public static class DataManager
 
     public static void SaveGame(WorldData cgd, int set = 0)
     {
-        string bundle = (char)(set + 65) + "/";
-        DataManager.SaveToFile(Path_Stage + bundle + "World/WorldData.txt", cgd);
+        DataManager.SaveToFile(SavedWorldPath(set), cgd);
+    }
+
+    /// <summary>The world file the set's stages are saved to, read back by SaveGame_Mission.</summary>
+    static string SavedWorldPath(int set)
+    {
+        return Path_Stage + (char)(set + 65) + "/World/WorldData.txt";
     }
 
     public static MysteryData LoadMysteryData(int set = 0)

@@ -23,10 +23,7 @@ public class GhostPlayTests : GameTest
         Assert.Matches(new Regex("UI_ThreeMatch/StageLabel: Stage 2100[0-4]"), screen);
         Assert.Matches(new Regex("UI_PVP/OpponentUI/Score: [1-9]"), screen);
         Run("wait 45");
-        Run("drag MatchResult/Buttons1.Button 0 0");
-        Run("drag MatchResult/Buttons2.Button 0 0");
-        Run("wait 1");
-        Assert.Contains("state: WorldMap", Run("screen"));
+        LeaveResult();
 
         Run("call PVPMap.OccPractice");
         Run("wait 20");
@@ -52,6 +49,7 @@ public class GhostPlayTests : GameTest
         LeaveResult();
     }
 
+    /// <summary>Leaves a practice result for the world map.</summary>
     static void LeaveResult()
     {
         Run("drag MatchResult/Buttons1.Button 0 0");
