@@ -5,6 +5,7 @@ using Google.ProtocolBuffers;
 
 using SimpleJSON;
 using System;
+using System.Collections.Generic;
 using JsonFx.Json;
 using System.Text;
 
@@ -12,6 +13,8 @@ public class NetWorkManager : MonoBehaviour {
 	
 	public static NetWorkManager instance;
 	private string _uuid;
+	// Mails already credited: a reply to an earlier mail-list request can list them again.
+	private HashSet<string> _creditedMailIds = new HashSet<string>();
 
 	public enum Req_Type{
 		getMailList,
@@ -163,6 +166,7 @@ public class NetWorkManager : MonoBehaviour {
 case Req_Type.getMailList:	//--> 정보받아오기  우편받기 GetMailList로 
 	Rev_mailList Deseriale_GetMail = JsonReader.Deserialize<Rev_mailList>(resJson);
 	for(int i = 0 ; i < Deseriale_GetMail.result.Count ;i++){
+		if(_creditedMailIds.Add(Deseriale_GetMail.result[i].mailId) == false) continue;
 
 		int GivingMoney = int.Parse(Deseriale_GetMail.result[i].item);
 

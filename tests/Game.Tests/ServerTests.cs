@@ -156,5 +156,13 @@ public class ServerTests : GameTest
         Run("wait 1");
         Assert.Equal(200500, SecurityPlayerPrefs.GetInt("MyGold", -1));
         Assert.Contains("OptionPop/lb_InputField: This coupon does not exist.", Run("screen"));
+
+        // Two requests before a reply: both replies list the mail, which is credited once.
+        Run("call NetWorkManager.requestSendMail");
+        Run("wait 1");
+        Run("call NetWorkManager.requestGetMailList");
+        Run("call NetWorkManager.requestGetMailList");
+        Run("wait 1");
+        Assert.Equal(300500, SecurityPlayerPrefs.GetInt("MyGold", -1));
     }
 }
