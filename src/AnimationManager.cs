@@ -105,7 +105,7 @@ public class AnimationManager : MonoBehaviour
     private IEnumerator RandomActor()
     {
         yield return new WaitForSeconds(NextActorDelayTime);
-        List<WorldObjectAnimation> NearObjs = FIndNearObject();
+        List<WorldObjectAnimation> NearObjs = FindNearObjects();
         if (NearObjs.Count != 0)
         {
             // 오브젝트 이펙트 동작
@@ -121,7 +121,7 @@ public class AnimationManager : MonoBehaviour
     }
 
 
-    private List<WorldObjectAnimation> FIndNearObject()
+    private List<WorldObjectAnimation> FindNearObjects()
     {
         List<WorldObjectAnimation> Objs = new List<WorldObjectAnimation>();
 
