@@ -23,8 +23,7 @@ public class Anim_Text : MonoBehaviour {
 
 		// Returns itself to the pool when the clip ends, so the clip length sets how long the text
 		// is visible.
-		AnimationClip anim = m_Anim.clip;
-		Invoke("Restore", anim.length);
+		Invoke("Restore", m_Anim.clip.length);
 	}
 
 	public void Restore() {

@@ -16,7 +16,7 @@ public class FitController : MonoBehaviour
         uiroot.fitWidth = true;
         uiroot.fitHeight = false;
 
-        float targetRatio = ((float)Screen.width / (float)Screen.height);
+        float targetRatio = (float)Screen.width / Screen.height;
         float refRatio = 0;
         for (int i = 0; i < m_ListPPI_Ratio.Count; i++)
         {
