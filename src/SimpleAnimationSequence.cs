@@ -19,9 +19,9 @@ public class SimpleAnimationSequence : MonoBehaviour
 		length = Animations.Count;
 
         // Every target is hidden first so the sequence always builds up from nothing.
-        foreach (var aniamtion in Animations)
+        foreach (var animation in Animations)
         {
-            aniamtion.Target.SetActive(false);
+            animation.Target.SetActive(false);
         }
 
         gameObject.SetActive(true);
