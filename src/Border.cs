@@ -97,7 +97,7 @@ public class Border : MonoBehaviour
 		// tracing.
 		int ConComp = ConnectedComponentLabeling(list, true);
 		List<Mesh> meshs = new List<Mesh>();
-		Vector3 blockHarfPos = new Vector3(blockSize * 0.5f, blockSize * 0.5f, 0);
+		Vector3 blockHalfPos = new Vector3(blockSize * 0.5f, blockSize * 0.5f, 0);
 		for (int j = 1; j <= ConComp; j++)
 		{
 			Point[] vec_2ds = DetectingMarchingSquares(list, j);
@@ -105,7 +105,7 @@ public class Border : MonoBehaviour
 				continue;
 			List<Vector3> vec_3ds = new List<Vector3>();
 			for (int i = 0; i < vec_2ds.Length; i++)
-				vec_3ds.Add(new Vector3(vec_2ds[i].x * blockSize, vec_2ds[i].y * blockSize, 0) + blockHarfPos);
+				vec_3ds.Add(new Vector3(vec_2ds[i].x * blockSize, vec_2ds[i].y * blockSize, 0) + blockHalfPos);
 			vec_3ds = MakeRound(vec_3ds, round);
 			meshs.Add(CreateLineMesh(vec_3ds.ToArray(), lineWidth, lineUVScale, false, true));
 		}
@@ -145,19 +145,19 @@ public class Border : MonoBehaviour
 				continue;
 			List<Vector3> vec_3ds = new List<Vector3>();
 			for (int j = 0; j < vec_2ds.Length; j++)
-				vec_3ds.Add(new Vector3(vec_2ds[j].x * blockSize, vec_2ds[j].y * blockSize, 0) + blockHarfPos);
+				vec_3ds.Add(new Vector3(vec_2ds[j].x * blockSize, vec_2ds[j].y * blockSize, 0) + blockHalfPos);
 			vec_3ds = MakeRound(vec_3ds, round);
 			meshs.Add(CreateLineMesh(vec_3ds.ToArray(), lineWidth, lineUVScale, false, true));
 		}
 		Mesh mesh = new Mesh();
-		CombineInstance[] combils = new CombineInstance[meshs.Count];
+		CombineInstance[] combine = new CombineInstance[meshs.Count];
 		for (int i = 0; i < meshs.Count; i++)
 		{
-			combils[i].mesh = meshs[i];
-			combils[i].subMeshIndex = 0;
+			combine[i].mesh = meshs[i];
+			combine[i].subMeshIndex = 0;
 		}
 		// Merges all outline meshes into one submesh, with no per-mesh transforms applied.
-		mesh.CombineMeshes(combils, true, false);
+		mesh.CombineMeshes(combine, true, false);
 		// The per-outline meshes are copied into the combined one and are not kept.
 		foreach (Mesh m in meshs)
 			DestroyImmediate(m);
@@ -172,53 +172,53 @@ public class Border : MonoBehaviour
 	/// </summary>
 	private static int ConnectedComponentLabeling(ListMeshInfo data, bool dir8 = true)
 	{
-		Dictionary<int, List<int>> combils = new Dictionary<int, List<int>>();
+		Dictionary<int, List<int>> equivalences = new Dictionary<int, List<int>>();
 		int label = 1;
 		foreach (var element in data)
 		{
 			if (!element.Exist)
 				continue;
 			int min;
-			List<int> Label = new List<int>();
+			List<int> neighbourLabels = new List<int>();
 			MeshInfo checkdata;
 			checkdata = data[element.x, element.y - 1];
 			if (checkdata != null && checkdata.Label != 0)
-				Label.Add(checkdata.Label);
+				neighbourLabels.Add(checkdata.Label);
 			checkdata = data[element.x - 1, element.y];
 			if (checkdata != null && checkdata.Label != 0)
-				Label.Add(checkdata.Label);
+				neighbourLabels.Add(checkdata.Label);
 			checkdata = data[element.x + 1, element.y - 1];
 			if (checkdata != null && dir8 && checkdata.Label != 0)
-				Label.Add(checkdata.Label);
+				neighbourLabels.Add(checkdata.Label);
 			checkdata = data[element.x - 1, element.y - 1];
 			if (checkdata != null && dir8 && checkdata.Label != 0)
-				Label.Add(checkdata.Label);
-			if (Label.Count == 0)
+				neighbourLabels.Add(checkdata.Label);
+			if (neighbourLabels.Count == 0)
 			{
 				min = label;
-				combils.Add(min, new List<int>() { min });
+				equivalences.Add(min, new List<int>() { min });
 				label++;
 			}
 			else
 			{
-				min = Label.Min();
+				min = neighbourLabels.Min();
 				// Records that all touching labels are equivalent, so they can be merged into the
 				// smallest one later.
-				foreach (var i in Label)
-					combils[i] = combils[i].Union(Label).ToList();
+				foreach (var i in neighbourLabels)
+					equivalences[i] = equivalences[i].Union(neighbourLabels).ToList();
 			}
 			element.Label = min;
 		}
 		// A single propagation sweep over the equivalence sets. Each label is then replaced by the
 		// minimum of its set.
-		foreach (var i in combils)
-			foreach (var j in combils[i.Key])
+		foreach (var i in equivalences)
+			foreach (var j in equivalences[i.Key])
 			{
 				if (i.Key != j)
 				{
-					List<int> list = combils[j].Union(combils[i.Key]).ToList();
-					combils[j].Clear();
-					combils[j].AddRange(list);
+					List<int> list = equivalences[j].Union(equivalences[i.Key]).ToList();
+					equivalences[j].Clear();
+					equivalences[j].AddRange(list);
 				}
 			}
 		int maxLabel = 0;
@@ -226,7 +226,7 @@ public class Border : MonoBehaviour
 		{
 			if (element.Label == 0)
 				continue;
-			element.Label = combils[element.Label].Min();
+			element.Label = equivalences[element.Label].Min();
 			if (element.Label > maxLabel)
 				maxLabel = element.Label;
 		}
@@ -341,7 +341,7 @@ public class Border : MonoBehaviour
 	/// </summary>
 	private static List<Vector3> MakeRound(List<Vector3> vec, float radius)
 	{
-		List<Vector3> roud_vec = new List<Vector3>();
+		List<Vector3> round_vec = new List<Vector3>();
 		for (int i = 0; i < vec.Count; i++)
 		{
 			int front;
@@ -355,7 +355,7 @@ public class Border : MonoBehaviour
 			{
 				front = i - 1;
 				rear = 1;
-				roud_vec.Add(roud_vec[0]);
+				round_vec.Add(round_vec[0]);
 				continue;
 			}
 			else
@@ -368,14 +368,14 @@ public class Border : MonoBehaviour
 			float dot = Vector3.Dot(f, r);
 			if (Mathf.Abs(dot) < 0.1f)
 			{
-				roud_vec.Add(vec[i] + f * radius);
-				roud_vec.Add(vec[i] + (f + r) * radius * 0.3f);
-				roud_vec.Add(vec[i] + r * radius);
+				round_vec.Add(vec[i] + f * radius);
+				round_vec.Add(vec[i] + (f + r) * radius * 0.3f);
+				round_vec.Add(vec[i] + r * radius);
 			}
 			else
-				roud_vec.Add(vec[i]);
+				round_vec.Add(vec[i]);
 		}
-		return roud_vec;
+		return round_vec;
 	}
 
 	/// <summary>
