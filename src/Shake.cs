@@ -11,7 +11,7 @@ public class Shake : MonoBehaviour
 
     Vector3 obj_pos;
 
-    float delta;
+    float elapsed;
 
     void Awake()
     {
@@ -27,11 +27,11 @@ public class Shake : MonoBehaviour
 
     IEnumerator Co_Shake(float power = 5.0f)
     {
-        delta = 0;
+        elapsed = 0;
         while (true)
         {
-            delta += Time.deltaTime;
-            if (delta > 1.2f)
+            elapsed += Time.deltaTime;
+            if (elapsed > 1.2f)
             {
                 transform.localPosition = obj_pos;
                 break;
