@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Plays a named shared effect at the pivot or on this object.
 /// </summary>
-public class EffectActpr : WorldObjectAnimation
+public class EffectActor : WorldObjectAnimation
 {
     public string EffectName = string.Empty;
     MyTweenerActor AnimationActor;
