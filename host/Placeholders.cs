@@ -117,7 +117,7 @@ static class Placeholders
         { "GameResultPop.newscore", new[] { typeof(ScaleAni) } },
         { "CustomButton.Button", new[] { typeof(UISprite) } },
         { "CustomButton.ButtonCover", new[] { typeof(UISprite) } },
-        { "GameResultPop.truckgoldani", new[] { typeof(GoldPlueAni) } },
+        { "GameResultPop.truckgoldani", new[] { typeof(GoldPlusAni) } },
     };
 
     /// <summary>Components a type fetches from its own object.</summary>

@@ -500,7 +500,7 @@ public class GameResultPop : BackClickPop
                 rewardtruck.gameObject.SetActive(false);
 
             myfoodtruck.GetComponent<CarPortTruck>().ani.SetBool("ABILITY_CHK", false);
-            truckgoldani.GetComponent<GoldPlueAni>().truckgoldplusaniend();
+            truckgoldani.GetComponent<GoldPlusAni>().truckgoldplusaniend();
             truckgoldani.gameObject.SetActive(false);
 
             restart.gameObject.SetActive(true);
@@ -585,7 +585,7 @@ public class GameResultPop : BackClickPop
 
             myfoodtruck.GetComponentInChildren<FoodTruckAbility>().AbilityEnd();
             myfoodtruck.GetComponentInChildren<FoodTruckAbility>().GoldPlusenEnd();
-            truckgoldani.GetComponent<GoldPlueAni>().truckgoldplusaniend();
+            truckgoldani.GetComponent<GoldPlusAni>().truckgoldplusaniend();
 
             m_newscoreeffect[0].Stop();
             m_newscoreeffect[1].Stop();

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GoldPlueAni : MonoBehaviour
+public class GoldPlusAni : MonoBehaviour
 {
     public GameResultPop m_gameresultpop;
 
