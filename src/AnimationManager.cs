@@ -52,9 +52,9 @@ public class AnimationManager : MonoBehaviour
 
     private void Init()
     {
-        foreach (MyTweenerActor Actors in EarlyEffectActors)
+        foreach (MyTweenerActor actor in EarlyEffectActors)
         {
-            EffectActors[Actors.name] = Actors;
+            EffectActors[actor.name] = actor;
         }
 
         if (RandomLoop)
