@@ -757,7 +757,7 @@ public class UI_PVP : UI_Base
     {
         if (MatchManager.Instance.m_StepType == StepType.ST_Ready)
         {
-            Popup_Manager.INSTANCE.popup_index = 17;
+            Popup_Manager.INSTANCE.popup_index = (int)Popup_list.pausepop;
             Popup_Manager.INSTANCE.Popup_Push();
         }
     }

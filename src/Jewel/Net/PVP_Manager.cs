@@ -1744,7 +1744,7 @@ namespace Jewel.Net
                 {
                     GoogleAnalytics_Manager.Instance.LogEvent_PVP(matchType.ToString(), "SteminaRefill_AD_Shown", 1);
 
-                    Popup_Manager.INSTANCE.popup_index = 47; //팫업으로 변경
+                    Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OneButton2; //팫업으로 변경
                     OneButtonPopup.TitleIndex = 322;
                     OneButtonPopup.NoticeIndex = 324;
                     OneButtonPopup.Count = 5;
@@ -1781,7 +1781,7 @@ namespace Jewel.Net
                 }
 
                 GoogleAnalytics_Manager.Instance.LogEvent_PVP(matchType.ToString(), "SteminaRefill_Gold_Shown", 1);
-                Popup_Manager.INSTANCE.popup_index = 47; //팫업으로 변경
+                Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OneButton2; //팫업으로 변경
                 OneButtonPopup.TitleIndex = 322;
                 OneButtonPopup.NoticeIndex = 323;
                 OneButtonPopup.Count = 500;
