@@ -404,9 +404,9 @@ public class PlayerUI : MonoBehaviour
     public void RunAnimatorAnimation(int index)
     {
         // Any int is cast without a check. Values with no matching state fall back to "Idle".
-        CharacterAnimationType rc_cat = (CharacterAnimationType)index;
+        CharacterAnimationType animationType = (CharacterAnimationType)index;
 
-        string state_name = GetStateName(rc_cat);
+        string state_name = GetStateName(animationType);
 
         ChracterAnimator.Play(state_name);
     }
@@ -418,8 +418,6 @@ public class PlayerUI : MonoBehaviour
 
     private string GetStateName(CharacterAnimationType type)
     {
-        string rc_name = string.Empty;
-
         switch (type)
         {
             case CharacterAnimationType.Animation_Hit:
