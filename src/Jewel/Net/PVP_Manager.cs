@@ -933,10 +933,10 @@ namespace Jewel.Net
         {
             LOG("HandleStartGame.OpponentData  : "+OpponentPVPData);
 
-            int receivedMaximl = request.StartGameInfo.MaxStageCount;
-            if (receivedMaximl != 5)
+            int receivedMaxStageCount = request.StartGameInfo.MaxStageCount;
+            if (receivedMaxStageCount != 5)
             {
-                MaximumStageCount = Mathf.Min(receivedMaximl, 5);
+                MaximumStageCount = Mathf.Min(receivedMaxStageCount, 5);
                 if (MaximumStageCount <= 0)
                     MaximumStageCount = 1;
                 JewelLogger.LOG<PVP_Manager>("MaximumStage is Changed.");
@@ -1386,9 +1386,9 @@ namespace Jewel.Net
 
         private ColorType GetAppearColor(int index)
         {
-            int AsisPair = index % MatchManager.Instance.m_AppearColor.Count;
+            int colorIndex = index % MatchManager.Instance.m_AppearColor.Count;
 
-            return MatchManager.Instance.m_AppearColor[AsisPair];
+            return MatchManager.Instance.m_AppearColor[colorIndex];
         }
         #region 이벤트 전달 메서드
 
