@@ -13,10 +13,10 @@ public class BoardWeightData
     public bool isJellyMonfull;
     public int Priority;
 
-    public BoardWeightData(int missionWeight, int bustCount, int aroundMissionWeight, int aroundBurstCount, int priority, bool full)
+    public BoardWeightData(int missionWeight, int burstCount, int aroundMissionWeight, int aroundBurstCount, int priority, bool full)
     {
         MissionWeight = missionWeight;
-        BurstCount = bustCount;
+        BurstCount = burstCount;
         AroundMissionWeight = aroundMissionWeight;
         AroundBurstCount = aroundBurstCount;
         Priority = priority;
@@ -52,13 +52,13 @@ public class AutoMatchData
         SwapB = swapB;
     }
 
-    public AutoMatchData(Item swapA, Item swapB, ItemType matchingType, int missionWeight, int bustCount, int priority)
+    public AutoMatchData(Item swapA, Item swapB, ItemType matchingType, int missionWeight, int burstCount, int priority)
     {
         SwapA = swapA;
         SwapB = swapB;
         MatchingType = matchingType;
         MissionWeight = missionWeight;
-        BurstCount = bustCount;
+        BurstCount = burstCount;
         Priority = priority;
     }
 
