@@ -701,7 +701,7 @@ namespace Jewel.Net
                 {
                     MatchResult = PVPResultType.Lose;
                     ConsecutiveVictories = 0;
-                    GameManager.Instance.m_GameData.MyGold += Mathf.RoundToInt(10);
+                    GameManager.Instance.m_GameData.MyGold += 10;
                     SecurityPlayerPrefs.SetInt("MyGold", GameManager.Instance.m_GameData.MyGold);
                 }
             }
