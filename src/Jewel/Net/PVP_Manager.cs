@@ -701,7 +701,7 @@ namespace Jewel.Net
                 {
                     MatchResult = PVPResultType.Lose;
                     ConsecutiveVictories = 0;
-                    GameManager.Instance.m_GameData.MyGold += Mathf.RoundToInt(10);
+                    GameManager.Instance.m_GameData.MyGold += 10;
                     SecurityPlayerPrefs.SetInt("MyGold", GameManager.Instance.m_GameData.MyGold);
                 }
             }
@@ -933,10 +933,10 @@ namespace Jewel.Net
         {
             LOG("HandleStartGame.OpponentData  : "+OpponentPVPData);
 
-            int receivedMaximl = request.StartGameInfo.MaxStageCount;
-            if (receivedMaximl != 5)
+            int receivedMaxStageCount = request.StartGameInfo.MaxStageCount;
+            if (receivedMaxStageCount != 5)
             {
-                MaximumStageCount = Mathf.Min(receivedMaximl, 5);
+                MaximumStageCount = Mathf.Min(receivedMaxStageCount, 5);
                 if (MaximumStageCount <= 0)
                     MaximumStageCount = 1;
                 JewelLogger.LOG<PVP_Manager>("MaximumStage is Changed.");
@@ -1386,9 +1386,9 @@ namespace Jewel.Net
 
         private ColorType GetAppearColor(int index)
         {
-            int AsisPair = index % MatchManager.Instance.m_AppearColor.Count;
+            int colorIndex = index % MatchManager.Instance.m_AppearColor.Count;
 
-            return MatchManager.Instance.m_AppearColor[AsisPair];
+            return MatchManager.Instance.m_AppearColor[colorIndex];
         }
         #region 이벤트 전달 메서드
 
@@ -1744,7 +1744,7 @@ namespace Jewel.Net
                 {
                     GoogleAnalytics_Manager.Instance.LogEvent_PVP(matchType.ToString(), "SteminaRefill_AD_Shown", 1);
 
-                    Popup_Manager.INSTANCE.popup_index = 47; //팫업으로 변경
+                    Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OneButton2; //팫업으로 변경
                     OneButtonPopup.TitleIndex = 322;
                     OneButtonPopup.NoticeIndex = 324;
                     OneButtonPopup.Count = 5;
@@ -1781,7 +1781,7 @@ namespace Jewel.Net
                 }
 
                 GoogleAnalytics_Manager.Instance.LogEvent_PVP(matchType.ToString(), "SteminaRefill_Gold_Shown", 1);
-                Popup_Manager.INSTANCE.popup_index = 47; //팫업으로 변경
+                Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OneButton2; //팫업으로 변경
                 OneButtonPopup.TitleIndex = 322;
                 OneButtonPopup.NoticeIndex = 323;
                 OneButtonPopup.Count = 500;
