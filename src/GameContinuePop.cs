@@ -148,7 +148,7 @@ public class GameContinuePop : BackClickPop {
         else                        // 이 유저는 골드가 없습니다.
         {
             // Popup index 2 opens when there is not enough gold.
-            Popup_Manager.INSTANCE.popup_index = 2;       //골드를 껴바 안껴바?
+            Popup_Manager.INSTANCE.popup_index = (int)Popup_list.ShopPop;       //골드를 껴바 안껴바?
             Popup_Manager.INSTANCE.Popup_Push();
         }
     }
@@ -158,7 +158,7 @@ public class GameContinuePop : BackClickPop {
         Singleton<SoundManager>.Instance.PlayEffect("buy", false, 1f);
         GetComponent<Banner_Pop>().Popup_pop();
         // Popup 14 follows ending the game.
-        Popup_Manager.INSTANCE.popup_index = 14;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.gameover;
         Popup_Manager.INSTANCE.Popup_Push();
     }
     public override void BackButtonClick()
@@ -170,12 +170,12 @@ public class GameContinuePop : BackClickPop {
     public void EndGameClick()
     {
         Popup_Manager.INSTANCE.Popup_Pop();
-        Popup_Manager.INSTANCE.popup_index = 14;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.gameover;
         Popup_Manager.INSTANCE.Popup_Push();
     }
     public void SpecialiconClick()
     {
-        Popup_Manager.INSTANCE.popup_index = 35;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.specialitem;
         Popup_Manager.INSTANCE.Popup_Push();
     }
 }

@@ -227,7 +227,7 @@ public class GameOverPop : BackClickPop
 		{
 			// Not enough gold: opens popup 2 and does not set isClicked, so the player can retry
 			// after buying.
-			Popup_Manager.INSTANCE.popup_index = 2;
+			Popup_Manager.INSTANCE.popup_index = (int)Popup_list.ShopPop;
 			Popup_Manager.INSTANCE.Popup_Push();
 		}
 	}
@@ -236,7 +236,7 @@ public class GameOverPop : BackClickPop
 	// Special 버튼 눌렀을 때 모든 경우 작동
 	public void SpecialiconClick()
 	{
-        Popup_Manager.INSTANCE.popup_index = 35;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.specialitem;
 
         Popup_Manager.INSTANCE.Popup_Push();
 	}

@@ -33,12 +33,12 @@ public class StageClearCharacter : MonoBehaviour {
 
             if (GameManager.Instance.m_GameData.NowMissionLevel < 5)
 			{
-				Popup_Manager.INSTANCE.popup_index = 26;
+				Popup_Manager.INSTANCE.popup_index = (int)Popup_list.specialmission;
 				Popup_Manager.INSTANCE.Popup_Push();
 			}
 			else
 			{
-				Popup_Manager.INSTANCE.popup_index = 27;
+				Popup_Manager.INSTANCE.popup_index = (int)Popup_list.missionreward;
 				Popup_Manager.INSTANCE.Popup_Push();
 			}
 			// Both special-mission flags are cleared, so the next clear goes to the regular popup
@@ -48,7 +48,7 @@ public class StageClearCharacter : MonoBehaviour {
 		}
 		else
 		{
-			Popup_Manager.INSTANCE.popup_index = 18;
+			Popup_Manager.INSTANCE.popup_index = (int)Popup_list.gameresult;
 			Popup_Manager.INSTANCE.Popup_Push ();
 		}
 

@@ -53,7 +53,7 @@ public class UI_WorldMap : UI_Base
 		// popups are skipped.
 		if (GameManager.Instance.dailyrewardchk)
 		{
-			Popup_Manager.INSTANCE.popup_index = 0;
+			Popup_Manager.INSTANCE.popup_index = (int)Popup_list.Daily_Reward;
 			Popup_Manager.INSTANCE.Popup_Push();
 		}
 		else
@@ -68,7 +68,7 @@ public class UI_WorldMap : UI_Base
 			{
 				GameManager.Instance.m_GameData.AdsFreeDisplayCnt += 1;
 				SecurityPlayerPrefs.SetInt("Addfreepopupcnt", GameManager.Instance.m_GameData.AdsFreeDisplayCnt);
-				Popup_Manager.INSTANCE.popup_index = 7;
+				Popup_Manager.INSTANCE.popup_index = (int)Popup_list.FreeMove_Ad;
 				Popup_Manager.INSTANCE.Popup_Push();
 			}
 			else if (!GameManager.Instance.m_GameData.RateRecodeChk && !m_ratepopchk && !Jewel.Net.PVP_Manager.Instance.isPlayingPVP)  // 레이트팝업 한번도 안띄웠고 광고팝업 안띄우고 있을경우
@@ -91,7 +91,7 @@ public class UI_WorldMap : UI_Base
 						// Together with the check above, this keeps the rating popup from being
 						// pushed twice during one StartUI pass.
 						m_ratepopchk = true;
-						Popup_Manager.INSTANCE.popup_index = 8;
+						Popup_Manager.INSTANCE.popup_index = (int)Popup_list.Rate;
 						Popup_Manager.INSTANCE.Popup_Push();
 					}
 				}
@@ -113,8 +113,8 @@ public class UI_WorldMap : UI_Base
 	IEnumerator SpecialPopDisplay()
 	{
 		yield return new WaitForSeconds(1f);
-		Popup_Manager.INSTANCE.popup_index = 33;
-		Popup_Manager.INSTANCE.popup_list[33].GetComponent<NoticePop>().notice_setting(TableDataManager.Instance.GetLocalizeText(202), null);
+		Popup_Manager.INSTANCE.popup_index = (int)Popup_list.NoticeList;
+		Popup_Manager.INSTANCE.popup_list[(int)Popup_list.NoticeList].GetComponent<NoticePop>().notice_setting(TableDataManager.Instance.GetLocalizeText(202), null);
 		Popup_Manager.INSTANCE.Popup_Push();
 	}
 

@@ -174,7 +174,7 @@ public class WorldMapUI : MonoBehaviour {
 
         instance.freecointimedisplay(timer);
 
-        Popup_Manager.INSTANCE.popup_list[2].GetComponent<ShopPop>().freecointimedisplay(timer);
+        Popup_Manager.INSTANCE.popup_list[(int)Popup_list.ShopPop].GetComponent<ShopPop>().freecointimedisplay(timer);
 
         // Type 0 pays gold straight away; type 1 opens popup 0 with m_adsRewardchk set for it to
         // read. Other types grant nothing but still start the cooldown.
@@ -184,7 +184,7 @@ public class WorldMapUI : MonoBehaviour {
                 break;
             case 1:
                 GameManager.Instance.m_adsRewardchk = true;
-                Popup_Manager.INSTANCE.popup_index = 0;
+                Popup_Manager.INSTANCE.popup_index = (int)Popup_list.Daily_Reward;
 
                 Popup_Manager.INSTANCE.Popup_Push();
                 break;
@@ -221,8 +221,8 @@ public class WorldMapUI : MonoBehaviour {
 
         else if (!ADManager.Instance.isADReady(ADManager.ADType.Reward))
         {
-            Popup_Manager.INSTANCE.popup_index = 33;
-            Popup_Manager.INSTANCE.popup_list[33].GetComponent<NoticePop>().notice_setting(TableDataManager.Instance.GetLocalizeText(199), null);
+            Popup_Manager.INSTANCE.popup_index = (int)Popup_list.NoticeList;
+            Popup_Manager.INSTANCE.popup_list[(int)Popup_list.NoticeList].GetComponent<NoticePop>().notice_setting(TableDataManager.Instance.GetLocalizeText(199), null);
             Popup_Manager.INSTANCE.Popup_Push();
         }
     }
@@ -231,7 +231,7 @@ public class WorldMapUI : MonoBehaviour {
         if (!GameManager.Instance.m_isTouch)
             return;
 
-        Popup_Manager.INSTANCE.popup_index = 34;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.freereward;
 
         Popup_Manager.INSTANCE.Popup_Push();
     }
@@ -357,7 +357,7 @@ public class WorldMapUI : MonoBehaviour {
 
         SoundManager.Instance.PlayEffect("button_click", false, 1.0f);
 
-        Popup_Manager.INSTANCE.popup_index = 2;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.ShopPop;
 
         Popup_Manager.INSTANCE.Popup_Push();
 
@@ -382,11 +382,11 @@ public class WorldMapUI : MonoBehaviour {
         SoundManager.Instance.PlayEffect("button_click", false, 1.0f);
 
         if (GameManager.Instance.m_GameData.NowMissionLevel < 5) {
-            Popup_Manager.INSTANCE.popup_index = 26;
+            Popup_Manager.INSTANCE.popup_index = (int)Popup_list.specialmission;
             Popup_Manager.INSTANCE.Popup_Push();
         }
         else if (GameManager.Instance.m_GameData.NowMissionLevel == 5) {
-            Popup_Manager.INSTANCE.popup_index = 27;
+            Popup_Manager.INSTANCE.popup_index = (int)Popup_list.missionreward;
 
             Popup_Manager.INSTANCE.Popup_Push();
         }
@@ -450,7 +450,7 @@ public class WorldMapUI : MonoBehaviour {
         if (!GameManager.Instance.m_isTouch)
             return;
 
-        Popup_Manager.INSTANCE.popup_index = 35;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.specialitem;
 
         Popup_Manager.INSTANCE.Popup_Push();
     }
@@ -506,7 +506,7 @@ public class WorldMapUI : MonoBehaviour {
         if (!GameManager.Instance.m_isTouch)
             return;
 
-        Popup_Manager.INSTANCE.popup_index = 38;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.share;
 
         Popup_Manager.INSTANCE.Popup_Push();
     }
