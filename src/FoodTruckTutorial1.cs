@@ -26,7 +26,7 @@ public class FoodTruckTutorial1 : BackClickPop
     {
         Finger.gameObject.SetActive(true);
         Finger.transform.localPosition = new Vector3(-23f, -317f, 0f);
-        // The finger sequence loops forever until it is killed in tutoriaend.
+        // The finger sequence loops forever until it is killed in tutorialend.
         Finger_Seq = DOTween.Sequence();
         Finger_Seq.AppendCallback(delegate ()
         {
@@ -43,9 +43,9 @@ public class FoodTruckTutorial1 : BackClickPop
     }
     public void TruckIconClick()
     {   
-        StartCoroutine(tutoriaend());
+        StartCoroutine(tutorialend());
     }
-    IEnumerator tutoriaend()
+    IEnumerator tutorialend()
     {
         // Set before the popups close so that later code sees it when the car port opens.
         GameManager.Instance.gameresultchk = true;

@@ -48,14 +48,14 @@ public class FoodTruckTutorial2 : BackClickPop
     {
         Finger_Seq.Kill();
         Finger.gameObject.SetActive(false);
-        StartCoroutine(tutotialend());
+        StartCoroutine(tutorialend());
     }
     public void trucktutorialend()
     {
         Finger_Seq.Kill();
-        StartCoroutine(tutotialend());
+        StartCoroutine(tutorialend());
     }
-    IEnumerator tutotialend()
+    IEnumerator tutorialend()
     {
         TalkBox.transform.DOLocalMoveY(-800f, 0.1f).SetEase(Ease.Linear);
         skipbutton.SetActive(false);

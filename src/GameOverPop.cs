@@ -89,7 +89,7 @@ public class GameOverPop : BackClickPop
 		}
 	    Init_fail();
 		GetComponent<Animator>().Play("Parent_Scale_Pop");
-        // Hidden here, but ButtonDiaplay was already started by Init_fail and may set it active
+        // Hidden here, but ButtonDisplay was already started by Init_fail and may set it active
         // again.
         ADFreeObj.SetActive(false);
     }
@@ -258,10 +258,10 @@ public class GameOverPop : BackClickPop
 
 	public void PlayButtonDisplay()
     {
-        StartCoroutine(ButtonDiaplay());
+        StartCoroutine(ButtonDisplay());
     }
 
-    IEnumerator ButtonDiaplay()
+    IEnumerator ButtonDisplay()
     {
         if (Popup_Manager.INSTANCE.addisplaychk())
         {

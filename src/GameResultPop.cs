@@ -191,7 +191,7 @@ public class GameResultPop : BackClickPop
         // those fields.
         RewardGoldRoutine = StartCoroutine(RewardGoldAnimation());
 
-        // The first callback reports whether a gold box exists, and ButtonDiaplay waits on
+        // The first callback reports whether a gold box exists, and ButtonDisplay waits on
         // isExistGoldBox. The second callback feeds the box reward into the count-up, and a value
         // of -1 means no reward and changes nothing.
         banner.CheckGoldBoxReward(true, (hasGoldbox, rewardValue) =>
@@ -442,7 +442,7 @@ public class GameResultPop : BackClickPop
     }
 
     /// <summary>
-    /// Guarded so that the skip path and the ButtonDiaplay path together show the ad button and log
+    /// Guarded so that the skip path and the ButtonDisplay path together show the ad button and log
     /// it only once per result.
     /// </summary>
     bool ADSettingInitialized = false;
@@ -753,7 +753,7 @@ public class GameResultPop : BackClickPop
 
     public void playbuttondisplay()   //  푸드트럭 팝업 닫힌 후
     {
-        StartCoroutine(ButtonDiaplay());
+        StartCoroutine(ButtonDisplay());
     }
 
     public void truckgoldplusani()  // 푸드트럭 +골드 붙여주기
@@ -782,7 +782,7 @@ public class GameResultPop : BackClickPop
         myfoodtruck.GetComponent<CarPortTruck>().ani.SetBool("ABILITY_CHK", true);
     }
 
-    IEnumerator ButtonDiaplay()
+    IEnumerator ButtonDisplay()
     {
         RewardADSetting();
 

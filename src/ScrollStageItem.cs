@@ -129,7 +129,7 @@ public class ScrollStageItem : MonoBehaviour
                 }
                 else
                 {
-                     StartCoroutine(AquiredStarSetting(Data.AcquiredStar));
+                     StartCoroutine(AcquiredStarSetting(Data.AcquiredStar));
                 }
             }
         }
@@ -258,7 +258,7 @@ public class ScrollStageItem : MonoBehaviour
             star[i].gameObject.SetActive(true);
         }
     }
-    private IEnumerator AquiredStarSetting(int cnt)
+    private IEnumerator AcquiredStarSetting(int cnt)
         {
         m_nowStar = cnt;
         yield return StartCoroutine(StarDisplay());

@@ -54,10 +54,10 @@ public class Splash : MonoBehaviour {
 
 	AsyncOperation operation;     
 
-	IEnumerator DebgeLogUpdate()     
+	IEnumerator DebugLogUpdate()     
 	{         
 		yield return new WaitForSeconds(0.1f);   
 		Debug.Log (operation.progress);
-		StartCoroutine(DebgeLogUpdate());
+		StartCoroutine(DebugLogUpdate());
 	}
 }
