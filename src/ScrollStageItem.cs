@@ -48,7 +48,7 @@ public class ScrollStageItem : MonoBehaviour
             set;
         }
 
-        public event Action<ScrollStageItemData> OnStageSeleceted;
+        public event Action<ScrollStageItemData> OnStageSelected;
 
         // ScrollStageItemData(스테이지정보)를 받아 초기화
         public void Initialize(ScrollStageItemData data)
@@ -141,9 +141,9 @@ public class ScrollStageItem : MonoBehaviour
                 Debug.LogError("[ScrollStageItem]StageSelect but Data is Null");
             }
 
-            if (OnStageSeleceted != null)
+            if (OnStageSelected != null)
             {
-                OnStageSeleceted(Data);
+                OnStageSelected(Data);
             }
         }
 

@@ -270,8 +270,8 @@ public class StageItemManager : MonoBehaviour
             {
                 // Removing first keeps the click handler from being attached twice if the same
                 // child is set up again.
-                child.OnStageSeleceted -= OnClickStageItem;
-                child.OnStageSeleceted += OnClickStageItem;
+                child.OnStageSelected -= OnClickStageItem;
+                child.OnStageSelected += OnClickStageItem;
                 TotalStageList.Add(child);
             }
         }

@@ -18,7 +18,7 @@ namespace PoolScroll
                 if (m_content == null)
                 {
                     m_content = GetComponent<UIWrapContent>();
-                    m_content.onInitializeItem += OnInitailizeItem;
+                    m_content.onInitializeItem += OnInitializeItem;
                 }
 
                 return m_content;
@@ -34,7 +34,7 @@ namespace PoolScroll
 
         // 여기는 TALVERIO_의 스크롤뷰를 대체하기위해 만든 스크립트로 리스트에 추가되는 오브젝트 형식을 초기화할때 동작하는 곳이다
         // 만든의도는 UIWrapContent의 무한 스크롤 viewport내부에서 보이는 disabled상태인 오브젝트를 재사용하여 성능을 높이는 방식인데 
-        void OnInitailizeItem(GameObject go, int wrapIndex, int realIndex)
+        void OnInitializeItem(GameObject go, int wrapIndex, int realIndex)
         {
         }
 
@@ -58,7 +58,7 @@ namespace PoolScroll
         {
             // This reads Content, which also hooks the handler up if it never was, so the
             // unsubscribe always has a content to work on.
-            Content.onInitializeItem -= OnInitailizeItem;
+            Content.onInitializeItem -= OnInitializeItem;
         }
     }
 }
