@@ -103,7 +103,7 @@ public class TutorialManager : MonoBehaviour
         List_Mask.Clear();
 
         // Uses the stage captured before CurrentInfo was cleared.
-        SetitemCoverEffect(currstage);
+        SetItemCoverEffect(currstage);
 
         isDirty = false;
         Debug.Log("::::::::::::::::::::::::Tutorial Init ::::::::::::::::::::::::::::");
@@ -114,7 +114,7 @@ public class TutorialManager : MonoBehaviour
         ApplyItemCover(stage, true, false);
     }
 
-    void SetitemCoverEffect(int stage)
+    void SetItemCoverEffect(int stage)
     {
         ApplyItemCover(stage, false, true);
     }
@@ -171,7 +171,7 @@ public class TutorialManager : MonoBehaviour
 
         if (List_CurrentInfo.Count == 0)
         {
-            SetitemCoverEffect(stage);
+            SetItemCoverEffect(stage);
             return false;
         }
 
@@ -184,16 +184,16 @@ public class TutorialManager : MonoBehaviour
     /// Index past the end finishes the tutorial; otherwise shows the next page and advances the
     /// index.
     /// </summary>
-    public void Tutorial_Set(List<TutorialInfo> list_lnfo)
+    public void Tutorial_Set(List<TutorialInfo> list_info)
     {
         isEnding = false;
-        if (CurrentInfoIndex >= list_lnfo.Count)
+        if (CurrentInfoIndex >= list_info.Count)
         {
             Tutorial_Init();
 
             return;
         }
-        CurrentInfo = list_lnfo[CurrentInfoIndex];
+        CurrentInfo = list_info[CurrentInfoIndex];
         CurrentInfoIndex++;
         isTutorial = true;
         Root.SetActive(true);
@@ -213,12 +213,12 @@ public class TutorialManager : MonoBehaviour
         List<Vector3> List_Touch = new List<Vector3>();
 
         // 보드 위  마스크
-        float Value = 70.3f;
+        float Block_Size = 70.3f;
         // Board position is scaled into panel units; 0.72 and cell size 70.3 must match the board
         // layout.
         float Ref_X = (MatchMgr.GameField.transform.position.x) / 0.72f;
         float Ref_Y = (MatchMgr.GameField.transform.position.y) / 0.72f;
-        float Block_Harf = Value / 2;
+        float Block_Half = Block_Size / 2;
         for (int i = 0; i < CurrentInfo.List_MaskBoard.Count; i++)
         {
             UIMask block = ObjectPool.Instance.GetObject<UIMask>(PF_Mask, Root.transform);
@@ -226,10 +226,10 @@ public class TutorialManager : MonoBehaviour
             block.transform.localPosition = Vector3.zero;
             // Example: coordinate (2,3), Ref (0,0), addPos zero gives (2*70.3 - 35.15, -3*70.3 -
             // 35.15) = (105.45, -246.05), the cell's lower-left corner.
-            block.transform.localPosition += new Vector3(((int)CurrentInfo.List_MaskBoard[i].coordinate.x + Ref_X) * Value - Block_Harf + CurrentInfo.List_MaskBoard[i].addPos.x,
-                (-(int)CurrentInfo.List_MaskBoard[i].coordinate.y + Ref_Y) * Value - Block_Harf + -CurrentInfo.List_MaskBoard[i].addPos.y, 0);
+            block.transform.localPosition += new Vector3(((int)CurrentInfo.List_MaskBoard[i].coordinate.x + Ref_X) * Block_Size - Block_Half + CurrentInfo.List_MaskBoard[i].addPos.x,
+                (-(int)CurrentInfo.List_MaskBoard[i].coordinate.y + Ref_Y) * Block_Size - Block_Half + -CurrentInfo.List_MaskBoard[i].addPos.y, 0);
 
-            block.size = new Vector2(Value, Value);
+            block.size = new Vector2(Block_Size, Block_Size);
             block.Build();
             List_Mask.Add(block.gameObject);
 
@@ -239,7 +239,7 @@ public class TutorialManager : MonoBehaviour
                 // Touchable items are pulled in front of the overlay so they can be seen and hit.
                 board_item.m_Item.transform.position = new Vector3(board_item.m_Item.transform.position.x, board_item.m_Item.transform.position.y, Root.transform.position.z - 1);
                 // The finger point is the mask centre, with z -10 to draw above it.
-                List_Touch.Add(block.transform.localPosition + new Vector3(Block_Harf, Block_Harf, -10));
+                List_Touch.Add(block.transform.localPosition + new Vector3(Block_Half, Block_Half, -10));
             }
         }
 
@@ -351,10 +351,10 @@ public class TutorialManager : MonoBehaviour
         {
             Btn_Next.SetActive(true);
 
-            SetBtnPostion(Btn_Next.transform, 0);
+            SetBtnPosition(Btn_Next.transform, 0);
 
             // The last page gets a different label key.
-            if (CurrentInfoIndex == list_lnfo.Count)
+            if (CurrentInfoIndex == list_info.Count)
             {
                 Btn_Next.GetComponentInChildren<UILabel>().text = TableDataManager.Instance.GetLocalizeText(341);
             }
@@ -368,11 +368,11 @@ public class TutorialManager : MonoBehaviour
         // Skip moves aside when Next is shown so they don't overlap.
         if (Btn_Next.activeSelf)
         {
-            SetBtnPostion(Btn_Skip.transform, 1);
+            SetBtnPosition(Btn_Skip.transform, 1);
         }
         else
         {
-            SetBtnPostion(Btn_Skip.transform, 0);
+            SetBtnPosition(Btn_Skip.transform, 0);
         }
 
         // Seeds fix the upcoming spawn colours on the board.
@@ -390,7 +390,7 @@ public class TutorialManager : MonoBehaviour
         isDirty = true;
     }
 
-    public void SetBtnPostion(Transform obj, int index)
+    public void SetBtnPosition(Transform obj, int index)
     {
         if (index == 0)
         {
