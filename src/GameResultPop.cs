@@ -415,20 +415,20 @@ public class GameResultPop : BackClickPop
                         remainInterval = 1;
                     // The step is clamped to what remains, so the counter lands exactly on the
                     // total.
-                    int remainchk = remainInterval < remainGold ? remainInterval : remainGold;
+                    int step = remainInterval < remainGold ? remainInterval : remainGold;
 
-                    nowgold += remainchk;
-                    remainGold -= remainchk;
+                    nowgold += step;
+                    remainGold -= step;
                 }
 
                 if (remainGold_box > 0)
                 {
                     if (remainAdditionalInterval == 0)
                         remainAdditionalInterval = 1;
-                    int remainchk_additional = remainAdditionalInterval < remainGold_box ? remainAdditionalInterval : remainGold_box;
+                    int additionalStep = remainAdditionalInterval < remainGold_box ? remainAdditionalInterval : remainGold_box;
 
-                    nowgold_box += remainchk_additional;
-                    remainGold_box -= remainchk_additional;
+                    nowgold_box += additionalStep;
+                    remainGold_box -= additionalStep;
                 }
 
                 rewardgold.text = GetRewardGoldFormat(nowgold, nowgold_box);

@@ -270,7 +270,7 @@ public class ScrollStageItem : MonoBehaviour
         // between stars.
         GameManager.Instance.m_isTouch = false;
         isStarDisplay = true;
-        int beforeStart = acquiredStar;
+        int beforeStar = acquiredStar;
 
         // Going from 1 to 3 stars reveals stars 1 and 2 in turn; a lower count never hides any.
         if(acquiredStar < m_nowStar)
@@ -279,10 +279,10 @@ public class ScrollStageItem : MonoBehaviour
 
         }
 
-        while (beforeStart < acquiredStar)
+        while (beforeStar < acquiredStar)
         {
-            star[beforeStart].gameObject.SetActive(true);
-            ++beforeStart;
+            star[beforeStar].gameObject.SetActive(true);
+            ++beforeStar;
             Singleton<SoundManager>.Instance.PlayEffect("star_c", false, 1f);
             yield return new WaitForSeconds(0.3f);
         }

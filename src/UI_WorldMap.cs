@@ -75,18 +75,18 @@ public class UI_WorldMap : UI_Base
 			{
 				// The rating popup threshold defaults to 25 and moves up by 50 each time the popup
 				// is shown, so it becomes due at 25, 75, 125 and so on.
-				var recodemis = SecurityPlayerPrefs.GetInt("raterecodeIndex", 25);
+				var rateThreshold = SecurityPlayerPrefs.GetInt("raterecodeIndex", 25);
 
 				// 클리어시 점수 창 인덱스 확인
-				if ((StageItemManager.Instance.TotalnowStage > 24 && StageItemManager.Instance.TotalnowStage < 48 && StageItemManager.Instance.TotalnowStage >= recodemis) ||
-					(StageItemManager.Instance.TotalnowStage > 64 && StageItemManager.Instance.TotalnowStage >= recodemis && recodemis < 150))
+				if ((StageItemManager.Instance.TotalnowStage > 24 && StageItemManager.Instance.TotalnowStage < 48 && StageItemManager.Instance.TotalnowStage >= rateThreshold) ||
+					(StageItemManager.Instance.TotalnowStage > 64 && StageItemManager.Instance.TotalnowStage >= rateThreshold && rateThreshold < 150))
 				{
 					if (!GameManager.Instance.dailyrewardchk)
 					{
 						// The threshold is saved before the popup is pushed, so leaving the popup
 						// open does not make it come up again on the next visit.
-						recodemis += 50;
-						SecurityPlayerPrefs.SetInt("raterecodeIndex", recodemis);
+						rateThreshold += 50;
+						SecurityPlayerPrefs.SetInt("raterecodeIndex", rateThreshold);
 						GameManager.Instance.m_ratepopchk = true;
 						// Together with the check above, this keeps the rating popup from being
 						// pushed twice during one StartUI pass.
