@@ -53,7 +53,7 @@ public class UI_Character : BackClickPop
 		if(GameManager.Instance.m_GameData.PVPPlayCount > 0)
 		{
 			// Multiplying by 100f first forces float math; 3 wins in 8 plays gives "37.50%".
-			WinRatio.text = (((GameManager.Instance.m_GameData.WinCount * 100f) / (float)(GameManager.Instance.m_GameData.PVPPlayCount))).ToString("N2") + "%";
+			WinRatio.text = (((GameManager.Instance.m_GameData.WinCount * 100f) / GameManager.Instance.m_GameData.PVPPlayCount)).ToString("N2") + "%";
 		}
 		else
 		{

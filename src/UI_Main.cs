@@ -30,7 +30,7 @@ public class UI_Main : UI_Base
 
         // Screen ratio is height over width, so a 1080x1920 portrait screen gives about 1.78;
         // below 1.5 the title art and both anchors are shrunk to 0.8 and nudged so they fit.
-        float phoneRatio = (float)Screen.height / (float)Screen.width;
+        float phoneRatio = (float)Screen.height / Screen.width;
         Debug.Log("화면 비율 : " + phoneRatio);
         if (phoneRatio < 1.5f) // 갤럭시S6, S7
         {
@@ -85,7 +85,7 @@ public class UI_Main : UI_Base
     public void ProgressState()
     {
         m_Process++;
-        Progress_bar.fillAmount = (float)m_Process / (float)m_MaxProcess;
+        Progress_bar.fillAmount = (float)m_Process / m_MaxProcess;
 
         // The text is shown from the sixth step on; extra calls push fillAmount past 1.
         if (m_Process >= m_MaxProcess)
