@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One character slot in the selection list, greyed out with a lock until owned.
+/// The selected character's view in the character picker, greyed out with a lock until owned.
 /// </summary>
 public class UI_SelectedCharacter : MonoBehaviour
 {
