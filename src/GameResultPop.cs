@@ -191,7 +191,7 @@ public class GameResultPop : BackClickPop
         // those fields.
         RewardGoldRoutine = StartCoroutine(RewardGoldAnimation());
 
-        // The first callback reports whether a gold box exists, and ButtonDiaplay waits on
+        // The first callback reports whether a gold box exists, and ButtonDisplay waits on
         // isExistGoldBox. The second callback feeds the box reward into the count-up, and a value
         // of -1 means no reward and changes nothing.
         banner.CheckGoldBoxReward(true, (hasGoldbox, rewardValue) =>
@@ -415,20 +415,20 @@ public class GameResultPop : BackClickPop
                         remainInterval = 1;
                     // The step is clamped to what remains, so the counter lands exactly on the
                     // total.
-                    int remainchk = remainInterval < remainGold ? remainInterval : remainGold;
+                    int step = remainInterval < remainGold ? remainInterval : remainGold;
 
-                    nowgold += remainchk;
-                    remainGold -= remainchk;
+                    nowgold += step;
+                    remainGold -= step;
                 }
 
                 if (remainGold_box > 0)
                 {
                     if (remainAdditionalInterval == 0)
                         remainAdditionalInterval = 1;
-                    int remainchk_additional = remainAdditionalInterval < remainGold_box ? remainAdditionalInterval : remainGold_box;
+                    int additionalStep = remainAdditionalInterval < remainGold_box ? remainAdditionalInterval : remainGold_box;
 
-                    nowgold_box += remainchk_additional;
-                    remainGold_box -= remainchk_additional;
+                    nowgold_box += additionalStep;
+                    remainGold_box -= additionalStep;
                 }
 
                 rewardgold.text = GetRewardGoldFormat(nowgold, nowgold_box);
@@ -442,7 +442,7 @@ public class GameResultPop : BackClickPop
     }
 
     /// <summary>
-    /// Guarded so that the skip path and the ButtonDiaplay path together show the ad button and log
+    /// Guarded so that the skip path and the ButtonDisplay path together show the ad button and log
     /// it only once per result.
     /// </summary>
     bool ADSettingInitialized = false;
@@ -753,7 +753,7 @@ public class GameResultPop : BackClickPop
 
     public void playbuttondisplay()   //  푸드트럭 팝업 닫힌 후
     {
-        StartCoroutine(ButtonDiaplay());
+        StartCoroutine(ButtonDisplay());
     }
 
     public void truckgoldplusani()  // 푸드트럭 +골드 붙여주기
@@ -782,7 +782,7 @@ public class GameResultPop : BackClickPop
         myfoodtruck.GetComponent<CarPortTruck>().ani.SetBool("ABILITY_CHK", true);
     }
 
-    IEnumerator ButtonDiaplay()
+    IEnumerator ButtonDisplay()
     {
         RewardADSetting();
 

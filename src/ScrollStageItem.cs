@@ -48,7 +48,7 @@ public class ScrollStageItem : MonoBehaviour
             set;
         }
 
-        public event Action<ScrollStageItemData> OnStageSeleceted;
+        public event Action<ScrollStageItemData> OnStageSelected;
 
         // ScrollStageItemData(스테이지정보)를 받아 초기화
         public void Initialize(ScrollStageItemData data)
@@ -129,7 +129,7 @@ public class ScrollStageItem : MonoBehaviour
                 }
                 else
                 {
-                     StartCoroutine(AquiredStarSetting(Data.AcquiredStar));
+                     StartCoroutine(AcquiredStarSetting(Data.AcquiredStar));
                 }
             }
         }
@@ -141,9 +141,9 @@ public class ScrollStageItem : MonoBehaviour
                 Debug.LogError("[ScrollStageItem]StageSelect but Data is Null");
             }
 
-            if (OnStageSeleceted != null)
+            if (OnStageSelected != null)
             {
-                OnStageSeleceted(Data);
+                OnStageSelected(Data);
             }
         }
 
@@ -258,7 +258,7 @@ public class ScrollStageItem : MonoBehaviour
             star[i].gameObject.SetActive(true);
         }
     }
-    private IEnumerator AquiredStarSetting(int cnt)
+    private IEnumerator AcquiredStarSetting(int cnt)
         {
         m_nowStar = cnt;
         yield return StartCoroutine(StarDisplay());
@@ -270,7 +270,7 @@ public class ScrollStageItem : MonoBehaviour
         // between stars.
         GameManager.Instance.m_isTouch = false;
         isStarDisplay = true;
-        int beforeStart = acquiredStar;
+        int beforeStar = acquiredStar;
 
         // Going from 1 to 3 stars reveals stars 1 and 2 in turn; a lower count never hides any.
         if(acquiredStar < m_nowStar)
@@ -279,10 +279,10 @@ public class ScrollStageItem : MonoBehaviour
 
         }
 
-        while (beforeStart < acquiredStar)
+        while (beforeStar < acquiredStar)
         {
-            star[beforeStart].gameObject.SetActive(true);
-            ++beforeStart;
+            star[beforeStar].gameObject.SetActive(true);
+            ++beforeStar;
             Singleton<SoundManager>.Instance.PlayEffect("star_c", false, 1f);
             yield return new WaitForSeconds(0.3f);
         }
