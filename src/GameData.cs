@@ -456,7 +456,7 @@ public class GameData
         WinCount = SecurityPlayerPrefs.GetInt("WinCount", 0);
         PVPPlayCount = SecurityPlayerPrefs.GetInt("PVPPlayCount", 0);
         // PvP stamina starts at 5 when no value is saved.
-        PVPStemina = SecurityPlayerPrefs.GetInt("PVPStemina", 5);
+        PVPStemina = SecurityPlayerPrefs.GetInt("PVPStemina", Config.stemina_initial_count);
         CharacterInventory = SecurityPlayerPrefs.GetLong("CharacterInventory", 0);
 
         Bg_Snd = SecurityPlayerPrefs.GetBool("isBGM", true);

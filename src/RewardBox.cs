@@ -82,7 +82,7 @@ public class RewardBox : MonoBehaviour
         }
         // Percentage is a roll out of 100 and only applies past stage 30; otherwise, off a display
         // stage, Count is set to MaxCount, which keeps Update from ever showing the box.
-        if ((Percentage > UnityEngine.Random.Range(0, 100) && MatchManager.Instance != null && MatchManager.Instance.m_StageIndex > 30) || isDisplayStage)
+        if ((Percentage > UnityEngine.Random.Range(0, 100) && MatchManager.Instance != null && MatchManager.Instance.m_StageIndex > Config.rewardbox_minimum_stage) || isDisplayStage)
         {
             Count = 0;
             m_Time = 0;

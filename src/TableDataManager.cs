@@ -538,15 +538,15 @@ public class TableDataManager : Singleton<TableDataManager>
         switch(grade)
         {
             case "S":
-                return 0.1f;
+                return Config.character_grade_s;
             case "A":
-                return 0.07f;
+                return Config.character_grade_a;
             case "B":
-                return 0.04f;
+                return Config.character_grade_b;
             case "C":
-                return 0.02f;
+                return Config.character_grade_c;
             case "D":
-                return 0.01f;
+                return Config.character_grade_d;
         }
 
         return 0;

@@ -197,7 +197,7 @@ public class TimeManager : Singleton<TimeManager>
         packagetimechk = true;
         // The stamina timer runs while stamina is below 5, or while a stored deadline is still
         // ahead.
-        steminaTimeCheck = GameManager.Instance.m_GameData.PVPStemina < 5;
+        steminaTimeCheck = GameManager.Instance.m_GameData.PVPStemina < Config.stemina_maximum_capacity;
 
         // The super-sale day's sale is on while its saved time runs (the hot-time hours also turn
         // it on); a time already past is not counted down.
@@ -395,25 +395,25 @@ public class TimeManager : Singleton<TimeManager>
                 case 4:
                     if (steminaTimeCheck)
                     {
-                        if (GameManager.Instance.m_GameData.PVPStemina < 5)
+                        if (GameManager.Instance.m_GameData.PVPStemina < Config.stemina_maximum_capacity)
                         {
                             var timeSpan = new TimeSpan(m_steminaRemainTime - DateTime.Now.Ticks);
                             // One point for the deadline and one for each whole 300 s since: the
                             // integer division rounds down, so 700 s past it gives 1 + 2.
-                            int timegap = Mathf.CeilToInt(Mathf.Abs((int)timeSpan.TotalSeconds) / 300) + 1;
+                            int timegap = Mathf.CeilToInt(Mathf.Abs((int)timeSpan.TotalSeconds) / Config.stemina_refill_tick) + 1;
                             // Stamina is capped at 5.
-                            GameManager.Instance.m_GameData.PVPStemina = Mathf.Min(GameManager.Instance.m_GameData.PVPStemina + timegap, 5);
+                            GameManager.Instance.m_GameData.PVPStemina = Mathf.Min(GameManager.Instance.m_GameData.PVPStemina + timegap, Config.stemina_maximum_capacity);
                             SecurityPlayerPrefs.SetInt("PVPStemina", GameManager.Instance.m_GameData.PVPStemina);
                         }
 
-                        if (GameManager.Instance.m_GameData.PVPStemina == 5)
+                        if (GameManager.Instance.m_GameData.PVPStemina == Config.stemina_maximum_capacity)
                         {
                             steminaTimeCheck = false;
                         }
 
                         // The next point is due 300 s from now, and the deadline is reset even
                         // when stamina is full.
-                        long steminaRemainTick = DateTime.Now.AddSeconds(300).Ticks;
+                        long steminaRemainTick = DateTime.Now.AddSeconds(Config.stemina_refill_tick).Ticks;
                         m_steminaRemainTime = steminaRemainTick;
                         SecurityPlayerPrefs.SetLong("SteminaTime", m_steminaRemainTime);
                         if (WorldMapUI.instance)
