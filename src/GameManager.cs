@@ -637,7 +637,7 @@ public class GameManager : MonoBehaviour
 
         switch (type)
         {
-            case 0:
+            case GPGS_LEADERBOARD.GAME_BEST_SCORE:
                 Instance.m_GameData.MyBestScore = value;
 
                 SecurityPlayerPrefs.SetInt("GPGSmybestscore", Instance.m_GameData.MyBestScore);
@@ -647,10 +647,10 @@ public class GameManager : MonoBehaviour
             case 1:
                 // 아직 이벤트 리더보드 기능 없음
                 break;
-            case 2:
+            case GPGS_LEADERBOARD.HIGHEST_STAGE_NUMBER:
                 GPGS_Manager.Instance.ReportScore("LEADERBOARD_ID_2", value);
                 break;
-            case 3:
+            case GPGS_LEADERBOARD.TOTAL_COLLECTED_STAR:
                 GPGS_Manager.Instance.ReportScore("LEADERBOARD_ID_3", value);
                 break;
             case 4:

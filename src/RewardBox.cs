@@ -231,7 +231,7 @@ public class RewardBox : MonoBehaviour
 
     public void OnRewardBoxClick()
     {
-        Popup_Manager.INSTANCE.popup_index = 47;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OneButton2;
         OneButtonPopup.TitleIndex = 300;
         OneButtonPopup.NoticeIndex = 301;
         // Reward details are shown before the ad, so m_CurrentReward must already have been chosen
@@ -291,7 +291,7 @@ public class RewardBox : MonoBehaviour
         switch (m_CurrentReward.type)
         {
             case 0:
-                Popup_Manager.INSTANCE.popup_index = 46;
+                Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OneButton;
                 OneButtonPopup.TitleIndex = 18;
                 OneButtonPopup.NoticeIndex = -1;
                 OneButtonPopup.Count = this.m_CurrentReward.reward;

@@ -454,7 +454,7 @@ public class StageItemManager : MonoBehaviour
                 NeedStar = StageDataList[nextstage].NeedStar;
                 if (NeedStar > GameManager.Instance.m_GameData.MyStar && !GameManager.Instance.unLockGoldCheck)
                 {
-                    Popup_Manager.INSTANCE.popup_index = 11;
+                    Popup_Manager.INSTANCE.popup_index = (int)Popup_list.GateWay;
                     Popup_Manager.INSTANCE.Popup_Push();
                     nextstageplayable = false;
                 }

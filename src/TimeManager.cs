@@ -257,7 +257,7 @@ public class TimeManager : Singleton<TimeManager>
                 }
                 WorldMapUI.instance.freecointimedisplay(RefreshTimer(m_freecointime, 3));
                 // popup_list[2] must hold a ShopPop.
-                Popup_Manager.INSTANCE.popup_list[2].GetComponent<ShopPop>().freecointimedisplay(RefreshTimer(m_freecointime, 3));
+                Popup_Manager.INSTANCE.popup_list[(int)Popup_list.ShopPop].GetComponent<ShopPop>().freecointimedisplay(RefreshTimer(m_freecointime, 3));
             }
             if(adsSteminaCheck)
             {
@@ -374,7 +374,7 @@ public class TimeManager : Singleton<TimeManager>
                             else
                             {
                                 WorldMapUI.instance.freecoindisplay();
-                                Popup_Manager.INSTANCE.popup_list[2].GetComponent<ShopPop>().freecoindisplay();
+                                Popup_Manager.INSTANCE.popup_list[(int)Popup_list.ShopPop].GetComponent<ShopPop>().freecoindisplay();
                             }
                         }
                         
