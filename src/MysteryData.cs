@@ -17,7 +17,7 @@ public class MysteryData
         List_Prob = new List<int[]>();
         for (int i = 0; i <= 9; i++)
         {
-            List_Prob.Add(new int[21]);
+            List_Prob.Add(new int[(int)MysteryItemType.Last]);
         }
     }
     /// <summary>

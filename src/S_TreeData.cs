@@ -16,7 +16,7 @@ public class S_TreeData {
         List_Prob = new List<int[]>();
         for (int i = 0; i <= 4; i++)
         {
-            List_Prob.Add(new int[15]);
+            List_Prob.Add(new int[(int)S_TreeItemType.Last]);
         }
     }
 
