@@ -156,7 +156,7 @@ public static class DataManager
 			s = Contraction(s);
 		}
 
-		JFileMgr.File_Create_String(path, s.ToString());
+		JFileMgr.File_Create_String(path, s);
 	}
 
     /// <summary>
@@ -165,7 +165,7 @@ public static class DataManager
     /// </summary>
     public static void OriginalSaveToFile<T>(string path, T _obj) {
         string s = JsonWriter.Serialize(_obj);
-        JFileMgr.File_Create_String(path, s.ToString());
+        JFileMgr.File_Create_String(path, s);
     }
 
     /// <summary>

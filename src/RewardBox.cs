@@ -216,8 +216,8 @@ public class RewardBox : MonoBehaviour
         // Glides to the midpoint over VisibleTime and holds there until the second leg starts at
         // 2×VisibleTime. With VisibleTime 7, it moves from 0 to 7 s, holds to 14 s and exits by 21
         // s.
-        m_Sequence.Append(m_ShaftObj.transform.DOLocalMove(middle, (float)VisibleTime));
-        m_Sequence.Insert(VisibleTime * 2, m_ShaftObj.transform.DOLocalMove(last, (float)VisibleTime));
+        m_Sequence.Append(m_ShaftObj.transform.DOLocalMove(middle, VisibleTime));
+        m_Sequence.Insert(VisibleTime * 2, m_ShaftObj.transform.DOLocalMove(last, VisibleTime));
         // Hides the box and allows a new showing once it has left the board.
         m_Sequence.OnComplete(delegate ()
         {

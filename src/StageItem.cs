@@ -64,7 +64,7 @@ public class StageItem : MonoBehaviour {
 	public void GateWaySetting (int index)
 	{
 		// The label shows m_NeedStar, so set NeedStar before calling this.
-		GameObject temp = (GameObject)Instantiate(GateWay);
+		GameObject temp = Instantiate(GateWay);
 		temp.transform.parent = transform;
 		temp.transform.localPosition = Vector3.zero;
 		temp.GetComponentInChildren<UILabel>().text = m_NeedStar.ToString();
@@ -76,8 +76,8 @@ public class StageItem : MonoBehaviour {
 	{
 		// Both boxes are clones stacked 115 units below the tile; the closed clone gets the open
 		// clone so it can swap them itself.
-		cgoldbox = ((GoldBox)Instantiate(closeGoldBox));
-		ogoldbox = ((UISprite)Instantiate(openGoldBox));
+		cgoldbox = Instantiate(closeGoldBox);
+		ogoldbox = Instantiate(openGoldBox);
 		
 		cgoldbox.OpenGoldBox = ogoldbox;
 		cgoldbox.transform.parent = transform;

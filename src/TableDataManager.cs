@@ -125,7 +125,7 @@ public class TableDataManager : Singleton<TableDataManager>
         // "ja" at position 2 becomes Language.JA.
         string[] languagekind = new string[] { "ko", "en" , "ja" , "zh_TW" , "zh_CN" , "hi" , "ar" , "ru", "de", "pl","fr"};
 
-        for (int i = 0; i < (int)(languagekind.Length); i++)
+        for (int i = 0; i < languagekind.Length; i++)
         {
             if (languagekind[i].Equals(getlanguagetype))
             {
