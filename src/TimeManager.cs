@@ -49,11 +49,6 @@ public class TimeManager : Singleton<TimeManager>
             return true;
         }
 
-
-        DateTime currentTime = DateTime.Now;
-        int resultComparison = DateTime.Compare(AddFreewtime, currentTime);
-
-
         if (AddFreewtime < DateTime.Now)
         {
             return true;
@@ -84,9 +79,6 @@ public class TimeManager : Singleton<TimeManager>
             return true;
         }
 
-
-        DateTime currentTime = DateTime.Now;
-        int resultComparison = DateTime.Compare(superSaleDaytime, currentTime);
         if (superSaleDaytime < DateTime.Now)
         {
             return true;
@@ -150,11 +142,6 @@ public class TimeManager : Singleton<TimeManager>
         {
             return true;
         }
-
-
-        DateTime currentTime = DateTime.Now;
-        int resultComparison = DateTime.Compare(DailyRewardtime, currentTime);
-
 
         if (DailyRewardtime < DateTime.Now)
         {
