@@ -331,18 +331,18 @@ public static class DataManager
 			// matched, and the output uses plain quotes. IntToEnum reverses this with the same
 			// flag.
 			if (!isExpansion) {
-				string tempFindLight = string.Format("\"{0}{1}\"", j.ToString(), key);
-				string s3 = string.Format("\"{0}\"", Arr[j].ToString());
+				string codeToken = string.Format("\"{0}{1}\"", j.ToString(), key);
+				string nameToken = string.Format("\"{0}\"", Arr[j].ToString());
 
 				// Every quoted string equal to an enum member name is replaced, whatever field it
 				// sits in. The enums are processed in a fixed order, so a name shared by two enums
 				// is encoded by whichever enum comes first.
-				data = data.Replace(s3, tempFindLight);
+				data = data.Replace(nameToken, codeToken);
 			} else {
-				string tempFindLight = string.Format("\"{0}{1}\"", j.ToString(), key);
-				string s3 = string.Format("\\\"{0}\\\"", Arr[j].ToString());
+				string codeToken = string.Format("\"{0}{1}\"", j.ToString(), key);
+				string nameToken = string.Format("\\\"{0}\\\"", Arr[j].ToString());
 
-				data = data.Replace(s3, tempFindLight);
+				data = data.Replace(nameToken, codeToken);
 			}
 		}
 
@@ -588,15 +588,15 @@ public static class DataManager
 			if (!isExpansion) {
 				// j is written in decimal, so "1P" and "10P" are different quoted tokens. Matching
 				// includes both quotes, which keeps "1P" from matching inside "10P".
-				string tempFindLight = string.Format("\"{0}{1}\"", j.ToString(), key);
-				string s3 = string.Format("\"{0}\"", Arr[j].ToString());
+				string codeToken = string.Format("\"{0}{1}\"", j.ToString(), key);
+				string nameToken = string.Format("\"{0}\"", Arr[j].ToString());
 
-				data = data.Replace(tempFindLight, s3);
+				data = data.Replace(codeToken, nameToken);
 			} else {
-				string tempFindLight = string.Format("\"{0}{1}\"", j.ToString(), key);
-				string s3 = string.Format("\\\"{0}\\\"", Arr[j].ToString());
+				string codeToken = string.Format("\"{0}{1}\"", j.ToString(), key);
+				string nameToken = string.Format("\\\"{0}\\\"", Arr[j].ToString());
 
-				data = data.Replace(tempFindLight, s3);
+				data = data.Replace(codeToken, nameToken);
 			}
 		}
 
