@@ -377,8 +377,8 @@ public class GameData
 
     /// <summary>
     /// With isGoogleSave set, BestStartData is built from the stored star counts of stages 1 to N,
-    /// where N is the number of mission types. Otherwise the saved digit string is decoded into the
-    /// star cache.
+    /// where N is the number of stages the world's m_DicMissionType lists. Otherwise the saved digit
+    /// string is decoded into the star cache.
     /// </summary>
     public void LoadData_PlayerPrefs(bool isGoogleSave = false)
     {
