@@ -377,8 +377,8 @@ public class GameData
 
     /// <summary>
     /// With isGoogleSave set, BestStartData is built from the stored star counts of stages 1 to N,
-    /// where N is the number of mission types. Otherwise the saved digit string is decoded into the
-    /// star cache.
+    /// where N is the number of stages the world's m_DicMissionType lists. Otherwise the saved digit
+    /// string is decoded into the star cache.
     /// </summary>
     public void LoadData_PlayerPrefs(bool isGoogleSave = false)
     {
@@ -456,7 +456,7 @@ public class GameData
         WinCount = SecurityPlayerPrefs.GetInt("WinCount", 0);
         PVPPlayCount = SecurityPlayerPrefs.GetInt("PVPPlayCount", 0);
         // PvP stamina starts at 5 when no value is saved.
-        PVPStemina = SecurityPlayerPrefs.GetInt("PVPStemina", 5);
+        PVPStemina = SecurityPlayerPrefs.GetInt("PVPStemina", Config.stemina_initial_count);
         CharacterInventory = SecurityPlayerPrefs.GetLong("CharacterInventory", 0);
 
         Bg_Snd = SecurityPlayerPrefs.GetBool("isBGM", true);

@@ -82,7 +82,7 @@ public class RewardBox : MonoBehaviour
         }
         // Percentage is a roll out of 100 and only applies past stage 30; otherwise, off a display
         // stage, Count is set to MaxCount, which keeps Update from ever showing the box.
-        if ((Percentage > UnityEngine.Random.Range(0, 100) && MatchManager.Instance != null && MatchManager.Instance.m_StageIndex > 30) || isDisplayStage)
+        if ((Percentage > UnityEngine.Random.Range(0, 100) && MatchManager.Instance != null && MatchManager.Instance.m_StageIndex > Config.rewardbox_minimum_stage) || isDisplayStage)
         {
             Count = 0;
             m_Time = 0;
@@ -216,8 +216,8 @@ public class RewardBox : MonoBehaviour
         // Glides to the midpoint over VisibleTime and holds there until the second leg starts at
         // 2×VisibleTime. With VisibleTime 7, it moves from 0 to 7 s, holds to 14 s and exits by 21
         // s.
-        m_Sequence.Append(m_ShaftObj.transform.DOLocalMove(middle, (float)VisibleTime));
-        m_Sequence.Insert(VisibleTime * 2, m_ShaftObj.transform.DOLocalMove(last, (float)VisibleTime));
+        m_Sequence.Append(m_ShaftObj.transform.DOLocalMove(middle, VisibleTime));
+        m_Sequence.Insert(VisibleTime * 2, m_ShaftObj.transform.DOLocalMove(last, VisibleTime));
         // Hides the box and allows a new showing once it has left the board.
         m_Sequence.OnComplete(delegate ()
         {
@@ -231,7 +231,7 @@ public class RewardBox : MonoBehaviour
 
     public void OnRewardBoxClick()
     {
-        Popup_Manager.INSTANCE.popup_index = 47;
+        Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OneButton2;
         OneButtonPopup.TitleIndex = 300;
         OneButtonPopup.NoticeIndex = 301;
         // Reward details are shown before the ad, so m_CurrentReward must already have been chosen
@@ -291,7 +291,7 @@ public class RewardBox : MonoBehaviour
         switch (m_CurrentReward.type)
         {
             case 0:
-                Popup_Manager.INSTANCE.popup_index = 46;
+                Popup_Manager.INSTANCE.popup_index = (int)Popup_list.OneButton;
                 OneButtonPopup.TitleIndex = 18;
                 OneButtonPopup.NoticeIndex = -1;
                 OneButtonPopup.Count = this.m_CurrentReward.reward;
