@@ -20,13 +20,13 @@ public class ADManager : MonoBehaviour
             // persistent one is made.
             if (instance == null)
             {
-                var types = FindObjectsOfType<ADManager>();
+                var managers = FindObjectsOfType<ADManager>();
 
-                if (types.Length > 0)
+                if (managers.Length > 0)
                 {
-                    if (types.Length == 1)
+                    if (managers.Length == 1)
                     {
-                        instance = types[0];
+                        instance = managers[0];
                         instance.gameObject.name = typeof(ADManager).Name;
 
                         return instance;
@@ -34,15 +34,15 @@ public class ADManager : MonoBehaviour
 
                     Debug.LogError("Multiple Manager Found. Destory All.");
 
-                    foreach (var data in types)
+                    foreach (var manager in managers)
                     {
-                        Destroy(data.gameObject);
+                        Destroy(manager.gameObject);
                     }
                 }
 
-                var newData = new GameObject(typeof(ADManager).Name);
-                instance = newData.AddComponent<ADManager>();
-                DontDestroyOnLoad(newData);
+                var container = new GameObject(typeof(ADManager).Name);
+                instance = container.AddComponent<ADManager>();
+                DontDestroyOnLoad(container);
             }
 
             return instance;
