@@ -116,7 +116,7 @@ public class ADManager : MonoBehaviour
         if (isADPlaying) return false;
 
         // With no caller callback, a default that only logs failures is used.
-        if (onResult == null) onResult += RegacyReward;
+        if (onResult == null) onResult += LegacyReward;
 
         // Always appended, so the analytics event fires and isADPlaying clears whatever the
         // result.
@@ -143,7 +143,7 @@ public class ADManager : MonoBehaviour
         return false;
     }
 
-    void RegacyReward(bool isFinished, string message)
+    void LegacyReward(bool isFinished, string message)
     {
         if (!isFinished)
         {
