@@ -37,7 +37,7 @@ public class UnityAds_Manager : MonoBehaviour, IADBase {
         // The flag is set before the readiness check, so it is set even when no ad is shown.
         GameManager.Instance.freemovechk = true;
         // An ADType other than Reward or Interstitial yields an empty placement ID.
-        var integrationID = GetIntergrationIDFormType(type);
+        var integrationID = GetIntegrationIDFromType(type);
 
         // When the placement is not ready nothing is shown and the callback gets Failed.
         if (Advertisement.IsReady(integrationID))
@@ -56,7 +56,7 @@ public class UnityAds_Manager : MonoBehaviour, IADBase {
         }
     }
 
-    private static string GetIntergrationIDFormType(ADManager.ADType type)
+    private static string GetIntegrationIDFromType(ADManager.ADType type)
     {
         switch (type)
         {
