@@ -81,7 +81,7 @@ public class GPGS_Manager : MonoBehaviour
                     // 이걸 꼭 해줌으로 해서 팝업에 Google Play 로그인 및 연동 버튼 처리할 수 있음
                     GameManager.Instance.m_GameData.LoginChk = true;
                     SecurityPlayerPrefs.SetBool("Login", GameManager.Instance.m_GameData.LoginChk);
-                    Popup_Manager.INSTANCE.popup_list[10].GetComponent<Game_Center>().PopUpSetting();
+                    Popup_Manager.INSTANCE.popup_list[(int)Popup_list.gamecenter_login].GetComponent<Game_Center>().PopUpSetting();
 
                     if(m_SaveGameChk != SaveGameType.None)
                         OpenSavedGame("jw_sd", m_SaveGameChk);
@@ -126,12 +126,12 @@ public class GPGS_Manager : MonoBehaviour
             SecurityPlayerPrefs.SetBool("Login",GameManager.Instance.m_GameData.LoginChk);
             if(GameManager.Instance.m_Achivementloginchk)
             {
-                Popup_Manager.INSTANCE.popup_list[10].GetComponent<Game_Center>().PopUpSetting();
+                Popup_Manager.INSTANCE.popup_list[(int)Popup_list.gamecenter_login].GetComponent<Game_Center>().PopUpSetting();
                 ShowAchievementsUI();
             }
             else if(GameManager.Instance.m_LeadBoardloginchk)
             {
-                Popup_Manager.INSTANCE.popup_list[10].GetComponent<Game_Center>().PopUpSetting();
+                Popup_Manager.INSTANCE.popup_list[(int)Popup_list.gamecenter_login].GetComponent<Game_Center>().PopUpSetting();
                 ShowLeaderboardUI();
             }
             if(m_SaveGameChk != SaveGameType.None)
