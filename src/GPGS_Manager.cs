@@ -161,8 +161,7 @@ public class GPGS_Manager : MonoBehaviour
     {
         if(Social.localUser.authenticated)
         {
-            string ID = Social.localUser.id;
-            return ID;
+            return Social.localUser.id;
         }
         else
             return null;
@@ -172,8 +171,7 @@ public class GPGS_Manager : MonoBehaviour
     {
         if(Social.localUser.authenticated)
         {
-            Texture2D ImageTex = Social.localUser.image;
-            return ImageTex;
+            return Social.localUser.image;
         }
         else
             return null;
@@ -183,8 +181,7 @@ public class GPGS_Manager : MonoBehaviour
     {
         if(Social.localUser.authenticated)
         {
-            string Name = Social.localUser.userName;
-            return Name;
+            return Social.localUser.userName;
         }
         else
             return null;
