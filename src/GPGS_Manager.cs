@@ -74,9 +74,9 @@ public class GPGS_Manager : MonoBehaviour
         bool is_login_success = false;
         if ( !Social.localUser.authenticated )
         {
-            Social.localUser.Authenticate((bool sucess) =>
+            Social.localUser.Authenticate((bool success) =>
             {
-                if (sucess)
+                if (success)
                 {
                     // 이걸 꼭 해줌으로 해서 팝업에 Google Play 로그인 및 연동 버튼 처리할 수 있음
                     GameManager.Instance.m_GameData.LoginChk = true;
@@ -264,7 +264,7 @@ public class GPGS_Manager : MonoBehaviour
     // 클라우드 세이브
     // ========================================================================================================================================================
 
-    public void OpenSavedGame(string filename, SaveGameType type, bool bLogin = true, LoadingType loading = LoadingType.Circle )
+    public void OpenSavedGame(string filename, SaveGameType type, bool loginIfNeeded = true, LoadingType loading = LoadingType.Circle )
     {
 		if (Social.localUser.authenticated)
         {
@@ -285,7 +285,7 @@ public class GPGS_Manager : MonoBehaviour
                                                               OnSavedGameOpenedToRead);
             }
         }
-        else if(bLogin)
+        else if(loginIfNeeded)
         {
             m_SaveGameChk = type;
             LoginGPGS();
