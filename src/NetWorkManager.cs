@@ -195,16 +195,16 @@ case Req_Type.confirmCoupon:
 
 			//--> 결과 떳음 
 			//쿠폰 충전창 내림.
-			Popup_Manager.INSTANCE.popup_list[1].GetComponent<Parent_Pop>().MoveToBottom();
+			Popup_Manager.INSTANCE.popup_list[(int)Popup_list.OptionPop].GetComponent<Parent_Pop>().MoveToBottom();
 			break;
 		case 1://--> "존재하지 않는 쿠폰입니다."
-			Popup_Manager.INSTANCE.popup_list[1].GetComponent<OptionPop>().lb_InputField.text = TableDataManager.Instance.GetLocalizeText(183);
+			Popup_Manager.INSTANCE.popup_list[(int)Popup_list.OptionPop].GetComponent<OptionPop>().lb_InputField.text = TableDataManager.Instance.GetLocalizeText(183);
 			break;
 		case 2://--> "사용자 쿠폰발급이 마감되었습니다."
-			Popup_Manager.INSTANCE.popup_list[1].GetComponent<OptionPop>().lb_InputField.text =TableDataManager.Instance.GetLocalizeText(189);
+			Popup_Manager.INSTANCE.popup_list[(int)Popup_list.OptionPop].GetComponent<OptionPop>().lb_InputField.text =TableDataManager.Instance.GetLocalizeText(189);
 			break;
 		case 3://--> "사용 가능한 쿠폰이 없습니다."
-			Popup_Manager.INSTANCE.popup_list[1].GetComponent<OptionPop>().lb_InputField.text = TableDataManager.Instance.GetLocalizeText(182);
+			Popup_Manager.INSTANCE.popup_list[(int)Popup_list.OptionPop].GetComponent<OptionPop>().lb_InputField.text = TableDataManager.Instance.GetLocalizeText(182);
 			break;
 		}
 
@@ -214,9 +214,9 @@ case Req_Type.userDataBackup:
 	Ack_DataBackup Deseriale_ADB = JsonReader.Deserialize<Ack_DataBackup>(resJson);
 	if(Deseriale_ADB.success == true) {
 
-		if(Popup_Manager.INSTANCE.popup_index != 2 && Popup_Manager.INSTANCE.popup_index != 35 && Popup_Manager.INSTANCE.popup_index != 7){
-			Popup_Manager.INSTANCE.popup_index = 33;
-			Popup_Manager.INSTANCE.popup_list [33].GetComponent<NoticePop> ().notice_setting(TableDataManager.Instance.GetLocalizeText(192));
+		if(Popup_Manager.INSTANCE.popup_index != (int)POPUP_TYPE.SHOP && Popup_Manager.INSTANCE.popup_index != (int)POPUP_TYPE.ITEM_SHOP && Popup_Manager.INSTANCE.popup_index != (int)POPUP_TYPE.DAILYMISSION){
+			Popup_Manager.INSTANCE.popup_index = (int)POPUP_TYPE.NOTICE;
+			Popup_Manager.INSTANCE.popup_list [(int)POPUP_TYPE.NOTICE].GetComponent<NoticePop> ().notice_setting(TableDataManager.Instance.GetLocalizeText(192));
 			Popup_Manager.INSTANCE.Popup_Push ();
 		}
 		
@@ -224,9 +224,9 @@ case Req_Type.userDataBackup:
 	}else{
 
 
-		if(Popup_Manager.INSTANCE.popup_index != 2 && Popup_Manager.INSTANCE.popup_index != 35 && Popup_Manager.INSTANCE.popup_index != 7){
-			Popup_Manager.INSTANCE.popup_index = 33;
-			Popup_Manager.INSTANCE.popup_list [33].GetComponent<NoticePop> ().notice_setting(TableDataManager.Instance.GetLocalizeText(193) + "1013");
+		if(Popup_Manager.INSTANCE.popup_index != (int)POPUP_TYPE.SHOP && Popup_Manager.INSTANCE.popup_index != (int)POPUP_TYPE.ITEM_SHOP && Popup_Manager.INSTANCE.popup_index != (int)POPUP_TYPE.DAILYMISSION){
+			Popup_Manager.INSTANCE.popup_index = (int)POPUP_TYPE.NOTICE;
+			Popup_Manager.INSTANCE.popup_list [(int)POPUP_TYPE.NOTICE].GetComponent<NoticePop> ().notice_setting(TableDataManager.Instance.GetLocalizeText(193) + "1013");
 			Popup_Manager.INSTANCE.Popup_Push ();
 		}
 		
@@ -254,13 +254,13 @@ case Req_Type.userDataRestore:
 		UI_WorldMap.Instance.MyDataSetting();
 		CarPortManager.Instance.MyFoodTruckSetting ();
 
-			Popup_Manager.INSTANCE.popup_index = 33;
-			Popup_Manager.INSTANCE.popup_list [33].GetComponent<NoticePop> ().notice_setting(TableDataManager.Instance.GetLocalizeText(195));
+			Popup_Manager.INSTANCE.popup_index = (int)POPUP_TYPE.NOTICE;
+			Popup_Manager.INSTANCE.popup_list [(int)POPUP_TYPE.NOTICE].GetComponent<NoticePop> ().notice_setting(TableDataManager.Instance.GetLocalizeText(195));
 			Popup_Manager.INSTANCE.Popup_Push ();
 	}else{
 
-			Popup_Manager.INSTANCE.popup_index = 33;
-			Popup_Manager.INSTANCE.popup_list [33].GetComponent<NoticePop> ().notice_setting(TableDataManager.Instance.GetLocalizeText(196) + "1023");
+			Popup_Manager.INSTANCE.popup_index = (int)POPUP_TYPE.NOTICE;
+			Popup_Manager.INSTANCE.popup_list [(int)POPUP_TYPE.NOTICE].GetComponent<NoticePop> ().notice_setting(TableDataManager.Instance.GetLocalizeText(196) + "1023");
 			Popup_Manager.INSTANCE.Popup_Push ();
 	}
 	break;
