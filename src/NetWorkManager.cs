@@ -148,11 +148,11 @@ public class NetWorkManager : MonoBehaviour {
 		restmgr.OnDaeriResponse -= Ack_Result;
 		restmgr.OnDaeriResponse += Ack_Result;
 		
-		Req_DataRestore DB = new Req_DataRestore();
-		DB.uid = uuid;
+		Req_DataRestore DR = new Req_DataRestore();
+		DR.uid = uuid;
 		_uuid = uuid;
 
-		string sendData = JsonWriter.Serialize(DB);
+		string sendData = JsonWriter.Serialize(DR);
 		
 		restmgr.post((int)Req_Type.userDataRestore,"userDataRestore",sendData);
 	}
