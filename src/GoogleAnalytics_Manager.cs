@@ -141,9 +141,9 @@ public class GoogleAnalytics_Manager : MonoBehaviour
 
     #region Popup SpecialPackage
 
-    public void LogEvent_Package3DayClick(bool var)
+    public void LogEvent_Package3DayClick(bool isChecked)
     {
-        if(var)
+        if(isChecked)
         {
             this.LogEvent("Info", "SpecialPackage1", "3DayCheck_True", 1);
         }
