@@ -9,15 +9,11 @@ public class Native_Brige : MonoBehaviour
 {
     public static bool isOnline()
     {
-        Boolean boolean = true;
         // Attach first so the JNI calls below also work when invoked off Unity's main thread.
         AndroidJNI.AttachCurrentThread();
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        // Result comes straight from the activity's isOnline; the initial true is always
-        // overwritten.
-        boolean = jo.Call<bool>("isOnline");
-        return boolean;
+        return jo.Call<bool>("isOnline");
     }
 
     public void onResume(string text)
@@ -30,23 +26,19 @@ public class Native_Brige : MonoBehaviour
 
     public static string GetLanguage()
     {
-        string language = string.Empty;
         AndroidJNI.AttachCurrentThread();
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        language = jo.Call<string>("GetLanguage");
-        return language;
+        return jo.Call<string>("GetLanguage");
     }
 
     public static string GetCountry_ISO_3166_1()
     {
-        string countryIso = string.Empty;
         AndroidJNI.AttachCurrentThread();
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
         // Despite the method name, this asks the activity for the alpha-3 country code.
-        countryIso = jo.Call<string>("GetCountry_ISO_3166_1_alpha_3");
-        return countryIso;
+        return jo.Call<string>("GetCountry_ISO_3166_1_alpha_3");
     }
 
     public static void SetUUID(string uuid)
@@ -138,12 +130,10 @@ public class Native_Brige : MonoBehaviour
 
     public static string GetPhoneNumber()
     {
-        string number = string.Empty;
         AndroidJNI.AttachCurrentThread();
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        number = jo.Call<string>("GetPhoneNumber");
-        return number;
+        return jo.Call<string>("GetPhoneNumber");
     }
 
     // 버전 숫자
