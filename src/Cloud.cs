@@ -47,8 +47,7 @@ public class Cloud : MonoBehaviour
 		if (dir == 0)
 		{
 			pos = new Vector3(300, Random.Range(200, 300), 0);
-			// Clouds on the left-moving side start 300 units further right so both directions
-			// cross the same span.
+			// Clouds on the left-moving side start 300 units further right.
 			movegab = -0.2f;
 		}
 		else if (dir == 1)
