@@ -20,13 +20,13 @@ public class ADManager : MonoBehaviour
             // persistent one is made.
             if (instance == null)
             {
-                var types = FindObjectsOfType<ADManager>();
+                var managers = FindObjectsOfType<ADManager>();
 
-                if (types.Length > 0)
+                if (managers.Length > 0)
                 {
-                    if (types.Length == 1)
+                    if (managers.Length == 1)
                     {
-                        instance = types[0];
+                        instance = managers[0];
                         instance.gameObject.name = typeof(ADManager).Name;
 
                         return instance;
@@ -34,15 +34,15 @@ public class ADManager : MonoBehaviour
 
                     Debug.LogError("Multiple Manager Found. Destory All.");
 
-                    foreach (var data in types)
+                    foreach (var manager in managers)
                     {
-                        Destroy(data.gameObject);
+                        Destroy(manager.gameObject);
                     }
                 }
 
-                var newData = new GameObject(typeof(ADManager).Name);
-                instance = newData.AddComponent<ADManager>();
-                DontDestroyOnLoad(newData);
+                var container = new GameObject(typeof(ADManager).Name);
+                instance = container.AddComponent<ADManager>();
+                DontDestroyOnLoad(container);
             }
 
             return instance;
@@ -116,7 +116,7 @@ public class ADManager : MonoBehaviour
         if (isADPlaying) return false;
 
         // With no caller callback, a default that only logs failures is used.
-        if (onResult == null) onResult += RegacyReward;
+        if (onResult == null) onResult += LegacyReward;
 
         // Always appended, so the analytics event fires and isADPlaying clears whatever the
         // result.
@@ -143,7 +143,7 @@ public class ADManager : MonoBehaviour
         return false;
     }
 
-    void RegacyReward(bool isFinished, string message)
+    void LegacyReward(bool isFinished, string message)
     {
         if (!isFinished)
         {

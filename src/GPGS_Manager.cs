@@ -74,14 +74,14 @@ public class GPGS_Manager : MonoBehaviour
         bool is_login_success = false;
         if ( !Social.localUser.authenticated )
         {
-            Social.localUser.Authenticate((bool sucess) =>
+            Social.localUser.Authenticate((bool success) =>
             {
-                if (sucess)
+                if (success)
                 {
                     // 이걸 꼭 해줌으로 해서 팝업에 Google Play 로그인 및 연동 버튼 처리할 수 있음
                     GameManager.Instance.m_GameData.LoginChk = true;
                     SecurityPlayerPrefs.SetBool("Login", GameManager.Instance.m_GameData.LoginChk);
-                    Popup_Manager.INSTANCE.popup_list[10].GetComponent<Game_Center>().PopUpSetting();
+                    Popup_Manager.INSTANCE.popup_list[(int)Popup_list.gamecenter_login].GetComponent<Game_Center>().PopUpSetting();
 
                     if(m_SaveGameChk != SaveGameType.None)
                         OpenSavedGame("jw_sd", m_SaveGameChk);
@@ -126,12 +126,12 @@ public class GPGS_Manager : MonoBehaviour
             SecurityPlayerPrefs.SetBool("Login",GameManager.Instance.m_GameData.LoginChk);
             if(GameManager.Instance.m_Achivementloginchk)
             {
-                Popup_Manager.INSTANCE.popup_list[10].GetComponent<Game_Center>().PopUpSetting();
+                Popup_Manager.INSTANCE.popup_list[(int)Popup_list.gamecenter_login].GetComponent<Game_Center>().PopUpSetting();
                 ShowAchievementsUI();
             }
             else if(GameManager.Instance.m_LeadBoardloginchk)
             {
-                Popup_Manager.INSTANCE.popup_list[10].GetComponent<Game_Center>().PopUpSetting();
+                Popup_Manager.INSTANCE.popup_list[(int)Popup_list.gamecenter_login].GetComponent<Game_Center>().PopUpSetting();
                 ShowLeaderboardUI();
             }
             if(m_SaveGameChk != SaveGameType.None)
@@ -161,8 +161,7 @@ public class GPGS_Manager : MonoBehaviour
     {
         if(Social.localUser.authenticated)
         {
-            string ID = Social.localUser.id;
-            return ID;
+            return Social.localUser.id;
         }
         else
             return null;
@@ -172,8 +171,7 @@ public class GPGS_Manager : MonoBehaviour
     {
         if(Social.localUser.authenticated)
         {
-            Texture2D ImageTex = Social.localUser.image;
-            return ImageTex;
+            return Social.localUser.image;
         }
         else
             return null;
@@ -183,8 +181,7 @@ public class GPGS_Manager : MonoBehaviour
     {
         if(Social.localUser.authenticated)
         {
-            string Name = Social.localUser.userName;
-            return Name;
+            return Social.localUser.userName;
         }
         else
             return null;
@@ -267,7 +264,7 @@ public class GPGS_Manager : MonoBehaviour
     // 클라우드 세이브
     // ========================================================================================================================================================
 
-    public void OpenSavedGame(string filename, SaveGameType type, bool bLogin = true, LoadingType loading = LoadingType.Circle )
+    public void OpenSavedGame(string filename, SaveGameType type, bool loginIfNeeded = true, LoadingType loading = LoadingType.Circle )
     {
 		if (Social.localUser.authenticated)
         {
@@ -288,7 +285,7 @@ public class GPGS_Manager : MonoBehaviour
                                                               OnSavedGameOpenedToRead);
             }
         }
-        else if(bLogin)
+        else if(loginIfNeeded)
         {
             m_SaveGameChk = type;
             LoginGPGS();
